@@ -1,0 +1,83 @@
+using System;
+
+namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
+{
+    internal class OracleSQLPlusSetLineSizeCommand : OracleSQLPlusISystemVariable
+    {
+        private static string _KeywordRegex;
+        private int minimumValue = 1;
+        private int maximumValue = 32767;
+        public OracleSQLPlusSetLineSizeCommand()
+        {
+            LINE_SIZE = 80;
+        }
+
+        public int LINE_SIZE { get; set; }
+
+        public override string Name
+        {
+            get
+            {
+                return "LINESIZE";
+            }
+        }
+
+        internal static string Keyword
+        {
+            get
+            {
+                return "LIN[ESIZE]";
+            }
+        }
+
+        private static string KeywordRegex
+        {
+            get
+            {
+                if (string.IsNullOrEmpty(_KeywordRegex))
+                {
+                    _KeywordRegex = OracleSQLPlusHelper.GenerateShortCutRegex(Keyword);
+                }
+                return _KeywordRegex;
+            }
+            set
+            {
+                _KeywordRegex = value;
+            }
+        }
+
+        protected override void SetValues(OracleSQLPlusISQLCommand command, object result, OracleSQLPlusSession sQLPLUSSession)
+        {
+            int updateValue = (int)result;
+            this.LINE_SIZE = updateValue;
+            sQLPLUSSession.SET_LINE_SIZE = this;
+        }
+
+        public override string ToString()
+        {
+            return OracleSQLPlusHelper.GetSingleArgumentNotQuotedMessage(this.Name, this.LINE_SIZE);
+        }
+
+        internal override string GetKeywordRegex()
+        {
+            return KeywordRegex;
+        }
+
+        protected override object Parse(OracleSQLPlusISQLCommand iSQLCommand)
+        {
+            OracleSQLPlusCommandParser parser = new OracleSQLPlusCommandParser();
+            OracleSQLPlusCommandParseResult result = parser.Parse(OracleSQLPlusHelper.GetSetCommandName(this.Name), iSQLCommand.ModifiedSQL);
+            int value = int.Parse(result.OptionResults[0].Result);
+            if (value < this.minimumValue || value > this.maximumValue)
+            {
+                throw OracleSQLPlusExceptionFactory.GetException(OracleSQLPlusErrorCode.SET_NUMERIC_OPTION_OUT_OF_RANGE,
+                new object[] { this.Name.ToLowerInvariant(), value, this.minimumValue, this.maximumValue });
+            }
+            this.GetNextCommandStartIndex = () =>
+            {
+                return result.NextCommandIndex;
+            };
+            return value;
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace Oracle.VsDevTools.ManagedSqlPlus
+{
+    public delegate void CommandParsingErrorDelegate(string commandText);
+}

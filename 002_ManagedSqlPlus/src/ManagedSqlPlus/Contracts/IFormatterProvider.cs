@@ -1,0 +1,7 @@
+namespace Oracle.VsDevTools.ManagedSqlPlus
+{
+    internal interface IFormatterProvider
+    {
+        OracleSQLPlusIFormattingService GetFormatter(OracleSQLPlusISQLCommand sqlCommand, OracleSQLPlusIResultContainer result);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Oracle.VsDevTools.ManagedSqlPlus
+{
+    public interface IOutputItem
+    {
+        string RequestMessageType { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Oracle.VsDevTools.ManagedSqlPlus
+{
+    interface OracleSQLPlusIFormattingService
+    {
+        string Format(OracleSQLPlusSession session, OracleSQLPlusISQLCommand command, OracleSQLPlusIResultContainer result);
+    }
+}

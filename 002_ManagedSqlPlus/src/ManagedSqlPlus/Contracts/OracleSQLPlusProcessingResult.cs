@@ -1,0 +1,4 @@
+namespace Oracle.VsDevTools.ManagedSqlPlus
+{
+    internal delegate void OracleSQLPlusProcessingResult<TResult>(TResult result);
+}

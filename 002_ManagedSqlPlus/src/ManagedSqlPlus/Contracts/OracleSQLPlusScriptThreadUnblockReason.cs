@@ -1,0 +1,9 @@
+namespace Oracle.VsDevTools.ManagedSqlPlus
+{
+    internal enum OracleSQLPlusScriptThreadUnblockReason
+    {
+        None,
+        UserCancelledUIOperation,
+        UIOperationReturnedResults
+    }
+}

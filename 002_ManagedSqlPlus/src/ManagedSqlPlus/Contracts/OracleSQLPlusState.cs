@@ -1,0 +1,9 @@
+namespace Oracle.VsDevTools.ManagedSqlPlus
+{
+    internal enum OracleSQLPlusState
+    {
+        NORM,
+        INQUOTE,
+        INDOUBLEQUOTE
+    }
+}

@@ -1,0 +1,5 @@
+public enum DataExplorerDescribeObjectMessageType
+{
+    Data = 0,
+    Error = 1,
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace ZalraNia.Services.DataExplorer
+{
+    public class DataExplorerException : Exception
+    {
+        public DataExplorerException(int errorCode, string errorMessage)
+            : base(errorMessage)
+        {
+            HResult = errorCode;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZalraNia.Services.DataExplorer
+{
+    public static class DataExplorerExceptionCodes
+    {
+        internal static int Error_NotConnectedToOracle = -1000;
+    }
+}

@@ -1,0 +1,10 @@
+namespace Oracle.Tools.Shared.DescribeCommand
+{ 
+     public enum DescribeOutput
+    {
+        NONE,
+        HTML,
+        TEXT,
+        BOTH
+    }
+}

@@ -1,0 +1,7 @@
+namespace Oracle.Management.Omo
+{
+    public interface IOracleDbProviderCallback
+    {
+        string GetAppConfigforActiveProject();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Oracle.Management.Omo
+{
+    public interface IOracleDbProviderNotify
+    {
+        void SetWarningMessage(string msg);
+    }
+}
