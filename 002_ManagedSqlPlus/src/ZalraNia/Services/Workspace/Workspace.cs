@@ -5,7 +5,6 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using ZalraNia.Utilities;
-using ZalraNia.Hosting;
 using ZalraNia.Services.Workspace.Contracts;
 using ZalraNia.Services.ScriptExecutionService.Contracts;
 using ZalraNia.Infrastructure;

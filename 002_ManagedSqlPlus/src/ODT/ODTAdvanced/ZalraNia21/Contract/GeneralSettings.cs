@@ -11,7 +11,7 @@ namespace ZalraNia.Contract
 
         public Encoding MessageEncoding { get; set; } = System.Text.Encoding.UTF8;
 
-        public System.Globalization.CultureInfo Culture { get; internal set; }
+        public System.Globalization.CultureInfo Culture { get; internal set; } = System.Globalization.CultureInfo.CurrentCulture;
 
         public string SQLPLUS_STARTPATH { get; internal set; }
 

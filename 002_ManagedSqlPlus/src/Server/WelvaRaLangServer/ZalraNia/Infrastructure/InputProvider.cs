@@ -16,6 +16,11 @@ namespace ZalraNia.Infrastructure
         private const string LogFile_ParameterName = "-LogFile";
 
         /// <summary>
+        /// Whether the server waits for a debugger to attach
+        /// </summary>
+        internal static bool IsDebug { get; set; }
+
+        /// <summary>
         /// List of command-line parameters and a lambda for parsing 
         /// </summary>
         private static Dictionary<string, Action<IOracleLangServerSettingsValues, string>> argsNames;

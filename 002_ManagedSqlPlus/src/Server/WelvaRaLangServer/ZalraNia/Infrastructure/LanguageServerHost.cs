@@ -92,6 +92,7 @@ namespace ZalraNia.Infrastructure
                 // Add Request and Response Handlers to this class.  To be picked up by Services as needed.
                 this.AddRequestHandler<dynamic, dynamic>(ShutdownRequest.Request, HandleShutdownRequestAsync);
                 this.AddRequestHandler<InitializeRequest, InitializeResult>(InitializeRequest.Request, HandleInitializeRequestAsync);
+                this.AddRequestHandler<CapabilitiesRequest, CapabilitiesResult>(CapabilitiesRequest.Request, HandleCapabilitiesRequestAsync);
 
                 // Add event listeners to this class.  To be picked up by Services as needed
                 this.AddEventListenerHandler<InitializationEvent>(InitializationEvent.Event, this.HandleInitializationEvent);
@@ -111,23 +112,38 @@ namespace ZalraNia.Infrastructure
 
             InitializeResult tmpresult = new InitializeResult
             {
-                Capabilities = new ServerCapabilities
-                {
-                    TextDocumentSync = TextDocumentSyncKind.Incremental,
-                    DefinitionProvider = false,
-                    ReferencesProvider = false,
-                    DocumentFormattingProvider = false,
-                    DocumentRangeFormattingProvider = false,
-                    DocumentHighlightProvider = false,
-                    HoverProvider = false,
-                    DocumentSymbolProvider = false,
-                    WorkspaceSymbolProvider = false
-                }
+                Capabilities = GetServerCapabilities()
             };
 
             await context.SendResultAsync(tmpresult);
 
             return tmpresult;
+        }
+
+        /// <summary>
+        /// Answers the capabilities/list request with the capabilities given to initialize
+        /// </summary>
+        internal async Task<CapabilitiesResult> HandleCapabilitiesRequestAsync(IContext<CapabilitiesResult> context, CapabilitiesRequest capabilitiesParams)
+        {
+            CapabilitiesResult result = new CapabilitiesResult { Capabilities = GetServerCapabilities() };
+            await context.SendResultAsync(result);
+            return result;
+        }
+
+        private static ServerCapabilities GetServerCapabilities()
+        {
+            return new ServerCapabilities
+            {
+                TextDocumentSync = TextDocumentSyncKind.Incremental,
+                DefinitionProvider = false,
+                ReferencesProvider = false,
+                DocumentFormattingProvider = false,
+                DocumentRangeFormattingProvider = false,
+                DocumentHighlightProvider = false,
+                HoverProvider = false,
+                DocumentSymbolProvider = false,
+                WorkspaceSymbolProvider = false
+            };
         }
 
 

@@ -168,12 +168,12 @@ namespace ZalraNia.Infrastructure
             }
         }
 
-        public void AddRequestHandler<TArguments, TResult>(RequestStronglyTyped<TArguments, TResult> request, Func<IContext<TResult>, TArguments, Task<TResult>> handler, bool replaceRequest)
+        public void AddRequestHandler<TArguments, TResult>(RequestStronglyTyped<TArguments, TResult> request, Func<IContext<TResult>, TArguments, Task<TResult>> handler, bool replaceRequest = false)
         {               
           this.Dispatcher.AddRequestHandler(request, handler, replaceRequest);
         }
         
-        public void AddEventListenerHandler<TParams>(EventStronglyTyped<TParams> eventtoAdd, Func<IContext, TParams, Task> handler, bool replaceEvent)
+        public void AddEventListenerHandler<TParams>(EventStronglyTyped<TParams> eventtoAdd, Func<IContext, TParams, Task> handler, bool replaceEvent = false)
         {            
             this.Dispatcher.AddEventListener(eventtoAdd, handler, replaceEvent);
         }

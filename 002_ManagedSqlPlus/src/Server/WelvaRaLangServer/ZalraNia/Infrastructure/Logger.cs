@@ -1,0 +1,91 @@
+namespace ZalraNia.Infrastructure
+{
+    using System;
+    using Contract;
+
+    /// <summary>
+    /// Writes the server's log through the log writers, as the logging settings say
+    /// </summary>
+    public static class Logger
+    {
+        private static ILogWriter writer;
+
+        private static LogLevel level;
+
+        private static string logFile;
+
+        /// <summary>
+        /// Applies the logging settings given on the command line
+        /// </summary>
+        public static void Configure(IOracleLangServerSettingsValues settings)
+        {
+            logFile = settings?.Logging?.LogFile;
+            HandleLogOptionsChanged(null, settings?.Logging);
+        }
+
+        /// <summary>
+        /// Applies changed logging settings: whether to log and the level; the log file stays the one configured
+        /// </summary>
+        public static void HandleLogOptionsChanged(object sender, LoggingSettings settings)
+        {
+            if (settings == null)
+            {
+                return;
+            }
+            level = settings.Level;
+            writer = settings.Enable ? (writer ?? new CompositeLogWriter(logFile)) : null;
+        }
+
+        public static void Log(string message)
+        {
+            Write(LogLevel.Information, message);
+        }
+
+        public static void Log(string message, string source)
+        {
+            Write(LogLevel.Information, $"{source}: {message}");
+        }
+
+        public static void Log(Exception ex)
+        {
+            Write(LogLevel.Error, ex?.ToString());
+        }
+
+        public static void Log(Exception ex, string message)
+        {
+            Write(LogLevel.Error, $"{message}{Environment.NewLine}{ex}");
+        }
+
+        public static void Warning(string message)
+        {
+            Write(LogLevel.Warning, message);
+        }
+
+        public static void Warning(string message, string source)
+        {
+            Write(LogLevel.Warning, $"{source}: {message}");
+        }
+
+        public static void Error(string message)
+        {
+            Write(LogLevel.Error, message);
+        }
+
+        private static void Write(LogLevel messageLevel, string message)
+        {
+            ILogWriter sink = writer;
+            if (sink == null || messageLevel < level)
+            {
+                return;
+            }
+            try
+            {
+                sink.Write($"{DateTime.Now:yyyy-MM-dd HH:mm:ss.fff} [{messageLevel}] {message}{Environment.NewLine}");
+            }
+            catch (Exception)
+            {
+                // a log that cannot be written must not stop the server
+            }
+        }
+    }
+}
