@@ -15,10 +15,10 @@ namespace Oracle.Tools.Shared.DescribeCommand
     static SystemSchemas()
     {
       s_vOraSysSchemasDict = new Dictionary<DatabaseVersion, List<string>>();
-      s_vOraSysSchemasDict.Add(DatabaseVersion.Version10R2, Initialize10_2SystemSchemas());
+      s_vOraSysSchemasDict.Add(DatabaseVersion.Ora10gR2, Initialize10_2SystemSchemas());
       s_vOraSysSchemasDict.Add(DatabaseVersion.Version10R3, Initialize10_2SystemSchemas());
       s_vOraSysSchemasDict.Add(DatabaseVersion.Version11R2, Initialize11_2SystemSchemas());
-      s_vOraSysSchemasDict.Add(DatabaseVersion.Version12R1, Initialize12_1SystemSchemas());
+      s_vOraSysSchemasDict.Add(DatabaseVersion.Ora12g, Initialize12_1SystemSchemas());
     }
 
     internal static bool IsNonAdminSchema(DatabaseVersion version, string schemaName)
@@ -41,7 +41,7 @@ namespace Oracle.Tools.Shared.DescribeCommand
       }
       else
       {
-        l_schemalist = s_vOraSysSchemasDict[DatabaseVersion.Version12R1];
+        l_schemalist = s_vOraSysSchemasDict[DatabaseVersion.Ora12g];
       }
 
       return l_schemalist;

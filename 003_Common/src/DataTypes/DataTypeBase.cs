@@ -98,7 +98,7 @@ namespace Oracle.Tools.Shared.DataTypes
             m_dbType = DbType.Decimal;
             m_userDefinedType = string.Empty;
             m_typeSchema = string.Empty;
-            m_semantics = LengthSemantics.Unknown;
+            m_semantics = LengthSemantics.Default;
             m_charSetName = String.Empty;
             m_precsionDefault = true;
             m_scaleDefault = true;

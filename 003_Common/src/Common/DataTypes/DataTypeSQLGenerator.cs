@@ -37,7 +37,7 @@ namespace Oracle.Tools.Shared.DataTypes
 
 			if (typeProp.Type == TypeInfo.System)
 			{
-				if (dbVersion == DatabaseVersion.DB90 && obj.OracleType == DataBaseType.OpaqueType)
+				if (dbVersion == DatabaseVersion.Ora9iR1 && obj.OracleType == DataBaseType.XMLTYPE)
 				{
 					keyWord = "SYS." + keyWord;
 				}
@@ -81,9 +81,9 @@ namespace Oracle.Tools.Shared.DataTypes
 						{
 							retValue = keyWord + "(" + obj.Size.ToString();						
 
-							if (typeProp.Type == TypeInfo.Character && obj.LengthSemantics != LengthSemantics.NotDefined)
+							if (typeProp.Type == TypeInfo.Character && obj.LengthSemantics != LengthSemantics.Default)
 							{
-								if (dbVersion > Oracle.Management.Omo.DatabaseVersion.DB80)
+								if (dbVersion > Oracle.Management.Omo.DatabaseVersion.Ora8i)
 								{
 									string tempKeyLen = UtilsBase.GetLengthSemantics(obj.LengthSemantics);
 									if (tempKeyLen != null && tempKeyLen.Trim().Length == 0)
@@ -130,23 +130,23 @@ namespace Oracle.Tools.Shared.DataTypes
 					{
 						switch (obj.OracleType)
 						{
-							case DataBaseType.Timestamp:
+							case DataBaseType.TIMESTAMP:
 								retValue = m_time1;
 								break;
 
-							case DataBaseType.TimestampTimeZone:
+							case DataBaseType.TIMESTAMP_WITH_TIME_ZONE:
 								retValue = m_time2;
 								break;
 
-							case DataBaseType.TimestampLocalTimeZone:
+							case DataBaseType.TIMESTAMP_WITH_LOCAL_TIME_ZONE:
 								retValue = m_time3;
 								break;
 
-							case DataBaseType.IntervalYearToMonth:
+							case DataBaseType.INTERVAL_YEAR_TO_MONTH:
 								retValue = m_time4;
 								break;
 
-							case DataBaseType.IntervalDayToSec:
+							case DataBaseType.INTERVAL_DAY_TO_SECOND:
 								retValue = m_time5;
 								break;
 
@@ -209,7 +209,7 @@ namespace Oracle.Tools.Shared.DataTypes
 
 			if (typeProp.Type == TypeInfo.System)
 			{
-				if (dbVersion == DatabaseVersion.DB90 && obj.PLSQLType == PLSQLType.OpaqueType)
+				if (dbVersion == DatabaseVersion.Ora9iR1 && obj.PLSQLType == PLSQLType.OpaqueType)
 				{
 					keyWord = "SYS." + keyWord;
 				}
@@ -283,9 +283,9 @@ namespace Oracle.Tools.Shared.DataTypes
 					{
 						retValue = keyWord + "(" + obj.Size.ToString();						
 
-						if (typeProp.Type == TypeInfo.Character && obj.LengthSemantics != LengthSemantics.NotDefined)
+						if (typeProp.Type == TypeInfo.Character && obj.LengthSemantics != LengthSemantics.Default)
 						{
-							if (dbVersion > Oracle.Management.Omo.DatabaseVersion.DB80)
+							if (dbVersion > Oracle.Management.Omo.DatabaseVersion.Ora8i)
 							{
 								string tempKeyLen = UtilsBase.GetLengthSemantics(obj.LengthSemantics);
 								if (tempKeyLen != null && tempKeyLen.Trim().Length == 0)

@@ -13,11 +13,11 @@ namespace Oracle.Tools.Shared.DataTypes
 		{
             switch (m_oracleType)
             {
-                case DataBaseType.IntervalYearToMonth:
-                case DataBaseType.IntervalDayToSec:
-                case DataBaseType.TimestampTimeZone:
-                case DataBaseType.Timestamp:
-                case DataBaseType.TimestampLocalTimeZone:
+                case DataBaseType.INTERVAL_YEAR_TO_MONTH:
+                case DataBaseType.INTERVAL_DAY_TO_SECOND:
+                case DataBaseType.TIMESTAMP_WITH_TIME_ZONE:
+                case DataBaseType.TIMESTAMP:
+                case DataBaseType.TIMESTAMP_WITH_LOCAL_TIME_ZONE:
 					if (setPrecisionDef)
 					{
 						m_precision = 2;
@@ -30,9 +30,9 @@ namespace Oracle.Tools.Shared.DataTypes
 
                     break;
 
-                case DataBaseType.BFloat:
-                case DataBaseType.BDouble:
-                case DataBaseType.Number:
+                case DataBaseType.BINARY_FLOAT:
+                case DataBaseType.BINARY_DOUBLE:
+                case DataBaseType.NUMBER:
                     if (setPrecisionDef)
                     {
                         m_precision = 38;
@@ -103,7 +103,7 @@ namespace Oracle.Tools.Shared.DataTypes
 		   		
 		internal override void Init()
 		{
-			m_oracleType = DataBaseType.Number;
+			m_oracleType = DataBaseType.NUMBER;
 			base.Init();
 		}
 
@@ -129,7 +129,7 @@ namespace Oracle.Tools.Shared.DataTypes
 					{
 						if (string.Compare(((string)typeTemp).Trim(), "REF", true) == 0)
 						{
-							m_oracleType = DataBaseType.UknownTypeRef;
+							m_oracleType = DataBaseType.REF;
 						}
 						else
 						{
@@ -138,7 +138,7 @@ namespace Oracle.Tools.Shared.DataTypes
 					}
                     else
                     {
-                        m_oracleType = DataBaseType.UnknownType;
+                        m_oracleType = DataBaseType.USERDEFINEDTYPE;
                     }
                 
 					// Custom ORACLE type, set typeName
@@ -149,10 +149,10 @@ namespace Oracle.Tools.Shared.DataTypes
 				}
 				else
 				{
-					if (DataBaseType.OpaqueType == tempType && paramTypeModifier != null && !(paramTypeModifier is System.DBNull) && (string)paramTypeModifier == "REF")
+					if (DataBaseType.XMLTYPE == tempType && paramTypeModifier != null && !(paramTypeModifier is System.DBNull) && (string)paramTypeModifier == "REF")
 					{
 						// Custom ORACLE type, set typeName
-						m_oracleType = DataBaseType.UknownTypeRef;
+						m_oracleType = DataBaseType.REF;
                         m_userDefinedType = (string)paramTypeName;
 					}
 					else
@@ -163,7 +163,7 @@ namespace Oracle.Tools.Shared.DataTypes
 			}
 			else 
 			{
-				m_oracleType = DataBaseType.NotDefined;
+				m_oracleType = DataBaseType.UNDEFINED;
 			}
 
 			SetDBType();

@@ -75,24 +75,6 @@ namespace Oracle.Tools.Shared.DataModel
 
 	#endregion DataFetchedInfo
 
-	#region TypeProperties struct
-
-	internal struct TypeProperties
-	{
-        internal bool SizeType;
-        internal bool PrecisionType;
-        internal TypeInfo Type;
-
-		internal TypeProperties(bool size, bool precision, TypeInfo typeInfo)
-		{
-			SizeType		= size;
-			PrecisionType	= precision;
-			Type			= typeInfo;
-		}
-	}
-
-	#endregion TypeProperties struct
-
 	#region OracleDDEXRestriction class
 
 	/// <summary>

@@ -158,7 +158,7 @@ AND    UPPER(TRIM(PARAMETER)) IN ";
 
             queryStr = queryStr + ")";
 
-            if (dbVer >= DatabaseVersion.Ora12c)
+            if (dbVer >= DatabaseVersion.Ora12g)
             {
                 return GET_ORACLE_OPTION_BANNER_12 + queryStr;
             }

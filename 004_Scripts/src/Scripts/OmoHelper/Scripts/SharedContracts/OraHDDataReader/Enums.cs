@@ -50,7 +50,8 @@ namespace Oracle.Management.Omo
         [Description("XMLTYPE")] XMLTYPE,
         [Description("USERDEFINEDTYPE")]USERDEFINEDTYPE,
         [Description("REF")] REF,
-        [Description("UNDEFINED")] UNDEFINED
+        [Description("UNDEFINED")] UNDEFINED,
+        NotExists = -1
     }
 
     //enumerates the version of the database
@@ -61,7 +62,9 @@ namespace Oracle.Management.Omo
         Ora9iR2 = 92,
         Ora10g = 100,
         Ora10gR2 = 102,
+        Version10R3 = 103,
         Ora11g = 110,
+        Version11R2 = 112,
         Ora12g = 120,
         Ora18g = 130,
         Ora19g = 140
@@ -79,7 +82,7 @@ namespace Oracle.Management.Omo
 
     public enum OracleBFileFetchMode
     {
-        NONE, FILE_DATA, FILE_INFORMATION
+        NONE, FILE_DATA, FILE_INFORMATION, OnlyIfExists, SameAsQueried
     }
 
     /// <summary>
