@@ -160,7 +160,7 @@ namespace Oracle.Tools.Shared.DataModel
 			}
 		}
 
-		public Type GetColumnDataType(int index)
+		public System.Type GetColumnDataType(int index)
 		{
 			if (m_dataView != null)
 			{

@@ -5,8 +5,6 @@ using System.Data;
 using System.Data.Common;
 using System.Globalization;
 using System.Text;
-using Oracle.Management.Ddex;
-using Oracle.Management.Ddex.DataProviders;
 using Oracle.Management.Omo;
 
 namespace Oracle.Tools.Shared.DataModel {
@@ -1014,7 +1012,7 @@ namespace Oracle.Tools.Shared.DataModel {
                 try {
                     ArrayList paramListNew = new ArrayList();
                     string sSQL = GetInvisibleTablesAndViewsSchemasSQL(arrSchemasToFetch, paramListNew);
-                    dr = m_ConAdptr.ExecuteQueryAdapter(sSQL, CommandType.Text, false, false, CommandBehavior.Default, -1, paramListNew);
+                    dr = m_ConAdptr.ExecuteQueryAdapter(sSQL, CommandType.Text, false, false, (int)CommandBehavior.Default, -1, paramListNew);
                     while (dr.Read()) {
                         string ownerScheme = dr.GetString(0);
                         string tableName = dr.GetString(1);
@@ -1043,7 +1041,7 @@ namespace Oracle.Tools.Shared.DataModel {
                 paramListNew.Add(paramTabviewName);
                 paramListNew.Add(paramSchemaName);
                 string sSQL = GetInvisibleTablesAndViewSQL();
-                dr = m_ConAdptr.ExecuteQueryAdapter(sSQL, CommandType.Text, false, false, CommandBehavior.Default, -1, paramListNew);
+                dr = m_ConAdptr.ExecuteQueryAdapter(sSQL, CommandType.Text, false, false, (int)CommandBehavior.Default, -1, paramListNew);
                 while (dr.Read()) {
                     string ownerScheme = dr.GetString(0);
                     string tableName = dr.GetString(1);
