@@ -174,7 +174,8 @@ namespace Oracle.Management.Omo
                 case DataBaseType.UNDEFINED:
                     return (int)DbType.Object;
                 default:
-                    return GetDbTypeIndex(GetPLSQLType(type.ToString().Replace('_', ' ')));
+                    PLSQLType plsqlType = GetPLSQLType(GetDatabaseType(type));
+                    return GetDbTypeIndex(plsqlType != PLSQLType.NotExists ? plsqlType : GetPLSQLType(type.ToString().Replace('_', ' ')));
             }
         }
 
