@@ -32,6 +32,16 @@ namespace Oracle.Tools.Shared.Stackparser {
     ShowData = 11,
     SQLPlus = 12,
     Alter = 13,
-    Create = 14
+    Create = 14,
+    UNKNOWN = 15,
+    OTHERS = Other,
+    BEGIN = 16,
+    Query = 17,
+    RefCursor = 18,
+    Select_For_Update = 19,
+    Dml_Returning = 20,
+    Begin_Declare = 21,
+    With = 22,
+    NonQuery = 23
   }
 }
