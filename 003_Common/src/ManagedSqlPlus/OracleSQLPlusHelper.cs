@@ -1024,7 +1024,7 @@ namespace Oracle.Tools.Shared.ManagedSqlPlus
 
             // FIX for BUG 22230689 - SQLPLUS NEED TO LOOK FOR OBJECT TYPES IN UPPER CASE ONLY
             // fastest way is to binary search for last part of word in sorted collection of Prefix Type words
-            string[] textParts = text.Split(new string[] { OracleSQLPlusConstants.NEW_LINE, OracleSQLPlusConstants.SPACE.ToString(), OracleSQLPlusConstants.SLASH_N, OracleSQLPlusConstants.TAB }, StringSplitOptions.RemoveEmptyEntries);
+            string[] textParts = text.Split(new string[] { OracleSQLPlusConstants.NEW_LINE, OracleSQLPlusConstants.SPACE.ToString(), OracleSQLPlusConstants.SLASH_N, OracleSQLPlusConstants.TAB.ToString() }, StringSplitOptions.RemoveEmptyEntries);
 
             if (textParts.Length > 0 && Array.BinarySearch(OracleSQLPlusConstants.PREFIXES_OBJECT_TYPES, textParts[0].ToUpper()) >= 0)
             { // FIX for BUG 22230689 - SQLPLUS NEED TO LOOK FOR OBJECT TYPES IN UPPER CASE ONLY

@@ -125,7 +125,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
                     ref inCommand,
                     ref hasInherited,
                     ref isInheritedType,
-                    string.IsNullOrEmpty(Session.SPOOL.SpoolFile) ? Oracle.Tools.Shared.DescribeCommand.DescribeOutput.NoMetaData : Oracle.Tools.Shared.DescribeCommand.DescribeOutput.NoMetaData | Oracle.Tools.Shared.DescribeCommand.DescribeOutput.DescribeText // buffer or defferedoutput
+                    string.IsNullOrEmpty(Session.SPOOL.SpoolFile) ? Oracle.Tools.Shared.DescribeCommand.DescribeOutput.NONE : Oracle.Tools.Shared.DescribeCommand.DescribeOutput.NONE | Oracle.Tools.Shared.DescribeCommand.DescribeOutput.TEXT // buffer or defferedoutput
                 );
 
 
@@ -151,7 +151,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
             Oracle.Tools.Shared.Stackparser.LexerToken nameToken = lToks[1]; // Token[0] is "describe" 
             Oracle.Tools.Shared.Stackparser.LexerToken postNameToken = (lToks.Count == 3) ? lToks[2] : null;
 
-            if (postNameToken != null && postNameToken.type == Oracle.Tools.Shared.Stackparser.Token.PERIOD && postNameToken.content == ".")
+            if (postNameToken != null && postNameToken.type == Oracle.Tools.Shared.Stackparser.Token.OPERATION && postNameToken.content == ".")
             {
                 // use as schema with another token for the objectname
                 schemaName = nameToken.content;

@@ -1,4 +1,3 @@
-using Oracle.VsDevTools.SqlDeveloperTool.Resources;
 using System;
 using System.IO;
 using System.Security;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Oracle.VsDevTools.SqlDeveloperTool.Resources;
 using System.Text.RegularExpressions;
 
 namespace Oracle.VsDevTools.ManagedSqlPlus.Commands

@@ -1,5 +1,4 @@
 using System;
-using Oracle.VsDevTools.SqlDeveloperTool.Resources;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.IO;

@@ -1,5 +1,4 @@
 using System;
-using Oracle.VsDevTools.SqlDeveloperTool.Resources;
 using System.Collections.Generic;
 using System.Diagnostics;
 

@@ -16,7 +16,7 @@ using ZalraNia.Services.Workspace.Contracts;
 
 namespace Oracle.VsDevTools.ManagedSqlPlus
 {
-    internal class OracleSQLPlusHelper
+    internal static class OracleSQLPlusHelper
     {
         public static Regex commentRegex =
           new Regex(COMMENT_REGEX, RegexOptions.CultureInvariant | RegexOptions.Compiled
@@ -134,13 +134,13 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
             return bufferLastLineIndex;
         }
 
-        internal static bool IsNumericDataType(DatabaseVersion version, DbProvider dbProvider, object dataType)
+        internal static bool IsNumericDataType(Oracle.Management.Omo.DatabaseVersion version, DbProvider dbProvider, object dataType)
         {
             string providerDataType = dbProvider.GetProviderDbTypeName(dataType);
             TypeProperties typeProperties = TypeUtilsFactory.GetTypeUtils(version).GetPLSQLTypeAttributes(providerDataType.ToUpperInvariant());
             bool isNumericType = false;
 
-            if (typeProperties.Type == TypeInfo.NUMERIC)
+            if (typeProperties.Type == Oracle.Tools.Shared.DataTypes.TypeInfo.Numeric)
             {
                 isNumericType = true;
             }
@@ -148,7 +148,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
             return isNumericType;
         }
 
-        internal static string RemoveContinuationChar(string data)
+        internal static string RemoveContinuationChar(this string data)
         {
             string cleanedUpContent = null;
             if (!string.IsNullOrEmpty(data))
@@ -254,7 +254,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
         #endregion
 
         #region Script Parser Utilities
-        internal static string TrimIdentifier(string identifierValue)
+        internal static string TrimIdentifier(this string identifierValue)
         {
             if (!string.IsNullOrEmpty(identifierValue))
             {
@@ -420,7 +420,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
             return result || containsnewLine;
         }
 
-        internal static string SetConnectionstringProperty(string connectionString, string key, string value, bool addIfNotExist)
+        internal static string SetConnectionstringProperty(string connectionString, string key, string value, bool addIfNotExist = true)
         {
             string newconnectionstring = string.Empty;
             bool replaced = false;
@@ -464,8 +464,8 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
 
         internal static void IsSYSDBAorSYSOPER(DbConnection oracleUILConn, DbProvider dbProvider)
         {
-            if (oracleUILConn.Role(dbProvider) != DBAPrivilegeType.SYSDBA &&
-               oracleUILConn.Role(dbProvider) != DBAPrivilegeType.SYSOPER)
+            if (oracleUILConn.Role(dbProvider) != DBAPrivilegeType.SysDBA &&
+               oracleUILConn.Role(dbProvider) != DBAPrivilegeType.SysOPER)
             {
                 throw OracleSQLPlusExceptionFactory.GetException(OracleSQLPlusErrorCode.INSUFFICIENT_PRIVILEGES, null);
             }
@@ -736,12 +736,12 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
                 queryMapping = new Dictionary<OracleSQLPlusStmtSubType, QueryType>();
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_UNKNOWN, QueryType.UNKNOWN);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_ACCEPT, QueryType.OTHERS);
-                queryMapping.Add(OracleSQLPlusStmtSubType.G_S_ALTER, QueryType.ALTER);
+                queryMapping.Add(OracleSQLPlusStmtSubType.G_S_ALTER, QueryType.Alter);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_ANALYZE, QueryType.UNKNOWN);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_APPEND, QueryType.OTHERS);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_ARCHIVE, QueryType.OTHERS);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_ASSOCIATE, QueryType.UNKNOWN);
-                queryMapping.Add(OracleSQLPlusStmtSubType.G_S_AT, QueryType.SCRIPT);
+                queryMapping.Add(OracleSQLPlusStmtSubType.G_S_AT, QueryType.At);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_ATNESTED, QueryType.OTHERS);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_ATTRIBUTE, QueryType.OTHERS);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_AUDIT, QueryType.UNKNOWN);
@@ -753,17 +753,17 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_CHANGE, QueryType.OTHERS);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_CLEAR, QueryType.OTHERS);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_COLUMN, QueryType.OTHERS);
-                queryMapping.Add(OracleSQLPlusStmtSubType.G_S_COMMENT_SQL, QueryType.COMMENT);
+                queryMapping.Add(OracleSQLPlusStmtSubType.G_S_COMMENT_SQL, QueryType.Comment);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_COMMIT, QueryType.UNKNOWN);
-                queryMapping.Add(OracleSQLPlusStmtSubType.G_S_COMMENT_PLUS, QueryType.COMMENT);
+                queryMapping.Add(OracleSQLPlusStmtSubType.G_S_COMMENT_PLUS, QueryType.Comment);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_COMPUTE, QueryType.OTHERS);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_CONNECT, QueryType.OTHERS);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_COPY, QueryType.OTHERS);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_DECLARE, QueryType.UNKNOWN);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_DEFINE, QueryType.OTHERS);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_DEL_PLUS, QueryType.OTHERS);
-                queryMapping.Add(OracleSQLPlusStmtSubType.G_S_DELETE, QueryType.DELETE);
-                queryMapping.Add(OracleSQLPlusStmtSubType.G_S_DESCRIBE, QueryType.DESCRIBE);
+                queryMapping.Add(OracleSQLPlusStmtSubType.G_S_DELETE, QueryType.Delete);
+                queryMapping.Add(OracleSQLPlusStmtSubType.G_S_DESCRIBE, QueryType.Desc);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_DISASSOCIATE, QueryType.UNKNOWN);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_DISCONNECT, QueryType.OTHERS);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_DROP, QueryType.UNKNOWN);
@@ -779,7 +779,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_HOSTALIAS, QueryType.OTHERS);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_HELP, QueryType.OTHERS);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_INPUT, QueryType.OTHERS);
-                queryMapping.Add(OracleSQLPlusStmtSubType.G_S_INSERT, QueryType.INSERT);
+                queryMapping.Add(OracleSQLPlusStmtSubType.G_S_INSERT, QueryType.Insert);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_LIST, QueryType.OTHERS);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_LOCK, QueryType.UNKNOWN);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_MERGE, QueryType.UNKNOWN);
@@ -803,7 +803,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_RUN, QueryType.OTHERS);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_SAVE, QueryType.OTHERS);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_SAVEPOINT, QueryType.UNKNOWN);
-                queryMapping.Add(OracleSQLPlusStmtSubType.G_S_SELECT, QueryType.SELECT);
+                queryMapping.Add(OracleSQLPlusStmtSubType.G_S_SELECT, QueryType.Select);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_SHOW, QueryType.OTHERS);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_SHUTDOWN, QueryType.OTHERS);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_SLASH, QueryType.OTHERS);
@@ -817,7 +817,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_TRUNCATE, QueryType.OTHERS);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_TTITLE, QueryType.OTHERS);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_UNDEFINE, QueryType.OTHERS);
-                queryMapping.Add(OracleSQLPlusStmtSubType.G_S_UPDATE, QueryType.UPDATE);
+                queryMapping.Add(OracleSQLPlusStmtSubType.G_S_UPDATE, QueryType.Update);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_VALIDATE, QueryType.UNKNOWN);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_VARIABLE, QueryType.OTHERS);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_WHENEVER, QueryType.OTHERS);
@@ -868,12 +868,12 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_CREATE_TRIGGER, QueryType.BEGIN);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_CREATE_FUNCTION, QueryType.BEGIN);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_CREATE_TYPE, QueryType.BEGIN);
-                queryMapping.Add(OracleSQLPlusStmtSubType.G_S_CREATE_LIBRARY, QueryType.CREATE);
+                queryMapping.Add(OracleSQLPlusStmtSubType.G_S_CREATE_LIBRARY, QueryType.Create);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_CREATE_JAVA, QueryType.BEGIN);
-                queryMapping.Add(OracleSQLPlusStmtSubType.G_S_CREATE_TABLE, QueryType.CREATE);
-                queryMapping.Add(OracleSQLPlusStmtSubType.G_S_CREATE_DATABASE, QueryType.CREATE);
-                queryMapping.Add(OracleSQLPlusStmtSubType.G_S_CREATE_CONN, QueryType.CREATE);
-                queryMapping.Add(OracleSQLPlusStmtSubType.G_S_CREATE_UNKNOWN, QueryType.CREATE);
+                queryMapping.Add(OracleSQLPlusStmtSubType.G_S_CREATE_TABLE, QueryType.Create);
+                queryMapping.Add(OracleSQLPlusStmtSubType.G_S_CREATE_DATABASE, QueryType.Create);
+                queryMapping.Add(OracleSQLPlusStmtSubType.G_S_CREATE_CONN, QueryType.Create);
+                queryMapping.Add(OracleSQLPlusStmtSubType.G_S_CREATE_UNKNOWN, QueryType.Create);
 
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_FORALLEVENTS_STMTSUBTYPE, QueryType.UNKNOWN);
                 queryMapping.Add(OracleSQLPlusStmtSubType.G_S_FORALLSTMTS_STMTSUBTYPE, QueryType.UNKNOWN);
@@ -1280,7 +1280,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
             return result;
         }
 
-        internal static bool IsQuoted(string argument)
+        internal static bool IsQuoted(this string argument)
         {
             argument = argument.Trim();
             if (argument.StartsWith('"'.ToString(), StringComparison.OrdinalIgnoreCase) ||
@@ -1305,7 +1305,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
         /// <summary>
         /// This method is supposed to give the token and where it ends.
         /// </summary>
-        internal static Tuple<string, int> GetFirstStringToken(string commandText, bool retainEnclosingQuotation,Boolean validateQuotations = true)
+        internal static Tuple<string, int> GetFirstStringToken(string commandText, bool retainEnclosingQuotation = false, Boolean validateQuotations = true, bool returnEscapedString = true, bool removeQuotes = false)
         {
             string stringToken = string.Empty;
             int currentIndex = -1;
@@ -1360,7 +1360,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
                     OracleSQLPlusHelper.ValidateQuotations(result);
                 }
 
-                if (retainEnclosingQuotation)
+                if (retainEnclosingQuotation && !removeQuotes)
                 {
                     stringToken = result;
                 }
@@ -1368,6 +1368,8 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
                 {
                     stringToken = RemoveQuotesFromStringIfQuoted(result);
                 }
+
+                stringToken = returnEscapedString ? stringToken : HandleDoubleOccurenceOfQuote(stringToken, quote);
 
                 currentIndex = i + 1;
             }
@@ -1405,7 +1407,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
             }
         }
 
-        internal static string RemoveQuotesFromStringIfQuoted(string name)
+        internal static string RemoveQuotesFromStringIfQuoted(this string name)
         {
             string result = null;
             int nameLength = name.Length;
@@ -1525,7 +1527,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
             }
         }
 
-        internal static List<Token> GetTokens(string commadText)
+        internal static List<Token> GetTokens(this string commadText)
         {
             List<Token> tokens = new List<Token>();
             for (int i = 0; i < commadText.Length;)
@@ -1700,7 +1702,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
             }
         }
 
-        internal static string[] SplitTextOnNewLine(string textToSplit, bool removeAllEmptyEntries, bool removeLastEmptyEntry)
+        internal static string[] SplitTextOnNewLine(string textToSplit, bool removeAllEmptyEntries = false, bool removeLastEmptyEntry = false)
         {
             if (textToSplit != null)
             {

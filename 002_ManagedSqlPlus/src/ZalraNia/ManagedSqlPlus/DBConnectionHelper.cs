@@ -7,7 +7,7 @@ namespace ZalraNia.ManagedSqlPlus
 {
     public static class DbConnectionExtensions
     {
-        public static DatabaseVersion DBVersion(this DbConnection connection)
+        public static Oracle.Management.Omo.DatabaseVersion DBVersion(this DbConnection connection)
         {
             return UtilsBase.GetDBVersion(connection.ServerVersion);
         }
@@ -105,9 +105,9 @@ namespace ZalraNia.ManagedSqlPlus
 
             switch (DBAPrivilegeToRole(dbaPrivilege))
             {
-                case DBAPrivilegeType.E_NO_PRIVS:
+                case DBAPrivilegeType.Default:
                     return proxyUserName;
-                case DBAPrivilegeType.E_SYSDBA:
+                case DBAPrivilegeType.SysDBA:
                     return "SYS";
                 default: // DBAPrivilegeType.E_SYSOPER; 
                     return "PUBLIC";
@@ -135,7 +135,7 @@ namespace ZalraNia.ManagedSqlPlus
         {
             if (dbaPriv != null)
             {
-                foreach (DBAPrivilegeType t in new DBAPrivilegeType[] { DBAPrivilegeType.E_SYSDBA, DBAPrivilegeType.E_SYSOPER })
+                foreach (DBAPrivilegeType t in new DBAPrivilegeType[] { DBAPrivilegeType.SysDBA, DBAPrivilegeType.SysOPER })
                 {
                     if (t.ToString().Trim().ToLower() == dbaPriv.Trim().ToLower())
                     {
@@ -143,7 +143,7 @@ namespace ZalraNia.ManagedSqlPlus
                     }
                 }
             }
-            return DBAPrivilegeType.E_NO_PRIVS;
+            return DBAPrivilegeType.Default;
         }
     }
 

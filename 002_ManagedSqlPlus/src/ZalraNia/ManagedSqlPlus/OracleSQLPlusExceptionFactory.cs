@@ -464,7 +464,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
 
 
 
-        internal static OracleSQLPlusException GetException(OracleSQLPlusErrorCode code, object[] arguments = null)
+        internal static OracleSQLPlusException GetException(OracleSQLPlusErrorCode code, params object[] arguments)
         {
             string msg = exceptionStrings[code];
 

@@ -85,9 +85,9 @@ namespace ZalraNia.Utilities
             {
                 foreach (Error rec in errors)
                 {
-                    if (rec.ErrorType == ErrorType.E_Warning)
+                    if (rec.ErrorType == ErrorType.Warning)
                         warnCount++;
-                    else if (rec.ErrorType == ErrorType.E_Error)
+                    else if (rec.ErrorType == ErrorType.Error)
                         errorCount++;
 
                     if (rec.LineNumber != (decimal)0)
@@ -168,10 +168,10 @@ namespace ZalraNia.Utilities
 
                 // Set severity of the error
                 switch(errorObj.ErrorType) {
-                    case ErrorType.E_Error:
+                    case ErrorType.Error:
                         result.Severity = DiagnosticSeverity.Error;
                         break;
-                    case ErrorType.E_Warning:
+                    case ErrorType.Warning:
                         result.Severity = DiagnosticSeverity.Warning;
                         break;
                     default:

@@ -4,8 +4,6 @@ using System.Data.Common;
 using System.Data;
 using ZalraNia.Localization;
 using Oracle.Tools.Shared.DataTypes;
-using Oracle.Management.Aide;
-using Oracle.Tools.Shared.Configuration;
 using Oracle.Tools.Shared.Connection.Contracts;
 using Oracle.Tools.Shared.Intellisense;
 using Oracle.Management.Omo;
@@ -192,7 +190,7 @@ namespace Oracle.Tools.Shared.DescribeCommand {
                                 , bool bHtmlFormat = false, string htmlTableAttribute = "") {
       this.m_DBVersion = dbVersion;
       this.m_schemaName = IdentifierPartDbToSERepresentation(schema);
-      this.m_typeUtilsBase = TypeUtilsFactory.GetTypeUtils(DatabaseVersion.ORA12CR1);
+      this.m_typeUtilsBase = TypeUtilsFactory.GetTypeUtils(DatabaseVersion.Ora12g);
       m_dsObjectMetaData = new DataSet();
       this.m_dbProvider = dbProvider;
       m_SynBaseObjNames = new List<string>();
@@ -978,19 +976,19 @@ namespace Oracle.Tools.Shared.DescribeCommand {
       }
 
       if (!(objCU is DBNull)) {
-        dataTypeInstance.LengthSemantics = (objCU as string == C) ? LengthSemantics.CHAR : LengthSemantics.BYTE;
+        dataTypeInstance.LengthSemantics = (objCU as string == C) ? LengthSemantics.Char : LengthSemantics.Byte;
       } else {
-        dataTypeInstance.LengthSemantics = LengthSemantics.BYTE;
+        dataTypeInstance.LengthSemantics = LengthSemantics.Byte;
       }
 
-      if (dataTypeInstance.LengthSemantics == LengthSemantics.BYTE
-          || dataTypeInstance.LengthSemantics == LengthSemantics.UNDEFINED) {
-        if (!(objDL is DBNull) && dataTypeInstance.OracleType != DataBaseType.Clob) {
+      if (dataTypeInstance.LengthSemantics == LengthSemantics.Byte
+          || dataTypeInstance.LengthSemantics == LengthSemantics.Default) {
+        if (!(objDL is DBNull) && dataTypeInstance.OracleType != DataBaseType.CLOB) {
           dataTypeInstance.Size = (decimal)objDL;
         } else {
           dataTypeInstance.Size = 0;
         }
-      } else if (dataTypeInstance.LengthSemantics == LengthSemantics.CHAR) {
+      } else if (dataTypeInstance.LengthSemantics == LengthSemantics.Char) {
         if (objCL is DBNull) {
           objCL = objDL;
         }
@@ -1460,7 +1458,7 @@ namespace Oracle.Tools.Shared.DescribeCommand {
               string inorout = (string)rowMethod[IN_OUT];
               string defaulted = string.Empty;
 
-              if ((int)m_DBVersion >= (int)DatabaseVersion.ORA12CR1
+              if ((int)m_DBVersion >= (int)DatabaseVersion.Ora12g
                 && string.Equals((string)rowMethod[DEFAULTED], Y)) {
                 defaulted = "DEFAULT";
               }
@@ -1479,7 +1477,7 @@ namespace Oracle.Tools.Shared.DescribeCommand {
                   tempSb.Append(string.Format(colformatters[1], dataTypeToDisplay));
                   tempSb.Append(" ");
                   tempSb.Append(string.Format(colformatters[2], inorout)).Append(" ");
-                  if ((int)m_DBVersion >= (int)DatabaseVersion.ORA12CR1 && !string.IsNullOrEmpty(defaulted)) {
+                  if ((int)m_DBVersion >= (int)DatabaseVersion.Ora12g && !string.IsNullOrEmpty(defaulted)) {
                     tempSb.Append(string.Format(colformatters[3], defaulted));
                     tempSb.Append(" ");
                   }
@@ -2006,7 +2004,7 @@ namespace Oracle.Tools.Shared.DescribeCommand {
 
       int i = 1;
       for (; i < inList.Count; i++) {
-        if (inList[i].type != Token.WHITE_SPACE) {
+        if (inList[i].type != Token.WS) {
           break;
         }
       }
@@ -2015,7 +2013,7 @@ namespace Oracle.Tools.Shared.DescribeCommand {
       int k = 0;// count the number of ending semicolons
 
       for (; j >= i; j--) {
-        if (inList[j].type == Token.WHITE_SPACE) {
+        if (inList[j].type == Token.WS) {
           continue;
         } else if (inList[j].type == Token.OPERATION && inList[j].content.Equals(";")) {
           k++;
@@ -2045,7 +2043,7 @@ namespace Oracle.Tools.Shared.DescribeCommand {
       if (token == null) {
         return false;
       }
-      if (token.type == Token.D_QUOTED_STRING) {
+      if (token.type == Token.DQUOTED_STRING) {
         if (token.content.StartsWith("\"") && token.content.EndsWith("\"")
             && token.content.Length > 1) {
           return true;

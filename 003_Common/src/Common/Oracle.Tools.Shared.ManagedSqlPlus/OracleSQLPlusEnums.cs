@@ -214,7 +214,25 @@ namespace Oracle.Tools.Shared.ManagedSqlPlus
         G_S_SET_EMBEDDED,
         G_S_SET_SQLPREFIX,
         G_S_SET_CMDSEP,
-        G_S_COMPOUND_STATEMENT
+        G_S_COMPOUND_STATEMENT,
+        G_S_CREATE_DATABASE_LINK,
+        G_S_HISTORY,
+        G_S_PWORD,
+        G_S_SET_AUTORECOVERY,
+        G_S_SET_COLJSON,
+        G_S_SET_COMPATIBILITY,
+        G_S_SET_EDITFILE,
+        G_S_SET_FLUSH,
+        G_S_SET_FULLCOLNAME,
+        G_S_SET_HISTORY,
+        G_S_SET_LOBPREFETCH,
+        G_S_SET_LOGSOURCE,
+        G_S_SET_ROWLIMIT,
+        G_S_SET_ROWPREFETCH,
+        G_S_SET_SECUREDCOL,
+        G_S_SET_SHIFTINOUT,
+        G_S_SET_STATEMENTCACHE,
+        G_S_SET_TAB
     }
 
     public enum OracleSQLPlusStmtType

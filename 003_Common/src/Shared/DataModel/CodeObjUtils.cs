@@ -245,7 +245,7 @@ namespace Oracle.Tools.Shared.DataModel
             string schemaNameInText;
             string objectNameInText;
 
-            Tuple<string, string, string> result = OracleSQLPlusScriptParser.ParseJavaSourceOrResource(m_newTextData);
+            Tuple<string, string, string> result = Oracle.VsDevTools.ManagedSqlPlus.OracleSQLPlusScriptParser.ParseJavaSourceOrResource(m_newTextData);
             objectNameInText = result.Item3;
             if (String.IsNullOrEmpty(objectNameInText))
             {

@@ -593,7 +593,7 @@ RegexOptions.Multiline
             {
                 if (data.StartsWith(OracleSQLPlusConstants.DOUBLEQUOTE.ToString()))
                 {
-                    retString = data.Trim(OracleSQLPlusConstants.DOUBLEQUOTE);
+                    retString = data.Trim(OracleSQLPlusConstants.DOUBLE_QUOTE);
                 }
                 else if (data.StartsWith(OracleSQLPlusConstants.SINGLEQUOTE.ToString()))
                 {

@@ -48,7 +48,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
         {
             if (Validate(command.ModifiedSQL))
             {
-                OracleSQLPlusHelper.RaiseUnkownOrUnSupportedCommandException(command.ModifiedSQL, checkCommandSupported: false);
+                OracleSQLPlusHelper.RaiseUnkownOrUnSupportedCommandException(command.ModifiedSQL, unsupported: false);
             }
 
             return ExecuteBufferedCommand(session, command);

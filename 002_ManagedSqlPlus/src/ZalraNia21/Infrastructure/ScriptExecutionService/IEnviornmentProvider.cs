@@ -1,7 +1,5 @@
 using System;
 using Oracle.VsDevTools.ManagedSqlPlus.Commands;
-using Oracle.VsDevTools.ManagedSqlPlus.Parse;
-using Oracle.VsDevTools.ManagedSqlPlus.Tokens;
 using ZalraNia.Contract;
 using ZalraNia.Services;
 using ZalraNia.Services.ScriptExecutionService;

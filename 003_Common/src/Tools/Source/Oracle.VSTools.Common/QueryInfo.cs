@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using ZalraNia.Services.DataExplorer.Contracts;
 
 namespace Oracle.Tools.Shared.Stackparser
 {
@@ -21,5 +24,19 @@ namespace Oracle.Tools.Shared.Stackparser
 
         /// <summary>Line of the script where the query ends.</summary>
         public int EndPos { get; set; }
+
+        /// <summary>Bind variables of the query, by name.</summary>
+        public Dictionary<string, BindVariable> BindVariables { get; set; } = new Dictionary<string, BindVariable>();
+
+        /// <summary>The query binds the return value of a function.</summary>
+        public bool HasReturnValue => GetReturnValueParameter() != null;
+
+        /// <summary>
+        /// The bind variable of the function's return value, or null
+        /// </summary>
+        public BindVariable GetReturnValueParameter()
+        {
+            return BindVariables?.Values.FirstOrDefault(variable => variable.Parameter != null && variable.Parameter.IsReturnValue);
+        }
     }
 }

@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
+using ZalraNia.ManagedSqlPlus;
 
 namespace Oracle.VsDevTools.ManagedSqlPlus
 {
@@ -102,7 +103,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
             ModifiedSQL = origSQL;
         }
 
-        public OracleSQLPlusSQLCommand(OracleSQLPlusStmtType stmtType, OracleSQLPlusStmtSubType stmtSubType, OracleSQLPlusStmtResultType stmtResultType, bool stmtExecutable)
+        public OracleSQLPlusSQLCommand(OracleSQLPlusStmtType stmtType, OracleSQLPlusStmtSubType stmtSubType, OracleSQLPlusStmtResultType stmtResultType, bool stmtExecutable = true)
         {
             m_stmtType = stmtType;
             m_stmtSubType = stmtSubType;
@@ -588,7 +589,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
         }
 
         public OracleSQLPlusSQLCompoundCommand(OracleSQLPlusStmtType stmtType, OracleSQLPlusStmtSubType stmtSubType,
-                                               OracleSQLPlusStmtResultType stmtResultType, Boolean executable) :
+                                               OracleSQLPlusStmtResultType stmtResultType, Boolean executable = true) :
                                                base(stmtType, stmtSubType, stmtResultType, executable)
         {
         }

@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using Oracle.Management.Omo;
-using ZalraNia.Extensions;
 using ZalraNia.Services.DataExplorer.Contracts;
 using System;
 using System.Collections.Generic;

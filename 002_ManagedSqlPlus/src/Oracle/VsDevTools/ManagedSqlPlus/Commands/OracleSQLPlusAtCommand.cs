@@ -49,7 +49,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
 
         protected OracleSQLPlusIResultContainer ExecuteCommand(OracleSQLPlusSession session, string filePath)
         {
-            session.ExecuteScript(filePath, ScriptSourceType.File, ScriptExecutionService.ScriptExecutionRequestSource.ScriptExecution);
+            session.ExecuteScript(filePath, ScriptSourceType.File, ZalraNia.Services.ScriptExecutionService.ScriptExecutionRequestSource.ScriptExecution);
             return new OracleSQLPlusResultContainer();
         }
 

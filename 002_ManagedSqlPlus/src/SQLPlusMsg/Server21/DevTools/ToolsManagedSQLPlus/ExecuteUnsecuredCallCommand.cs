@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 
 namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
 {
+    using Token = Oracle.Tools.Shared.Stackparser.Token;
     internal class OracleSQLPlusExecuteCommand : OracleSQLPlusISQLPlusCommand
     {
         private static string _KeywordRegex;
@@ -174,7 +175,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
                     else runningIndex++;
                 }
 
-                if (tokens[0].type == Token.T_NUMBER || tokens[0].type == Token.T_NUMBER_LITERAL)
+                if (tokens[0].type == Token.DIGITS || tokens[0].type == Token.OPERATION)
                 {
                     type = "NUMBER";
                 }
@@ -207,16 +208,16 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
             {
                 // on first encounter of token before '(' - we stop looking for '(', and return a value stating, '(' was not used at all
                 var token = tokens[i];
-                if (token.type != Token.T_TEXT && token.type != Token.T_QUOTED_IDENTIFIER &&
-                    token.type != Token.T_IDENTIFIER &&
-                    !(token.type == Token.T_NUMBER_LITERAL && token.content == ".") &&
-                    !(token.type == Token.T_NUMBER_LITERAL && token.content == "("))
+                if (token.type != Token.IDENTIFIER && token.type != Token.DQUOTED_STRING &&
+                    token.type != Token.QUOTED_STRING &&
+                    !(token.type == Token.OPERATION && token.content == ".") &&
+                    !(token.type == Token.OPERATION && token.content == "("))
                 {
                     break;
                 }
 
                 // if we did find '(' we can continue to look for parameters that can be converted to bind variables
-                if (token.type == Token.T_NUMBER_LITERAL && token.content == "(")
+                if (token.type == Token.OPERATION && token.content == "(")
                 {
                     doModify = true;
                     break;
@@ -272,7 +273,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
 
             switch (currentToken.type)
             {
-                case Token.T_IDENTIFIER:
+                case Token.QUOTED_STRING:
                     if (nextToken != null && nextToken.content == "(")
                     {
                         op = Operation.DontDoAnyThing;
@@ -282,7 +283,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
                         op = Operation.MakeBindVariable;
                     }
                     break;
-                case Token.T_NUMBER:
+                case Token.DIGITS:
                     if (nextToken != null && nextToken.content == ".")
                     {
                         op = Operation.AddToBindVariableTokenList;
@@ -296,11 +297,11 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
                         op = Operation.MakeBindVariable;
                     }
                     break;
-                case Token.T_NUMBER_LITERAL:
+                case Token.OPERATION:
                     if (currentToken.content == ".")
                     {
-                        if ((previousToken != null && previousToken.type == Token.T_NUMBER)
-                            || (nextToken != null && nextToken.type == Token.T_NUMBER))
+                        if ((previousToken != null && previousToken.type == Token.DIGITS)
+                            || (nextToken != null && nextToken.type == Token.DIGITS))
                         {
                             op = Operation.AddToBindVariableTokenList;
                             break;

@@ -1,5 +1,4 @@
 using Oracle.VsDevTools.ManagedSqlPlus;
-using Oracle.VsDevTools.ManagedSqlPlus.SessionSettings;
 using System;
 using System.Collections.Generic;
 using System.Linq;

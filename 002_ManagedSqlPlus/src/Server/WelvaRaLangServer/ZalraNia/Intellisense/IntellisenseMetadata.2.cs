@@ -36,7 +36,7 @@ namespace Oracle.Tools.Shared.Intellisense
                 // Only handle exception if cancellation was not requested.
                 if (!token.IsCancellationRequested &&
                     Utils.IsConnectionLost(dbConnection,
-                        ConnectionServiceProvider.GetProvider(OracleDBProviderType.ODP_NET), ex))
+                        ConnectionServiceProvider.GetProvider(OracleDBProviderType.Managed), ex))
                 {
                     reconnectAndProcessAgain = true;
                 }
@@ -77,7 +77,7 @@ namespace Oracle.Tools.Shared.Intellisense
                 // Only handle exception if cancellation was not requested.
                 if (!cancellationToken.IsCancellationRequested &&
                     Utils.IsConnectionLost(cmd.Connection,
-                        ConnectionServiceProvider.GetProvider(OracleDBProviderType.ODP_NET), ex))
+                        ConnectionServiceProvider.GetProvider(OracleDBProviderType.Managed), ex))
                 {
                     reconnectAndProcessAgain = true;
                 }
@@ -118,7 +118,7 @@ namespace Oracle.Tools.Shared.Intellisense
                 // Only handle exception if cancellation was not requested.
                 if (!connAdapter.IsCancellationRequested &&
                     Utils.IsConnectionLost(dbConnection,
-                        ConnectionServiceProvider.GetProvider(OracleDBProviderType.ODP_NET), ex))
+                        ConnectionServiceProvider.GetProvider(OracleDBProviderType.Managed), ex))
                 {
                     reconnectAndProcessAgain = true;
                 }

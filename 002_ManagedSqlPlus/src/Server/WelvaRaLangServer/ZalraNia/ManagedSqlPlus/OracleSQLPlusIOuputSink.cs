@@ -8,6 +8,7 @@ using Newtonsoft.Json;
 using Oracle.VsDevTools.ManagedSqlPlus.Commands;
 using ZalraNia.Services.ScriptExecutionService.Contracts;
 using ZalraNia.Utilities;
+using ZalraNia.ManagedSqlPlus;
 
 namespace Oracle.VsDevTools.ManagedSqlPlus
 {
@@ -186,7 +187,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
 
         Action m_CurrentCancelToken;
 
-        public TResult DoOperation<TResult, TArgs>(OracleSQLPlusOperationNames OperationName, TArgs args, bool synchronous = true)
+        public TResult DoOperation<TResult, TArgs>(OracleSQLPlusOperationNames OperationName, TArgs args, bool isModal = true)
         {
             OracleSQLPlusUIService<TResult, TArgs> OperationInvoker = new OracleSQLPlusUIService<TResult, TArgs>();
             m_CurrentCancelToken = OperationInvoker.CancelOperation;
@@ -202,7 +203,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
                 OperationInvoker.Name = OperationName;
                 OperationInvoker.Operation += handlers;
             }
-            return OperationInvoker.UIOperation(args, synchronous);
+            return OperationInvoker.UIOperation(args, isModal);
         }
 
         public void RegisterHandler<TResult, TArgs>(OracleSQLPlusOperationNames OperationName, OracleSQLPlusUIOperation<TResult, TArgs> handler)

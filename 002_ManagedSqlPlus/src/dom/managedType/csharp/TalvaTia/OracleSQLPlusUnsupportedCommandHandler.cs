@@ -1,5 +1,4 @@
 using System;
-using OracleInternal.ServiceObjects;
 using System.Collections.Generic;
 using Oracle.Tools.Shared.Stackparser;
 

@@ -3,7 +3,7 @@ namespace Oracle.Tools.Shared.ManagedSqlPlus
     /// <summary>
     /// Oracle SQL*Plus script commands constants.
     /// </summary>
-    internal class OracleSQLPlusConstants
+    internal partial class OracleSQLPlusConstants
     {
 
         // VS SDK constants.

@@ -1,4 +1,3 @@
-using Oracle.Development.Tools.Data;
 using Oracle.Management.Omo;
 using ZalraNia.Localization;
 using ZalraNia.Services.ConnectionManager;
@@ -94,7 +93,7 @@ namespace ZalraNia.ManagedSqlPlus.Support
                                 ((object)(dbProvider.GetDbProviderValue(dr, i))), 
                                 OracleUILQueryCommand.MaxFetchSize, 
                                 -1, 
-                                OracleBFileFetchMode.None,
+                                OracleBFileFetchMode.NONE,
                                 false);
                                 
 
@@ -153,7 +152,7 @@ namespace ZalraNia.ManagedSqlPlus.Support
                      (orclParam.DbType == DbType.Binary) ||
                      (orclParam.DbType == DbType.AnsiString))
                 {
-                    if (dbVersion < DatabaseVersion.Version120)
+                    if (dbVersion < DatabaseVersion.Ora12g)
                     {
                         orclParam.Size = 4000;
                     }
@@ -168,7 +167,7 @@ namespace ZalraNia.ManagedSqlPlus.Support
                     (orclParam.Direction == ParameterDirection.InputOutput))
             {
                 DbProvider provider =
-                    ConnectionServiceProvider.GetProvider(OracleDBProviderType.Odp);
+                    ConnectionServiceProvider.GetProvider(OracleDBProviderType.Managed);
                 string dbTypeName = provider.GetParameterProviderDbTypeName(orclParam);
                 if (dbTypeName.Equals("Blob") || dbTypeName.Equals("Raw"))
                 {
@@ -231,7 +230,7 @@ namespace ZalraNia.ManagedSqlPlus.Support
             {
                 objValue = dbProvider.GetValueFromODPParam(paramType, orclparam);
             }
-            return dbProvider.ConvertToValueFromOracleType(objValue, maxFetchSize, lobOffset, OracleBFileFetchMode.None, seekToBegining); ;
+            return dbProvider.ConvertToValueFromOracleType(objValue, maxFetchSize, lobOffset, OracleBFileFetchMode.NONE, seekToBegining); ;
         }
     }
 

@@ -8,6 +8,7 @@ using System.Data;
 using System.Data.Common;
 using System.Text;
 using Oracle.Tools.Shared.Stackparser;
+using OracleUILQueryCommandType = Oracle.Tools.Shared.Stackparser.QueryType;
 
 namespace ZalraNia.ManagedSqlPlus.Support
 {
@@ -31,7 +32,7 @@ namespace ZalraNia.ManagedSqlPlus.Support
 
         private static void CleanPlanData(DatabaseVersion dbVersion, DbCommand cmd, int explainPlanStmtId)
         {
-            if (dbVersion <= DatabaseVersion.Version92)
+            if (dbVersion <= DatabaseVersion.Ora9iR2)
             {
                 string strSql = string.Empty;
                 strSql = string.Format("DELETE FROM {0} WHERE {1} = 'STMTID{2}'",
@@ -113,7 +114,7 @@ namespace ZalraNia.ManagedSqlPlus.Support
             fetchPlanSqlBuilder.Append(PlanTableDDF.PARTITION_STOP);                // PARTITION_STOP           
 
             // These columns are only supported in Oracle 9.0 and higher...
-            if (dbVersion >= DatabaseVersion.Version90)
+            if (dbVersion >= DatabaseVersion.Ora9iR1)
             {
                 fetchPlanSqlBuilder.Append(",");
                 fetchPlanSqlBuilder.Append(PlanTableDDF.CPU_COST);
@@ -125,7 +126,7 @@ namespace ZalraNia.ManagedSqlPlus.Support
                 fetchPlanSqlBuilder.Append(PlanTableDDF.FILTER_PREDICATES);
             }
 
-            if (dbVersion >= DatabaseVersion.Version100)
+            if (dbVersion >= DatabaseVersion.Ora10g)
             {
                 fetchPlanSqlBuilder.Append(",");
                 fetchPlanSqlBuilder.Append(PlanTableDDF.TIME);
@@ -240,7 +241,7 @@ namespace ZalraNia.ManagedSqlPlus.Support
                         endIndex--;
                         continue;
                     }
-                    if ((inList[endIndex].type == Token.MULT_SYMBOL) && inList[endIndex].content.Equals(";"))
+                    if ((inList[endIndex].type == Token.OPERATION) && inList[endIndex].content.Equals(";"))
                     {
                         endIndex--;
                         commaCount++;
@@ -269,7 +270,7 @@ namespace ZalraNia.ManagedSqlPlus.Support
             {
                 return false;
             }
-            if (token.type == Token.DOUBLE_QUOTE_STRING)
+            if (token.type == Token.DQUOTED_STRING)
             {
                 if (token.content.StartsWith(m_strDoubleQuote) &&
                     token.content.EndsWith(m_strDoubleQuote) &&

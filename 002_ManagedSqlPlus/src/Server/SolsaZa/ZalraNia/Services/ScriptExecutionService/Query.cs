@@ -5,7 +5,8 @@ using Oracle.Tools.Shared.DescribeCommand;
 using Oracle.Tools.Shared.ManagedSqlPlus;
 using Oracle.Tools.Shared.Stackparser;
 using Oracle.VsDevTools.ManagedSqlPlus;
-using ZalraNia.Contract.ServerConfig;
+using OracleSQLPlusHelper = Oracle.Tools.Shared.ManagedSqlPlus.OracleSQLPlusHelper;
+using static ZalraNia.Contract.ServerConfig;
 using ZalraNia.Infrastructure;
 using ZalraNia.Localization;
 using ZalraNia.Services.ConnectionManager;
@@ -85,7 +86,7 @@ namespace ZalraNia.Services.ScriptExecutionService
                     continueExecutingQueries = await ExecuteInternalAsync(QueryExecutionType.NonQuery);
                     break;
 
-                case QueryType.CodeObject:
+                case QueryType.RunCodeObject:
                     continueExecutingQueries = await ExecuteInternalAsync(QueryExecutionType.CodeObject);
                     break;
 
@@ -132,7 +133,7 @@ namespace ZalraNia.Services.ScriptExecutionService
                 string connectionURI = string.Empty;
 
                 if (this.QueryInfo.QueryType == QueryType.With ||
-                    this.QueryInfo.QueryType == QueryType.CodeObject)
+                    this.QueryInfo.QueryType == QueryType.RunCodeObject)
                 {
                     connectionURI = ConnectionUri;
                 }
@@ -157,7 +158,7 @@ namespace ZalraNia.Services.ScriptExecutionService
                 if (connection != null && connection.State == ConnectionState.Open)
                 {
                     string message = LocalizedResources.CompletedSuccessfully;
-                    var provider = ConnectionServiceProvider.GetProvider(OracleDBProviderType.Odp);
+                    var provider = ConnectionServiceProvider.GetProvider(OracleDBProviderType.Managed);
                     provider.SetDbProviderConnectionInfoMessageHandler(connection, this);
                     if (queryType == QueryExecutionType.Query ||
                         queryType == QueryExecutionType.NonQuery ||
@@ -303,7 +304,7 @@ namespace ZalraNia.Services.ScriptExecutionService
                                     message = string.Format(LocalizedResources.RowsAffected, recordsAffected);
                                 }
                             }
-                            else if (QueryInfo.QueryType == QueryType.Begin_Declare || QueryInfo.QueryType == QueryType.NonQuery || QueryInfo.QueryType == QueryType.CodeObject)
+                            else if (QueryInfo.QueryType == QueryType.Begin_Declare || QueryInfo.QueryType == QueryType.NonQuery || QueryInfo.QueryType == QueryType.RunCodeObject)
                             {
                                 if (QueryInfo.QueryType == QueryType.Begin_Declare || QueryInfo.QueryType == QueryType.NonQuery)
                                 {
@@ -581,7 +582,7 @@ namespace ZalraNia.Services.ScriptExecutionService
         {
             object val = null;
 
-            var idbProvider = ConnectionServiceProvider.GetProvider(OracleDBProviderType.Odp);
+            var idbProvider = ConnectionServiceProvider.GetProvider(OracleDBProviderType.Managed);
 
             if (orclparam.Direction == ParameterDirection.Input)
             {
@@ -617,8 +618,8 @@ namespace ZalraNia.Services.ScriptExecutionService
 
         private static void SetDBParameters(QueryInfo command, DbCommand dbCommand, DbConnection conn)
         {
-            DatabaseVersion dbVersion = UtilsBase.GetDBVersion(conn.ServerVersion);
-            var idbProvider = ConnectionServiceProvider.GetProvider(OracleDBProviderType.Odp);
+            Oracle.Management.Omo.DatabaseVersion dbVersion = UtilsBase.GetDBVersion(conn.ServerVersion);
+            var idbProvider = ConnectionServiceProvider.GetProvider(OracleDBProviderType.Managed);
             if (command.HasReturnValue)
             {
                 BindVariable returnVariable = command.GetReturnValueParameter();
@@ -653,7 +654,7 @@ namespace ZalraNia.Services.ScriptExecutionService
             }
         }
 
-        public static void SetOracleParamSizeAndValue(DbParameter orclParam, DbConnection conn, DatabaseVersion dbVersion)
+        public static void SetOracleParamSizeAndValue(DbParameter orclParam, DbConnection conn, Oracle.Management.Omo.DatabaseVersion dbVersion)
         {
             // Set size for bind variables of string and binary types
             if (orclParam.Direction == ParameterDirection.Output || orclParam.Direction == ParameterDirection.InputOutput || orclParam.Direction == ParameterDirection.ReturnValue)
@@ -675,7 +676,7 @@ namespace ZalraNia.Services.ScriptExecutionService
 
             if (orclParam.Direction == ParameterDirection.Input || orclParam.Direction == ParameterDirection.InputOutput)
             {
-                var idbProvider = ConnectionServiceProvider.GetProvider(OracleDBProviderType.Odp);
+                var idbProvider = ConnectionServiceProvider.GetProvider(OracleDBProviderType.Managed);
                 string dbTypeString = idbProvider.GetParameterProviderDbTypeName(orclParam);
                 if (dbTypeString.Equals("Blob") || dbTypeString.Equals("Raw"))
                 {

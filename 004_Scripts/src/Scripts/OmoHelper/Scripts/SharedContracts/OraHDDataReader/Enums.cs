@@ -82,7 +82,7 @@ namespace Oracle.Management.Omo
 
     public enum OracleBFileFetchMode
     {
-        NONE, FILE_DATA, FILE_INFORMATION, OnlyIfExists, SameAsQueried
+        NONE, FILE_DATA, FILE_INFORMATION, OnlyIfExists, SameAsQueried, NoIO
     }
 
     /// <summary>

@@ -16,7 +16,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
         {
             get
             {
-                return ManagedSqlPlus.Commands.OracleSQLPlusConstants.LONG;
+                return OracleSQLPlusConstants.LONG;
             }
         }
 
@@ -85,7 +85,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
 
         internal void SetDefaultValue()
         {
-            Value = ManagedSqlPlus.Commands.OracleSQLPlusConstants.SET_LONG_DEFAULT;
+            Value = OracleSQLPlusConstants.SET_LONG_DEFAULT;
         }
     }
 }

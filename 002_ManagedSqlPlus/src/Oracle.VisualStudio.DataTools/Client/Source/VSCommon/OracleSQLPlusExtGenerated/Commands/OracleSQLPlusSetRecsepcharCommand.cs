@@ -7,7 +7,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
         private static string _KeywordRegex;
         public OracleSQLPlusSetRecsepcharCommand()
         {
-            RecordSeperatorChar = ManagedSqlPlus.Commands.OracleSQLPlusConstants.SPACE.ToString();
+            RecordSeperatorChar = OracleSQLPlusConstants.SPACE.ToString();
         }
 
         public override string Name
@@ -69,7 +69,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
         {
             if (string.IsNullOrEmpty(RecordSeperatorChar))
             {
-                return ManagedSqlPlus.Commands.OracleSQLPlusConstants.SPACE;
+                return OracleSQLPlusConstants.SPACE;
             }
             return RecordSeperatorChar[0];
         }

@@ -12,7 +12,6 @@ namespace Oracle.VsDevTools
     using System.Data.Common;
     using System.Linq;
     using System.Text;
-    using Oracle.Management.Omo.Utilities;
 
     class OracleUILTextQueryResult
     {

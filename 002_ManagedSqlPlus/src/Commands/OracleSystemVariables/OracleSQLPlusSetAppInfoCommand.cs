@@ -1,0 +1,73 @@
+namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
+{
+    /// <summary>
+    /// SET APPI[NFO] {ON | OFF | text}: the application name the session registers with the database
+    /// </summary>
+    internal class OracleSQLPlusSetAppInfoCommand : OracleSQLPlusISystemVariable
+    {
+        public OracleSQLPlusSetAppInfoCommand()
+        {
+            Text = OracleSQLPlusConstants.APPINFO_DEFAULT_VALUE;
+        }
+
+        public override string Name => "APPINFO";
+
+        internal static string Keyword => "APPI[NFO]";
+
+        public bool IsOn { get; set; }
+
+        public string Text { get; set; }
+
+        protected override object Parse(OracleSQLPlusISQLCommand iSQLCommand)
+        {
+            OracleSQLPlusCommandParseResult parseResult = new OracleSQLPlusCommandParser().Parse(OracleSQLPlusHelper.GetSetCommandName(Name), iSQLCommand.ModifiedSQL);
+            GetNextCommandStartIndex = () => parseResult.NextCommandIndex;
+            string value = parseResult.OptionResults[0].Result.Trim();
+            if (OracleSQLPlusHelper.ValidateOnOffCOMMAND(value).HasValue)
+            {
+                return OracleSQLPlusHelper.ValidateOnOffCOMMAND(value).Value;
+            }
+
+            value = OracleSQLPlusHelper.RemoveQuotesFromStringIfQuoted(value);
+            if (value.Length > OracleSQLPlusConstants.APPINFO_MAX_SIZE)
+            {
+                throw OracleSQLPlusExceptionFactory.GetException(OracleSQLPlusErrorCode.SET_APPINFO_SIZE_ERROR,
+                    OracleSQLPlusConstants.APPINFO_MAX_SIZE);
+            }
+
+            return value;
+        }
+
+        protected override void SetValues(OracleSQLPlusISQLCommand command, object result, OracleSQLPlusSession sQLPLUSSession)
+        {
+            if (result is bool on)
+            {
+                IsOn = on;
+            }
+            else
+            {
+                Text = (string)result;
+                IsOn = true;
+            }
+
+            if (IsOn && !OracleSQLPlusHelper.NotConnected(sQLPLUSSession))
+            {
+                sQLPLUSSession.Provider.SetAppInfo(Text, sQLPLUSSession.UilConn);
+            }
+
+            sQLPLUSSession.SystemVariableManager.SET_APPINFO = this;
+        }
+
+        public override string ToString()
+        {
+            return string.Format("appinfo is {0} and set to \"{1}\"", IsOn ? "ON" : "OFF", Text);
+        }
+
+        internal override string StoreString => IsOn ? string.Format("set appinfo \"{0}\"", Text) : "set appinfo OFF";
+
+        internal override string GetKeywordRegex()
+        {
+            return OracleSQLPlusHelper.GenerateShortCutRegex(Keyword);
+        }
+    }
+}

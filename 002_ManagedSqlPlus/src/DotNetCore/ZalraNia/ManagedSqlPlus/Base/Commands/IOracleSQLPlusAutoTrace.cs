@@ -1,0 +1,9 @@
+namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
+{
+    /// <summary>
+    /// Marks the SET AUTOTRACE system variable
+    /// </summary>
+    internal interface IOracleSQLPlusAutoTrace
+    {
+    }
+}

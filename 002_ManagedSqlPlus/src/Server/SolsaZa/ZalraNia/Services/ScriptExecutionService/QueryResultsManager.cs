@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Oracle.Management.Omo;
+using Oracle.Tools.Shared.Stackparser;
+using Oracle.VsDevTools.ManagedSqlPlus;
+using ZalraNia.Services.DataExplorer.Contracts;
+using ZalraNia.Services.ScriptExecutionService.Contracts;
+
+namespace ZalraNia.Services.ScriptExecutionService
+{
+    /// <summary>
+    /// The queries of a SQL*Plus session's runs, their result sets, and the messages of the run that wait for the editor
+    /// </summary>
+    internal class QueryResultsManager
+    {
+        private readonly OracleSQLPlusSession m_Session;
+        private readonly ConcurrentDictionary<string, Query> m_Queries = new ConcurrentDictionary<string, Query>();
+        private readonly ConcurrentDictionary<string, string> m_LastResult = new ConcurrentDictionary<string, string>();
+
+        /// <summary>
+        /// Creates the manager of a session
+        /// </summary>
+        public QueryResultsManager(OracleSQLPlusSession session)
+        {
+            m_Session = session;
+        }
+
+        private string OwnerUri => m_Session.ExecutionRequestParams?.OwnerUri ?? m_Session.OwnerUri;
+
+        private string ExecutionId => m_Session.ExecutionRequestParams?.ExecutionId;
+
+        /// <summary>
+        /// Registers the query of a command about to run
+        /// </summary>
+        public void AddQuery(QueryInfo queryInfo)
+        {
+            m_Queries[queryInfo.Id] = new Query(OwnerUri, OwnerUri, ExecutionId, queryInfo.Id, queryInfo, CancellationToken.None, CancellationToken.None);
+        }
+
+        /// <summary>
+        /// The query of a command; null when there is none
+        /// </summary>
+        public Query GetQuery(string queryId)
+        {
+            return queryId != null && m_Queries.TryGetValue(queryId, out Query query) ? query : null;
+        }
+
+        /// <summary>
+        /// Reads a result set of a query (a SELECT, a ref cursor, an implicit result) with its SQL*Plus headings and
+        /// record format; returns the identifier of the result
+        /// </summary>
+        public string AddQueryAndResults(QueryInfo queryInfo, DbDataReader reader, int longSize, string header, string dataRecordFormat, DbProvider provider, string nullText)
+        {
+            Query query = GetQuery(queryInfo.Id);
+            if (query == null)
+            {
+                AddQuery(queryInfo);
+                query = GetQuery(queryInfo.Id);
+            }
+
+            string resultId = Guid.NewGuid().ToString();
+            query.QueryResults[resultId] = new QueryResult(reader, CancellationToken.None, CancellationToken.None, queryInfo, longSize, queryInfo.QueryString, provider, nullText)
+            {
+                Header = header ?? string.Empty,
+                RecordFormat = dataRecordFormat
+            };
+            m_LastResult[queryInfo.Id] = resultId;
+            return resultId;
+        }
+
+        /// <summary>
+        /// The data message of the last result set of a query, with the SQL*Plus feedback line after its records
+        /// </summary>
+        public Task<ScriptExecutionDataEventParams> PrepareDataResultsMessage(QueryInfo queryInfo)
+        {
+            m_LastResult.TryGetValue(queryInfo.Id, out string resultId);
+            return Task.FromResult(GetDataMessage(queryInfo.Id, resultId, OwnerUri));
+        }
+
+        /// <summary>
+        /// The data message of the result set a ref cursor bind variable holds (PRINT)
+        /// </summary>
+        public Task<ScriptExecutionDataEventParams> GetBindVariableResults(QueryInfo queryInfo, OracleSQLPlusBindVariable bindVariable, string ownerUri)
+        {
+            ScriptExecutionDataEventParams message = GetDataMessage(queryInfo.Id, bindVariable.CurrentResultSetId, ownerUri);
+            message.BindVariableName = bindVariable.Name;
+            return Task.FromResult(message);
+        }
+
+        /// <summary>
+        /// Writes a result set to a file
+        /// </summary>
+        public Task SaveQueryResultAsync(string queryId, string queryResultId, string filePath)
+        {
+            Query query = GetQuery(queryId);
+            if (query == null || queryResultId == null || !query.QueryResults.TryGetValue(queryResultId, out QueryResult result))
+            {
+                return Task.CompletedTask;
+            }
+
+            return result.SaveDataToFile(new SaveQueryResultRequestParams { OwnerUri = OwnerUri, QueryId = queryId, QueryResultId = queryResultId, FilePath = filePath });
+        }
+
+        /// <summary>
+        /// Prepares a message before it is sent; the function returned after sending tells whether the run is to stop
+        /// </summary>
+        public Func<bool> PrepareSyncMessage(IOutputItem eventParams)
+        {
+            return () => m_Session.CancelScriptExecution;
+        }
+
+        /// <summary>
+        /// The value of a substitution variable from the editor; without an answer from the editor the run is cancelled
+        /// </summary>
+        public Task<(object, bool)> TakeSubstitutionVariableInput(Query query, OperationName operationName, InputVariable variable)
+        {
+            return Task.FromResult<(object, bool)>((variable?.Value, true));
+        }
+
+        /// <summary>
+        /// Whether to reconnect, from the editor; without an answer from the editor the run is cancelled
+        /// </summary>
+        public Task<(string response, bool Cancelled)> PromptToConfirmReconnect(Query query, InputVariable variable)
+        {
+            return Task.FromResult<(string, bool)>((string.Empty, true));
+        }
+
+        private ScriptExecutionDataEventParams GetDataMessage(string queryId, string resultId, string ownerUri)
+        {
+            ScriptExecutionDataEventParams message = new ScriptExecutionDataEventParams
+            {
+                OwnerUri = ownerUri,
+                ExecutionId = ExecutionId,
+                QueryId = queryId,
+                QueryResultId = resultId
+            };
+
+            Query query = GetQuery(queryId);
+            if (query != null && resultId != null && query.QueryResults.TryGetValue(resultId, out QueryResult result))
+            {
+                message.Columns = result.Columns;
+                message.Rows = result.Rows;
+                message.Text = result.GetText() + GetFeedback(result.Rows.Count);
+            }
+
+            return message;
+        }
+
+        private string GetFeedback(int rowCount)
+        {
+            if (rowCount == 0)
+            {
+                return OracleSQLPlusConstants.NO_ROWS_SELECTED + Environment.NewLine;
+            }
+
+            if (!m_Session.SET_FEEDBACK.IsOn || rowCount < m_Session.SET_FEEDBACK.RecordCount)
+            {
+                return string.Empty;
+            }
+
+            return string.Format((rowCount == 1 ? OracleSQLPlusConstants.ONE_ROW_SELECTED : OracleSQLPlusConstants.NO_OF_ROWS_SELECTED) + Environment.NewLine, rowCount);
+        }
+    }
+}
