@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
 using System.Text.RegularExpressions;
+using Oracle.Tools.Shared.Stackparser;
 using Oracle.VsDevTools.ManagedSqlPlus.Commands;
 using ZalraNia.Services.CodeNavigation.Contracts;
 using ZalraNia.Services.Workspace.Contracts;
@@ -133,6 +134,10 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
                 {
                     text = ReadStatement(startLine, startColumn, command.StmtType == OracleSQLPlusStmtType.G_C_PLSQL, out endLine, out terminator, out bool runnable);
                     command.Runnable = runnable;
+                    if (!command.CreateCmd)
+                    {
+                        command.Binds = GetBinds(text);
+                    }
                 }
                 else
                 {
@@ -437,6 +442,26 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
         #endregion
 
         #region Reading
+
+        /// <summary>
+        /// The names of the bind variables (":name") of a SQL statement or PL/SQL block, each once
+        /// </summary>
+        private static List<object> GetBinds(string text)
+        {
+            List<object> binds = new List<object>();
+            List<LexerToken> tokens = LexerToken.parse(text);
+            for (int i = 0; i + 1 < tokens.Count; i++)
+            {
+                LexerToken name = tokens[i + 1];
+                if (tokens[i].content == ":" && name.begin == tokens[i].end && name.type == Oracle.Tools.Shared.Stackparser.Token.IDENTIFIER &&
+                    !binds.Exists(bind => string.Equals((string)bind, name.content, StringComparison.OrdinalIgnoreCase)))
+                {
+                    binds.Add(name.content);
+                }
+            }
+
+            return binds;
+        }
 
         private void Reset(string script, ScriptSourceType sourceType)
         {

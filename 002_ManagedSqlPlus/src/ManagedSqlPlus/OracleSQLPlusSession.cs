@@ -59,6 +59,8 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
             BindVariableManager = new OracleSQLPlusBindVariableManager();
             m_SubstitutionVariableManager = new OracleSQLPlusSubtitutionVariableManager(UIService);
             SystemVariableManager = new OracleSQLPlusSystemVariableManager(this);
+            // The manager makes RECSEP but not its character
+            SystemVariableManager.SET_RECSEPCHAR = new OracleSQLPlusSetRecsepcharCommand();
             SQLCODE = (OracleSQLPlusSystemVariable)SystemVariableManager.SQLCODE;
             User = new OracleSQLPlusSystemVariable("USER", string.Empty, "{0} is \"{1}\"");
             Edition = new OracleSQLPlusSystemVariable("EDITION", string.Empty);

@@ -57,7 +57,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
                 "\r\n" + @"(BINARY_FLOAT)|" +
                 "\r\n" + @"(BINARY_DOUBLE)|" +
                 "\r\n" + @"(REFCURSOR)" +
-                @")))))(?<invalidChars>(.+))?";
+                @"))))(?<invalidChars>(.+))?";
 
 
             regex = new Regex(

@@ -29,7 +29,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
     }
 
     private static string P_COMMAND_REGEX = KeywordRegex + 
-        @"((\s+ (?<userName>((\w[\w$#_]+)|(""[^""]+"")|('[^']+')))))|(\s*$))";
+        @"((\s+ (?<userName>((\w[\w$#_]+)|(""[^""]+"")|('[^']+'))))|(\s*$))";
 
     private static Regex regularExpression;
     

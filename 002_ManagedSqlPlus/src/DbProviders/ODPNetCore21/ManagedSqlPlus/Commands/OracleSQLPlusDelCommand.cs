@@ -35,7 +35,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
                                          (?<linenumber>(?<n>(\d+)))|
                                         (?<lastLineWithEnd>"+OracleSQLPlusHelper.GenerateShortCutRegex("L[AST]") + @" (\s+)(?<m>(\d+)))|
                                          (?<lastLine>"+ OracleSQLPlusHelper.GenerateShortCutRegex("L[AST]") + @")|
-                                         (?<currentLine>(\*))))?";
+                                         (?<currentLine>(\*)))))?";
 
         static OracleSQLPlusDelCommand()
         {

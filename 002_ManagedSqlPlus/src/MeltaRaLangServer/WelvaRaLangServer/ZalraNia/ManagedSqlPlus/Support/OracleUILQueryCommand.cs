@@ -227,7 +227,7 @@ namespace ZalraNia.ManagedSqlPlus.Support
                 int beginIndex = 1;
                 for (; beginIndex < inList.Count; beginIndex++)
                 {
-                    if (inList[beginIndex].type != Token.COMMENT)
+                    if (inList[beginIndex].type != Token.WS)
                     {
                         break;
                     }
