@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
@@ -27,15 +28,28 @@ namespace ZalraNia.Tests
         public ConcurrentQueue<(string Method, JToken Params)> Events { get; } = new ConcurrentQueue<(string, JToken)>();
 
         public LanguageServerProcess(params string[] extraArguments)
+            : this(null, extraArguments)
+        {
+        }
+
+        /// <summary>
+        /// Starts the server with the given environment variables (such as ORACLE_STANDIN_ROOT and TNS_ADMIN) set
+        /// </summary>
+        public LanguageServerProcess(IDictionary<string, string> environment, params string[] extraArguments)
         {
             LogFile = Path.Combine(Path.GetTempPath(), "zalrania-test-" + Guid.NewGuid().ToString("N") + ".log");
-            Process = Start(new[] { "-EnableLogging", "true", "-LogFile", LogFile }, extraArguments);
+            Process = Start(environment, new[] { "-EnableLogging", "true", "-LogFile", LogFile }, extraArguments);
             manager = new CommunicationManager(Factory.GetCommunicator(TransportType.STD, MessageFormat.JSON, Encoding.UTF8, Process));
             manager.Initialize();
             manager.StartAsync().Wait();
         }
 
         public static Process Start(params string[][] arguments)
+        {
+            return Start(null, arguments);
+        }
+
+        public static Process Start(IDictionary<string, string> environment, params string[][] arguments)
         {
             var info = new ProcessStartInfo("dotnet")
             {
@@ -44,6 +58,10 @@ namespace ZalraNia.Tests
                 RedirectStandardError = true,
                 UseShellExecute = false
             };
+            foreach (KeyValuePair<string, string> variable in environment ?? new Dictionary<string, string>())
+            {
+                info.Environment[variable.Key] = variable.Value;
+            }
             info.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "ZalraNia.dll"));
             foreach (string[] group in arguments)
             {
