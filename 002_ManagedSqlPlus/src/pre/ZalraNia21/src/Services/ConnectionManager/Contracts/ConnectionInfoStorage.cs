@@ -5,7 +5,6 @@ using System.Data.Common;
 using System.Linq;
 using System.Reflection;
 using Oracle.ManagedDataAccess.Client;
-using Oracle.Management.DataAccess.Tools;
 using Oracle.Management.Omo;
 using ZalraNia.Utilities;
 
@@ -211,7 +210,7 @@ namespace ZalraNia.Services.ConnectionManager.Contracts
 
             if (string.IsNullOrEmpty(connString))
             {
-                DbConnectionStringBuilder cb = ConnectionServiceProvider.GetProvider(OracleDBProviderType.MDP).CreateDbProviderConnectionStringBuilder(null);
+                DbConnectionStringBuilder cb = ConnectionServiceProvider.GetProvider(OracleDBProviderType.Managed).CreateDbProviderConnectionStringBuilder(null);
 
                 foreach (PropertyInfo pi in typeof(ConnectionProperties).GetProperties().Where(prop => prop.IsDefined(typeof(ConnectionPropertyAttribute), false)))
                 {
