@@ -440,6 +440,72 @@ namespace Oracle.Management.Omo.DbProviders
             return rdr.GetSchemaTable();
         }
 
+        /// <summary>
+        /// Returns the value of a parameter after its command ran; the provider's values are .NET values.
+        /// </summary>
+        public override object GetValueFromODPParam(PLSQLType omoType, DbParameter dpParameter)
+        {
+            return dpParameter.Value;
+        }
+
+        /// <summary>
+        /// Returns the .NET value of a value read from the provider; the provider's values are .NET values already.
+        /// </summary>
+        public override object ConvertToValueFromOracleType(object dataType, int initialFetchSize, int lobOffset, OracleBFileFetchMode mode, bool seekToBegining)
+        {
+            return dataType;
+        }
+
+        #endregion
+
+        #region DBMS_OUTPUT
+
+        // Lines asked of DBMS_OUTPUT.GET_LINES at a time, and the longest line it gives
+        private const int DbmsOutputLinesPerCall = 1000;
+        private const int DbmsOutputMaxLineLength = 32767;
+
+        /// <summary>
+        /// Adds the lines that DBMS_OUTPUT holds for the connection's session to the list, until it has no more.
+        /// </summary>
+        public override void GetDBMSOutPut(ArrayList OutPutLines, DbConnection connection)
+        {
+            using (DbCommand command = CreateDbProviderCommand("BEGIN DBMS_OUTPUT.GET_LINES(:LINES, :NUMLINES); END;", connection))
+            {
+                SetDbProviderCommandBindByName(command, true);
+                int read;
+                do
+                {
+                    FillParametersOfDBMSOutput(DbmsOutputLinesPerCall, command);
+                    command.ExecuteNonQuery();
+                    read = Convert.ToInt32(command.Parameters[1].Value);
+                    Array lines = command.Parameters[0].Value as Array;
+                    for (int i = 0; lines != null && i < read && i < lines.Length; i++)
+                    {
+                        OutPutLines.Add(Convert.ToString(lines.GetValue(i)));
+                    }
+                }
+                while (read == DbmsOutputLinesPerCall);
+            }
+        }
+
+        /// <summary>
+        /// Sets the binds of DBMS_OUTPUT.GET_LINES on a command: the lines, an OUT associative array of VARCHAR2,
+        /// and the number of lines, IN OUT.
+        /// </summary>
+        public override void FillParametersOfDBMSOutput(int linesToRead, DbCommand command)
+        {
+            command.Parameters.Clear();
+            int[] lineSizes = new int[linesToRead];
+            Array.Fill(lineSizes, DbmsOutputMaxLineLength);
+            command.Parameters.Add(new OracleParameter("LINES", OracleDbType.Varchar2, ParameterDirection.Output)
+            {
+                CollectionType = OracleCollectionType.PLSQLAssociativeArray,
+                Size = linesToRead,
+                ArrayBindSize = lineSizes
+            });
+            command.Parameters.Add(new OracleParameter("NUMLINES", OracleDbType.Int32, linesToRead, ParameterDirection.InputOutput));
+        }
+
         #endregion
 
         #region Errors

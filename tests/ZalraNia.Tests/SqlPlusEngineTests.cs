@@ -1,0 +1,120 @@
+using System.Collections.Generic;
+using System.Data.Common;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Xunit;
+using Oracle.Management.Omo;
+using Oracle.VsDevTools.ManagedSqlPlus;
+using ZalraNia.Contract;
+using ZalraNia.ManagedSqlPlus;
+using ZalraNia.Services.ConnectionManager;
+using ZalraNia.Services.LanguageService.Contracts;
+using ZalraNia.Services.ScriptExecutionService;
+using ZalraNia.Services.ScriptExecutionService.Contracts;
+
+namespace ZalraNia.Tests
+{
+    public class SqlPlusEngineTests : IClassFixture<StandInDatabase>
+    {
+        /// <summary>
+        /// Takes the events the engine sends to the editor
+        /// </summary>
+        private class EditorChannel : ICommunicationManager
+        {
+            public List<object> Events { get; } = new List<object>();
+
+            public void AddRequestHandler<TArguments, TResult>(RequestStronglyTyped<TArguments, TResult> request, System.Func<IContext<TResult>, TArguments, Task<TResult>> handler, bool replaceRequest = false)
+            {
+            }
+
+            public void AddEventListenerHandler<TParams>(EventStronglyTyped<TParams> eventtoAdd, System.Func<IContext, TParams, Task> handler, bool replaceEvent = false)
+            {
+            }
+
+            public Task SendEventToChannelAsync<TParams>(EventStronglyTyped<TParams> eventRaised, TParams parameters)
+            {
+                Events.Add(parameters);
+                return Task.CompletedTask;
+            }
+
+            public List<object> Items()
+            {
+                return Events.SelectMany(e => e is ScriptExecutionBatchedMessageEventParams batch ? batch.MessageList.Cast<object>() : new[] { e }).ToList();
+            }
+        }
+
+        private readonly StandInDatabase database;
+
+        public SqlPlusEngineTests(StandInDatabase database)
+        {
+            this.database = database;
+        }
+
+        /// <summary>
+        /// A session as the integrator makes it, connected as HR to the stand-in service
+        /// </summary>
+        private (OracleSQLPlusIntegrator, EditorChannel) Connect()
+        {
+            System.Environment.SetEnvironmentVariable("ORACLE_STANDIN_ROOT", database.Root);
+            DbProvider provider = ConnectionServiceProvider.GetProvider(OracleDBProviderType.Managed);
+            DbConnection connection = provider.CreateDbProviderConnection("User Id=HR;Password=hr_pw;Data Source=localhost/" + StandInDatabase.Service, null, null);
+            connection.Open();
+
+            var channel = new EditorChannel();
+            var request = new ScriptExecutionRequestParams { OwnerUri = "file:///tmp/script.sql", ExecutionId = "1" };
+            var integrator = new OracleSQLPlusIntegrator(channel, request);
+            integrator.InitializeSQLPlusSession(connection, provider, null, null, new Queries(), Path.GetTempPath(), request.OwnerUri, false, null);
+            return (integrator, channel);
+        }
+
+        [Fact]
+        public void ScriptRunsThroughTheSessionAndItsOutputReachesTheEditor()
+        {
+            (OracleSQLPlusIntegrator integrator, EditorChannel channel) = Connect();
+            string script =
+                "create table t1 (id number, name varchar2(20));\n" +
+                "insert into t1 values (1, 'one');\n" +
+                "define n = 2\n" +
+                "insert into t1 values (&n, 'two');\n" +
+                "select id, name from t1 order by id;\n" +
+                "set serveroutput on\n" +
+                "show serveroutput\n" +
+                "begin\n" +
+                "  dbms_output.put_line('rows: ' || 2);\n" +
+                "end;\n" +
+                "/\n";
+
+            integrator.ExecuteScript(script, ScriptExecutionRequestSource.ScriptExecution, ScriptSourceType.Text);
+
+            List<object> items = channel.Items();
+            Assert.Equal(new[]
+                {
+                    "Table created.", "1 row inserted.", "old   1: insert into t1 values (&n, 'two')", "new   1: insert into t1 values (2, 'two')",
+                    "1 row inserted.", "serveroutput ON SIZE UNLIMITED FORMAT WORD_WRAPPED", "rows: 2", "PL/SQL procedure successfully completed.",
+                },
+                items.OfType<ScriptExecutionMessageEventParams>().Where(m => m.Message != null).Select(m => m.Message.TrimEnd()));
+            Assert.Equal(OutputTarget.ServerOutput, items.OfType<ScriptExecutionMessageEventParams>().Single(m => m.Message == "rows: 2\n").OutputTarget);
+            ScriptExecutionDataEventParams data = items.OfType<ScriptExecutionDataEventParams>().Single();
+            Assert.Equal(new[] { "ID", "NAME" }, data.Columns.Select(c => c.Name));
+            Assert.Equal(new[] { new[] { "1", "one" }, new[] { "2", "two" } }, data.Rows.Select(r => r.Select(v => v?.ToString())));
+            Assert.True(integrator.session.IsCompleted);
+        }
+
+        [Fact]
+        public void ErrorIsShownAndPublishedAndWheneverSqlErrorExitEndsTheScript()
+        {
+            (OracleSQLPlusIntegrator integrator, EditorChannel channel) = Connect();
+
+            integrator.ExecuteScript("whenever sqlerror exit\nselect *\n  from nosuch;\nprompt not reached\n",
+                ScriptExecutionRequestSource.ScriptExecution, ScriptSourceType.Text);
+
+            List<object> items = channel.Items();
+            List<string> messages = items.OfType<ScriptExecutionMessageEventParams>().Select(m => m.Message).Where(m => m != null).ToList();
+            Assert.Contains(messages, m => m.Contains("ORA-00942"));
+            Assert.DoesNotContain(messages, m => m.Contains("not reached"));
+            Diagnostic diagnostic = Assert.Single(items.OfType<PublishDiagnosticParameters>().Single().Diagnostics);
+            Assert.Equal((942, 2, 7), ((int)diagnostic.Code, diagnostic.Range.Start.Line, diagnostic.Range.Start.Character));
+        }
+    }
+}
