@@ -403,7 +403,7 @@ namespace ZalraNia.Services.ConnectionManager
         }
 
         // The TNS admin folder of a connection: its own, else the one of the settings, else TNS_ADMIN.
-        private static string GetTnsAdmin(ConnectionProperties properties)
+        internal static string GetTnsAdmin(ConnectionProperties properties)
         {
             string tnsAdmin = properties?.TnsAdmin;
             if (string.IsNullOrEmpty(tnsAdmin))
@@ -413,7 +413,7 @@ namespace ZalraNia.Services.ConnectionManager
             return string.IsNullOrEmpty(tnsAdmin) ? Environment.GetEnvironmentVariable("TNS_ADMIN") : tnsAdmin;
         }
 
-        private static string GetWalletLocation(ConnectionProperties properties)
+        internal static string GetWalletLocation(ConnectionProperties properties)
         {
             string walletLocation = properties?.WalletLocation;
             return string.IsNullOrEmpty(walletLocation) ? ServerConfig.Instance.Connection.WalletFileLocation : walletLocation;

@@ -1,3 +1,5 @@
+using ZalraNia.Contract;
+
 namespace ZalraNia.Services.ScriptExecutionService.Contracts
 {
     /// <summary>
@@ -12,5 +14,14 @@ namespace ZalraNia.Services.ScriptExecutionService.Contracts
         public string QueryResultId { get; set; }
 
         public string FilePath { get; set; }
+    }
+
+    /// <summary>
+    /// script/saveQueryResult
+    /// </summary>
+    public class SaveQueryResultRequest
+    {
+        public static readonly RequestStronglyTyped<SaveQueryResultRequestParams, ScriptExecutionResponse> Type =
+            RequestStronglyTyped<SaveQueryResultRequestParams, ScriptExecutionResponse>.GetInstance("script/saveQueryResult");
     }
 }

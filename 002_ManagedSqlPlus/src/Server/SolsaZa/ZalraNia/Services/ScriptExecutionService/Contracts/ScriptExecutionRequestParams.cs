@@ -1,3 +1,5 @@
+using ZalraNia.Contract;
+
 namespace ZalraNia.Services.ScriptExecutionService.Contracts
 {
     /// <summary>
@@ -33,5 +35,33 @@ namespace ZalraNia.Services.ScriptExecutionService.Contracts
         /// Selected part of the script or the cursor position; null for the whole script
         /// </summary>
         public ScriptSelection Selection { get; set; }
+    }
+
+    /// <summary>
+    /// Outcome of a script run, of its cancel, or of saving a query result
+    /// </summary>
+    public class ScriptExecutionResponse
+    {
+        public ScriptExecutionMessageType MessageType { get; set; }
+
+        public string Message { get; set; }
+    }
+
+    /// <summary>
+    /// script/execute: runs the script, the selection or the statement at the cursor; answers when the run has ended
+    /// </summary>
+    public class ScriptExecutionRequest
+    {
+        public static readonly RequestStronglyTyped<ScriptExecutionRequestParams, ScriptExecutionResponse> Type =
+            RequestStronglyTyped<ScriptExecutionRequestParams, ScriptExecutionResponse>.GetInstance("script/execute");
+    }
+
+    /// <summary>
+    /// script/cancel: stops the run of a script (its owner URI), also while it waits for the user
+    /// </summary>
+    public class ScriptExecutionCancelRequest
+    {
+        public static readonly RequestStronglyTyped<ScriptExecutionRequestParams, ScriptExecutionResponse> Type =
+            RequestStronglyTyped<ScriptExecutionRequestParams, ScriptExecutionResponse>.GetInstance("script/cancel");
     }
 }

@@ -1,0 +1,83 @@
+using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using Xunit;
+using ZalraNia.Services.ScriptExecutionService.Contracts;
+
+namespace ZalraNia.Tests
+{
+    /// <summary>
+    /// J7: scripts of the editor run with script/execute, through the server process, connected as HR to a stand-in service
+    /// </summary>
+    public class ScriptExecutionTests : IClassFixture<StandInDatabase>
+    {
+        private readonly StandInDatabase database;
+
+        public ScriptExecutionTests(StandInDatabase database)
+        {
+            this.database = database;
+        }
+
+        /// <summary>
+        /// The server, connected as HR for the script, which is open in the workspace
+        /// </summary>
+        private LanguageServerProcess Open(string uri, string script)
+        {
+            LanguageServerProcess server = database.StartServer();
+            server.Listen("script/batchedMessage", "script/message", "script/userinputRequired", "textDocument/publishDiagnostics");
+            Assert.True(server.Request<bool>("connection/connect",
+                new { ownerUri = uri, connectionAttributes = StandInDatabase.Attributes("localhost/" + StandInDatabase.Service, "HR", "hr_pw") }));
+            server.Notify("textDocument/didOpen", new { textDocument = new { uri, languageId = "oraclesql", version = 1, text = script } });
+            return server;
+        }
+
+        private static ScriptExecutionResponse Execute(LanguageServerProcess server, string uri, object selection = null)
+        {
+            return server.Request<ScriptExecutionResponse>("script/execute", new { ownerUri = uri, executionId = "run", selection });
+        }
+
+        /// <summary>
+        /// The messages and data results of the runs, in order, taken out of their batches
+        /// </summary>
+        private static List<JToken> Output(LanguageServerProcess server)
+        {
+            return server.Events.Where(e => e.Method == "script/message" || e.Method == "script/batchedMessage")
+                .SelectMany(e => e.Method == "script/message" ? new[] { e.Params } : e.Params["messageList"].Children().ToArray())
+                .ToList();
+        }
+
+        private static List<string> Messages(LanguageServerProcess server)
+        {
+            return Output(server).Where(m => (string)m["requestMessageType"] == "script/message" && m["message"].Type == JTokenType.String)
+                .Select(m => ((string)m["message"]).TrimEnd()).ToList();
+        }
+
+        [Fact]
+        public void J7_ScriptShowsFeedbackAndRowsAsTextAndData()
+        {
+            const string uri = "file:///tmp/j7-run.sql";
+            using (var server = Open(uri,
+                "create table fruit (id number, name varchar2(20));\n" +
+                "insert into fruit values (1, 'apple');\n" +
+                "insert into fruit values (2, 'pear');\n" +
+                "commit;\n" +
+                "set feedback on\n" +
+                "select id, name from fruit order by id;\n"))
+            {
+                ScriptExecutionResponse response = Execute(server, uri);
+
+                Assert.Equal(ScriptExecutionMessageType.Message, response.MessageType);
+                Assert.Equal(new[] { "Table created.", "1 row inserted.", "1 row inserted.", "Commit complete." }, Messages(server));
+                JToken data = Output(server).Single(m => (string)m["requestMessageType"] == "script/data");
+                Assert.Equal(new[] { "ID", "NAME" }, data["columns"].Select(c => (string)c["name"]));
+                Assert.Equal(new[] { "1", "apple", "2", "pear" }, data["rows"].SelectMany(r => r.Select(v => (string)v)));
+                string[] lines = ((string)data["text"]).Split('\n').Select(l => l.TrimEnd()).ToArray();
+                Assert.Matches("^ID +NAME$", lines[0]);
+                Assert.Matches("^-+ -+$", lines[1]);
+                Assert.Matches("^1 +apple$", lines[2]);
+                Assert.Matches("^2 +pear$", lines[3]);
+                Assert.Equal("2 rows selected.", lines[4]);
+            }
+        }
+    }
+}
