@@ -1,7 +1,10 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using ZalraNia.Services.DataExplorer.Contracts;
 using ZalraNia.Services.ScriptExecutionService.Contracts;
 
 namespace ZalraNia.Tests
@@ -77,6 +80,84 @@ namespace ZalraNia.Tests
                 Assert.Matches("^1 +apple$", lines[2]);
                 Assert.Matches("^2 +pear$", lines[3]);
                 Assert.Equal("2 rows selected.", lines[4]);
+
+                string file = Path.Combine(database.Folder, "fruit.txt");
+                ScriptExecutionResponse saved = server.Request<ScriptExecutionResponse>("script/saveQueryResult",
+                    new { ownerUri = uri, queryId = (string)data["queryId"], queryResultId = (string)data["queryResultId"], filePath = file });
+                Assert.Equal(ScriptExecutionMessageType.Message, saved.MessageType);
+                Assert.Equal(lines.Take(4), File.ReadAllLines(file).Take(4).Select(l => l.TrimEnd()));
+            }
+        }
+
+        [Fact]
+        public void J7_MissingTableGivesItsOraErrorAndADiagnosticAtItsLine()
+        {
+            const string uri = "file:///tmp/j7-error.sql";
+            using (var server = Open(uri, "select 1 from dual;\n\nselect *\n  from nosuch;\n"))
+            {
+                Execute(server, uri);
+
+                Assert.Contains(Messages(server), m => m.Contains("ORA-00942"));
+                JToken diagnostic = server.WaitForEvent("textDocument/publishDiagnostics")["diagnostics"].Single();
+                Assert.Equal((942, 3, 7), ((int)diagnostic["code"], (int)diagnostic["range"]["start"]["line"], (int)diagnostic["range"]["start"]["character"]));
+            }
+        }
+
+        [Fact]
+        public void J7_ExecuteAtTheCursorRunsOnlyTheStatementThere()
+        {
+            const string uri = "file:///tmp/j7-cursor.sql";
+            using (var server = Open(uri, "select 'first' as what from dual;\nselect 'second'\n  as what from dual;\n"))
+            {
+                Execute(server, uri, new { startLine = 2, startColumn = 4, endLine = 2, endColumn = 4 });
+
+                JToken data = Output(server).Single(m => (string)m["requestMessageType"] == "script/data");
+                Assert.Equal("second", (string)data["rows"][0][0]);
+            }
+        }
+
+        /// <summary>
+        /// Runs a script that asks for &name in the background, until it waits for the answer
+        /// </summary>
+        private static Task<ScriptExecutionResponse> ExecuteUntilAsked(LanguageServerProcess server, string uri)
+        {
+            Task<ScriptExecutionResponse> run = Task.Run(() => Execute(server, uri));
+            JToken asked = server.WaitForEvent("script/userinputRequired");
+            Assert.Equal("name", (string)asked["inputVariables"][0]["name"]);
+            return run;
+        }
+
+        [Fact]
+        public void J7_SubstitutionVariableIsAskedForAndTheAnswerUsed()
+        {
+            const string uri = "file:///tmp/j7-input.sql";
+            using (var server = Open(uri, "select '&name' as greeting from dual;\n"))
+            {
+                Task<ScriptExecutionResponse> run = ExecuteUntilAsked(server, uri);
+
+                ConsumeUserInputResponse answered = server.Request<ConsumeUserInputResponse>("script/consumeUserInput",
+                    new { ownerUri = uri, executionId = "run", inputVariables = new[] { new { name = "name", value = "Ada" } } });
+
+                Assert.Equal(ConsumeUserInputResponseMessageType.Success, answered.MessageType);
+                Assert.Equal(ScriptExecutionMessageType.Message, run.Result.MessageType);
+                Assert.Equal("Ada", (string)Output(server).Single(m => (string)m["requestMessageType"] == "script/data")["rows"][0][0]);
+            }
+        }
+
+        [Fact]
+        public void J7_CancelEndsARunThatWaitsForTheUser()
+        {
+            const string uri = "file:///tmp/j7-cancel.sql";
+            using (var server = Open(uri, "select '&name' as greeting from dual;\nprompt not reached\n"))
+            {
+                Task<ScriptExecutionResponse> run = ExecuteUntilAsked(server, uri);
+
+                ScriptExecutionResponse cancelled = server.Request<ScriptExecutionResponse>("script/cancel", new { ownerUri = uri, executionId = "run" });
+
+                Assert.Equal(ScriptExecutionMessageType.Message, cancelled.MessageType);
+                Assert.Equal(ScriptExecutionMessageType.Error, run.Result.MessageType);
+                Assert.DoesNotContain(Output(server), m => (string)m["requestMessageType"] == "script/data");
+                Assert.DoesNotContain(Messages(server), m => m.Contains("not reached"));
             }
         }
     }

@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using Oracle.Management.Omo;
 using Oracle.Tools.Shared.Stackparser;
 using Oracle.VsDevTools.ManagedSqlPlus;
+using ZalraNia.Infrastructure;
 using ZalraNia.Services.DataExplorer.Contracts;
 using ZalraNia.Services.ScriptExecutionService.Contracts;
 
@@ -21,6 +22,9 @@ namespace ZalraNia.Services.ScriptExecutionService
         private readonly OracleSQLPlusSession m_Session;
         private readonly ConcurrentDictionary<string, Query> m_Queries = new ConcurrentDictionary<string, Query>();
         private readonly ConcurrentDictionary<string, string> m_LastResult = new ConcurrentDictionary<string, string>();
+
+        // Time the editor has to answer when the input is not for a query (2 minutes, as Query's).
+        private const int SubstitutionVariableTimeOut = 2 * 60000;
 
         /// <summary>
         /// Creates the manager of a session
@@ -115,19 +119,44 @@ namespace ZalraNia.Services.ScriptExecutionService
         }
 
         /// <summary>
-        /// The value of a substitution variable from the editor; without an answer from the editor the run is cancelled
+        /// A value from the editor (a substitution variable, ACCEPT, a user name or password): script/userinputRequired,
+        /// then the answer of script/consumeUserInput; true when there is none (the run is cancelled or the time is up)
         /// </summary>
-        public Task<(object, bool)> TakeSubstitutionVariableInput(Query query, OperationName operationName, InputVariable variable)
+        public async Task<(object, bool)> TakeSubstitutionVariableInput(Query query, OperationName operationName, InputVariable variable)
         {
-            return Task.FromResult<(object, bool)>((variable?.Value, true));
+            UserInputParams answer = await AskUserAsync(query, operationName, variable);
+            return answer.CancelScript ? (null, true) : (answer.inputVariables?.FirstOrDefault()?.Value, false);
         }
 
         /// <summary>
-        /// Whether to reconnect, from the editor; without an answer from the editor the run is cancelled
+        /// Whether to reconnect, from the editor; true when there is no answer
         /// </summary>
-        public Task<(string response, bool Cancelled)> PromptToConfirmReconnect(Query query, InputVariable variable)
+        public async Task<(string response, bool Cancelled)> PromptToConfirmReconnect(Query query, InputVariable variable)
         {
-            return Task.FromResult<(string, bool)>((string.Empty, true));
+            UserInputParams answer = await AskUserAsync(query, OperationName.PromptConnectionReconnect, variable);
+            return answer.CancelScript ? (string.Empty, true) : (answer.inputVariables?.FirstOrDefault()?.Value?.ToString() ?? string.Empty, false);
+        }
+
+        private Task<UserInputParams> AskUserAsync(Query query, OperationName operationName, InputVariable variable)
+        {
+            UserInputParams inputParams = new UserInputParams
+            {
+                OwnerUri = OwnerUri,
+                ExecutionId = ExecutionId,
+                QueryId = query?.QueryId,
+                QueryString = query?.QueryInfo?.QueryString,
+                OperationName = operationName
+            };
+            inputParams.inputVariables.Add(variable);
+
+            ScriptExecutionService service = LanguageServerHost.Instance?.ServiceRegistry?.GetService<ScriptExecutionService>();
+            if (service == null)
+            {
+                inputParams.CancelScript = true;
+                return Task.FromResult(inputParams);
+            }
+
+            return service.WaitForUserInputAsync(inputParams, query, query?.SubstitutionVariableTimeOut ?? SubstitutionVariableTimeOut);
         }
 
         private ScriptExecutionDataEventParams GetDataMessage(string queryId, string resultId, string ownerUri)
