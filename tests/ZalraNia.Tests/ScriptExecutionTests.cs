@@ -85,7 +85,7 @@ namespace ZalraNia.Tests
                 ScriptExecutionResponse saved = server.Request<ScriptExecutionResponse>("script/saveQueryResult",
                     new { ownerUri = uri, queryId = (string)data["queryId"], queryResultId = (string)data["queryResultId"], filePath = file });
                 Assert.Equal(ScriptExecutionMessageType.Message, saved.MessageType);
-                Assert.Equal(lines.Take(4), File.ReadAllLines(file).Take(4).Select(l => l.TrimEnd()));
+                Assert.Equal(lines.Take(4), File.ReadAllLines(file).Select(l => l.TrimEnd()));
             }
         }
 

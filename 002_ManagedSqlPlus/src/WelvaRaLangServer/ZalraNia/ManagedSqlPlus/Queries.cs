@@ -23,7 +23,7 @@ namespace ZalraNia.ManagedSqlPlus
             }
 
             bool isCursor = selection == null || (selection.StartLine == selection.EndLine && selection.StartColumn == selection.EndColumn);
-            if (executionMode == ScriptExecutionMode.Statement || isCursor)
+            if (isCursor)
             {
                 return file.Contents;
             }

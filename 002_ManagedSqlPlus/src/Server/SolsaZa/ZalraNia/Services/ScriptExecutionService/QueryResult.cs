@@ -95,7 +95,7 @@ namespace ZalraNia.Services.ScriptExecutionService
             m_SaveCancellation = new CancellationTokenSource();
             using (StreamWriter writer = new StreamWriter(saveParams.FilePath, true))
             {
-                foreach (string line in GetText().Split(new[] { Environment.NewLine }, StringSplitOptions.None))
+                foreach (string line in GetText().TrimEnd(Environment.NewLine.ToCharArray()).Split(new[] { Environment.NewLine }, StringSplitOptions.None))
                 {
                     m_SaveCancellation.Token.ThrowIfCancellationRequested();
                     await writer.WriteLineAsync(line);
