@@ -125,7 +125,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
                     ref inCommand,
                     ref hasInherited,
                     ref isInheritedType,
-                    string.IsNullOrEmpty(Session.SPOOL.SpoolFile) ? Oracle.Tools.Shared.DescribeCommand.DescribeOutput.NONE : Oracle.Tools.Shared.DescribeCommand.DescribeOutput.NONE | Oracle.Tools.Shared.DescribeCommand.DescribeOutput.TEXT // buffer or defferedoutput
+                    string.IsNullOrEmpty(Session.SPOOL.SpoolFile) ? Oracle.Tools.Shared.DescribeCommand.DescribeOutput.TEXT : Oracle.Tools.Shared.DescribeCommand.DescribeOutput.NONE | Oracle.Tools.Shared.DescribeCommand.DescribeOutput.TEXT // buffer or defferedoutput
                 );
 
 

@@ -41,5 +41,13 @@ namespace Oracle.Tools.Shared.DescribeCommand
         {
             return m_output == DescribeOutput.HTML || m_output == DescribeOutput.BOTH ? HTMLFormat : TextFormat;
         }
+
+        /// <summary>
+        /// The description as the output shows it
+        /// </summary>
+        public override string ToString()
+        {
+            return GetResult() ?? string.Empty;
+        }
     }
 }

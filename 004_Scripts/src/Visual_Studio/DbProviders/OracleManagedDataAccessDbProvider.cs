@@ -402,6 +402,38 @@ namespace Oracle.Management.Omo.DbProviders
             return string.Empty;
         }
 
+        // Width of a number column, as SQL*Plus's NUMWIDTH
+        private const int NumberColumnWidth = 10;
+
+        /// <summary>
+        /// Tells whether values of an OracleDbType (or its number) are shown at a width of their type rather than of their
+        /// column: numbers, shown NUMWIDTH wide and right-aligned.
+        /// </summary>
+        public override bool IsStaticallyDefinedSizeType(object dbType, out int length)
+        {
+            length = 0;
+            if (!(dbType is IConvertible))
+            {
+                return false;
+            }
+            switch ((OracleDbType)Convert.ToInt32(dbType))
+            {
+                case OracleDbType.Byte:
+                case OracleDbType.Decimal:
+                case OracleDbType.Double:
+                case OracleDbType.Int16:
+                case OracleDbType.Int32:
+                case OracleDbType.Int64:
+                case OracleDbType.Single:
+                case OracleDbType.BinaryDouble:
+                case OracleDbType.BinaryFloat:
+                    length = NumberColumnWidth;
+                    return true;
+                default:
+                    return false;
+            }
+        }
+
         #endregion
 
         #region Readers

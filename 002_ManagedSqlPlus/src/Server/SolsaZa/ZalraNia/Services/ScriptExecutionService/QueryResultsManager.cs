@@ -74,7 +74,8 @@ namespace ZalraNia.Services.ScriptExecutionService
         }
 
         /// <summary>
-        /// The data message of the last result set of a query, with the SQL*Plus feedback line after its records
+        /// The data message of the last result set of a query, with the SQL*Plus feedback line after its records (only the
+        /// feedback when it has none)
         /// </summary>
         public Task<ScriptExecutionDataEventParams> PrepareDataResultsMessage(QueryInfo queryInfo)
         {
@@ -145,7 +146,7 @@ namespace ZalraNia.Services.ScriptExecutionService
             {
                 message.Columns = result.Columns;
                 message.Rows = result.Rows;
-                message.Text = result.GetText() + GetFeedback(result.Rows.Count);
+                message.Text = (result.Rows.Count == 0 ? string.Empty : result.GetText()) + GetFeedback(result.Rows.Count);
             }
 
             return message;
@@ -163,7 +164,7 @@ namespace ZalraNia.Services.ScriptExecutionService
                 return string.Empty;
             }
 
-            return string.Format((rowCount == 1 ? OracleSQLPlusConstants.ONE_ROW_SELECTED : OracleSQLPlusConstants.NO_OF_ROWS_SELECTED) + Environment.NewLine, rowCount);
+            return Environment.NewLine + string.Format((rowCount == 1 ? OracleSQLPlusConstants.ONE_ROW_SELECTED : OracleSQLPlusConstants.NO_OF_ROWS_SELECTED) + Environment.NewLine, rowCount);
         }
     }
 }
