@@ -41,7 +41,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
                 object value = null;
                 if (this.PLSQLType == PLSQLType.plsql_Refcursor)
                 {
-                    if (this.Value == null)
+                    if (this.Value == null || this.Value is DBNull)
                     {
                         return string.Format(ZalraNia.Localization.LocalizedResources.OracleSqlPlusPrintCommandErrorPrintingVariable, this.Name);
                     }
@@ -148,7 +148,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
         {
             get
             {
-                string datatypeName = this.PLSQLType.ToString();
+                string datatypeName = UtilsBase.GetPLSQLType(this.PLSQLType);
 
                 if (this.PLSQLType == PLSQLType.plsql_Refcursor)
                 {
@@ -200,7 +200,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
         {
             get
             {
-                if (this.PLSQLType == PLSQLType.plsql_Refcursor && this.Value == null)
+                if (this.PLSQLType == PLSQLType.plsql_Refcursor && (this.Value == null || this.Value is DBNull))
                 {
                     // there is nothing to print.
                     return false;

@@ -446,7 +446,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
         /// <summary>
         /// The names of the bind variables (":name") of a SQL statement or PL/SQL block, each once
         /// </summary>
-        private static List<object> GetBinds(string text)
+        internal static List<object> GetBinds(string text)
         {
             List<object> binds = new List<object>();
             List<LexerToken> tokens = LexerToken.parse(text);

@@ -230,6 +230,12 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
                         command.ResultsToShowAfterCommandStatusOutput.Clear();
                     }
 
+                    string printed = SET_AUTOPRINT.Print(this, command, result);
+                    if (!string.IsNullOrEmpty(printed))
+                    {
+                        WriteToOutputWindow(command, printed);
+                    }
+
                     if (SET_TIMING.IsOn && OracleSQLPlusHelper.IsSetTimingSupported(command))
                     {
                         TimeSpan elapsed = timer.Elapsed;

@@ -53,6 +53,12 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
             set { SystemVariableManager.SET_AUTOCOMMIT = value; }
         }
 
+        public OracleSQLPlusSetAutoPrintCommand SET_AUTOPRINT
+        {
+            get { return (OracleSQLPlusSetAutoPrintCommand)SystemVariableManager.SET_AUTOPRINT; }
+            set { SystemVariableManager.SET_AUTOPRINT = value; }
+        }
+
         public OracleSQLPlusSetAutotraceCommand SET_AUTOTRACE
         {
             get { return (OracleSQLPlusSetAutotraceCommand)SystemVariableManager.SET_AUTOTRACE; }

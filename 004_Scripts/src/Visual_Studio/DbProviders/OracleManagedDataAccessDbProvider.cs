@@ -447,11 +447,11 @@ namespace Oracle.Management.Omo.DbProviders
         }
 
         /// <summary>
-        /// Returns the reader of a REF CURSOR value.
+        /// Returns the reader of a REF CURSOR value; null for a value that is no cursor (an unset variable's DBNull).
         /// </summary>
         public override DbDataReader GetDataReaderFromRefCursor(object refCursor)
         {
-            return ((OracleRefCursor)refCursor).GetDataReader();
+            return (refCursor as OracleRefCursor)?.GetDataReader();
         }
 
         /// <summary>

@@ -55,7 +55,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
       }
       else {
         foreach (OracleSQLPlusBindVariable variable in bindVariableList) {
-          variableDict.TryAdd(variable.Name, variable);
+          variableDict.TryAdd(variable.Name.ToUpperInvariant(), variable);
         }
       }
       OracleSQLPlusResultContainer result = new OracleSQLPlusResultContainer(iSQLCommand);
