@@ -20,7 +20,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
     /// variables, and the run of scripts. Every command of a script runs through it; its output goes to the editor through
     /// the UI service, whose handlers the integrator registers.
     /// </summary>
-    internal partial class OracleSQLPlusSession : IEnviornmentProvider
+    internal partial class OracleSQLPlusSession : IEnviornmentProvider, IOracleDbProviderNotify
     {
         private readonly OracleSQLPlusIntegrator m_Integrator;
         private readonly OracleSQLPlusFormattingService m_FormattingService = new OracleSQLPlusFormattingService();
@@ -40,8 +40,8 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
             OracleSQLPlusIntegrator integrator, bool enableNoLogMode, string customMessage, ScriptExecutionRequestParams executionRequestParams,
             SqlPlusConnectEventHandler connectHandler, SqlPlusDisconnectEventHandler disconnectHandler)
         {
-            UilConn = conn;
             Provider = provider;
+            UilConn = conn;
             TnsAdmin = tnsAdmin;
             WalletLocation = walletLocation;
             m_Queries = queriesDataManager;
@@ -77,10 +77,33 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
 
         #region Connection
 
+        private DbConnection m_UilConn;
+        private string m_DatabaseWarning;
+
         /// <summary>
-        /// The session's database connection
+        /// The session's database connection; the session hears its warnings
         /// </summary>
-        public DbConnection UilConn { get; set; }
+        public DbConnection UilConn
+        {
+            get { return m_UilConn; }
+            set
+            {
+                if (value != null && !ReferenceEquals(value, m_UilConn))
+                {
+                    Provider?.SetDbProviderConnectionInfoMessageHandler(value, this);
+                }
+
+                m_UilConn = value;
+            }
+        }
+
+        /// <summary>
+        /// Takes a warning the database sent for the statement running (ORA-24344 success with compilation error)
+        /// </summary>
+        public void SetWarningMessage(string msg)
+        {
+            m_DatabaseWarning = msg;
+        }
 
         /// <summary>
         /// The provider that makes the connection's commands and parameters
@@ -337,12 +360,20 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
         public DbCommand RECENTLY_CREATED_OR_ALTERED_OBJECT_WITH_COMPILE_ERRORS { get; set; }
 
         /// <summary>
-        /// Remembers a just run CREATE or ALTER of a stored unit for SHOW ERRORS
+        /// True when the statement run last was a CREATE or ALTER that compiled a stored unit with errors
+        /// </summary>
+        public bool CompiledWithErrors { get; private set; }
+
+        /// <summary>
+        /// Remembers a just run CREATE or ALTER of a stored unit for SHOW ERRORS, and whether it compiled with errors
         /// </summary>
         public void ResetRecentlyCreatedOrAlteredObjectIfOld(DbCommand command)
         {
             string text = command.CommandText.TrimStart();
-            if (text.StartsWith("CREATE", StringComparison.OrdinalIgnoreCase) || text.StartsWith("ALTER", StringComparison.OrdinalIgnoreCase))
+            bool createOrAlter = text.StartsWith("CREATE", StringComparison.OrdinalIgnoreCase) || text.StartsWith("ALTER", StringComparison.OrdinalIgnoreCase);
+            CompiledWithErrors = createOrAlter && m_DatabaseWarning != null;
+            m_DatabaseWarning = null;
+            if (createOrAlter)
             {
                 DbCommand copy = Provider.CreateDbProviderCommand(command.CommandText, UilConn);
                 RECENTLY_CREATED_OR_ALTERED_OBJECT_WITH_COMPILE_ERRORS = copy;

@@ -65,6 +65,7 @@ namespace Oracle.Tools.Shared.ManagedSqlPlus
         internal const string CREATE_OUTPUT_FORMAT = "{0} created.";
         internal const string DROP_OUTPUT_FORMAT = "{0} dropped.";
         internal const string ALTER_OUTPUT_FORMAT = "{0} altered.";
+        internal const string COMPILATION_ERRORS_OUTPUT_FORMAT = "Warning: {0} with compilation errors.";
         internal const string PURGE_OUTPUT = "{0} purged.";
         internal const string ANALYZE_OUTPUT_FORMAT = "{0} analyzed.";
         internal const string TRUNCATE_OUTPUT_FORMAT = "{0} truncated.";

@@ -11,6 +11,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
             OracleSQLPlusSQLCommand plsCommand = command as OracleSQLPlusSQLCommand;
 
             string format = GetFormat(plsCommand);
+            format = session.CompiledWithErrors ? string.Format(OracleSQLPlusConstants.COMPILATION_ERRORS_OUTPUT_FORMAT, format.TrimEnd('.')) : format;
             string objectType = string.Empty;
             if (plsCommand != null)
             {
