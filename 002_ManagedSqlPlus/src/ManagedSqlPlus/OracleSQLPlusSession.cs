@@ -274,7 +274,8 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
         #region Buffer
 
         /// <summary>
-        /// The SQL buffer: the last SQL statement or PL/SQL block, which /, RUN, LIST and the editing commands work on
+        /// The SQL buffer: the last SQL statement or PL/SQL block, which /, RUN, LIST and the editing commands work on; a new
+        /// buffer makes its last line the current line
         /// </summary>
         public OracleSQLPlusISQLCommand BufferedCommand
         {
@@ -285,8 +286,12 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
 
             set
             {
+                if (!ReferenceEquals(value, m_BufferedCommand))
+                {
+                    CurrentLineIndex = OracleSQLPlusHelper.GetLastLineIndex(value);
+                }
+
                 m_BufferedCommand = value;
-                CurrentLineIndex = OracleSQLPlusHelper.GetLastLineIndex(value);
             }
         }
 

@@ -77,7 +77,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
                     throw OracleSQLPlusExceptionFactory.GetException(OracleSQLPlusErrorCode.CHANGE_COMMAND_INVALID_CHANGE_STRING);
                 }
 
-                List<String> cmdLines = new List<String>(OracleSQLPlusHelper.SplitTextOnNewLine(sQLPLUSSession.BufferedCommand.ModifiedSQL));
+                List<String> cmdLines = new List<String>(OracleSQLPlusHelper.SplitTextOnNewLine(sQLPLUSSession.BufferedCommand.ModifiedSQL, false, true));
 
                 if (sQLPLUSSession.CurrentLineIndex >= 0 && cmdLines.Count > sQLPLUSSession.CurrentLineIndex)
                 {
@@ -104,7 +104,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
                     throw OracleSQLPlusExceptionFactory.GetException(OracleSQLPlusErrorCode.CHANGE_COMMAND_NO_LINES_IN_SQL_BUFFER);
                 }
                 //line number is mentioned
-                List<String> cmdLines = new List<String>(OracleSQLPlusHelper.SplitTextOnNewLine(sQLPLUSSession.BufferedCommand.ModifiedSQL));
+                List<String> cmdLines = new List<String>(OracleSQLPlusHelper.SplitTextOnNewLine(sQLPLUSSession.BufferedCommand.ModifiedSQL, false, true));
 
                 int line;
                 if (int.TryParse(lineNumber, out line))
@@ -132,7 +132,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
                     List<String> cmdLines;
                     if (!String.IsNullOrEmpty(sQLPLUSSession.BufferedCommand.ModifiedSQL))
                     {
-                        cmdLines = new List<String>(OracleSQLPlusHelper.SplitTextOnNewLine(sQLPLUSSession.BufferedCommand.ModifiedSQL));
+                        cmdLines = new List<String>(OracleSQLPlusHelper.SplitTextOnNewLine(sQLPLUSSession.BufferedCommand.ModifiedSQL, false, true));
                     }
                     else
                     {

@@ -640,7 +640,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
                 }
             }
 
-            if (IsSQLCommand(command))
+            if (IsSQLCommand(command) && command.StmtSubType != OracleSQLPlusStmtSubType.G_S_EXECUTE)
             {
                 session.BufferedCommand = command;
             }

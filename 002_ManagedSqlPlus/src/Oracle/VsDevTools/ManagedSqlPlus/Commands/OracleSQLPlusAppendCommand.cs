@@ -93,7 +93,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
                     }
 
                     bufferCommand.ModifiedSQL = OracleSQLPlusHelper.JoinTheLinesUsingNewLine(bufferCommandTexts, true);
-                    resultContainer = new OracleSQLPlusResultContainer(string.Format("{0}* {1}", sQLPLUSSession.CurrentLineIndex + 1, currentLineText));
+                    resultContainer = new OracleSQLPlusResultContainer(string.Format("  {0}* {1}", sQLPLUSSession.CurrentLineIndex + 1, currentLineText));
                 }
             }
             else

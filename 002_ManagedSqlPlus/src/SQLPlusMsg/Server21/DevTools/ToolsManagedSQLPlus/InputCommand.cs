@@ -69,6 +69,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
                 AppendAt(bufferedCommand.ModifiedSQL, sQLPLUSSession.CurrentLineIndex, txtToInset);
             
             sQLPLUSSession.BufferedCommand = bufferedCommand;
+            sQLPLUSSession.CurrentLineIndex++;
             
             return new OracleSQLPlusResultContainer(iSQLCommand);
         }
