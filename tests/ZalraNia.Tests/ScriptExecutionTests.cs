@@ -75,11 +75,8 @@ namespace ZalraNia.Tests
                 Assert.Equal(new[] { "ID", "NAME" }, data["columns"].Select(c => (string)c["name"]));
                 Assert.Equal(new[] { "1", "apple", "2", "pear" }, data["rows"].SelectMany(r => r.Select(v => (string)v)));
                 string[] lines = ((string)data["text"]).Split('\n').Select(l => l.TrimEnd()).ToArray();
-                Assert.Matches("^ID +NAME$", lines[0]);
-                Assert.Matches("^-+ -+$", lines[1]);
-                Assert.Matches("^1 +apple$", lines[2]);
-                Assert.Matches("^2 +pear$", lines[3]);
-                Assert.Equal("2 rows selected.", lines[4]);
+                Assert.Equal(new[] { "        ID NAME", "---------- --------------------", "         1 apple", "         2 pear", "", "2 rows selected." },
+                    lines.Take(6));
 
                 string file = Path.Combine(database.Folder, "fruit.txt");
                 ScriptExecutionResponse saved = server.Request<ScriptExecutionResponse>("script/saveQueryResult",
