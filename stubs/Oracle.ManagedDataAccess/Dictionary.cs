@@ -35,7 +35,11 @@ internal static class Dictionary
             foreach (var b in Bookkeeping) s.X("CREATE TABLE IF NOT EXISTS " + a + ".\"STANDIN$" + b.Insert(b.IndexOf(' '), "\""));
         Functions.Register(s);
         s.X("CREATE TEMP TABLE \"STANDIN$USERS\" (USERNAME VARCHAR2(128), USER_ID NUMBER, CREATED DATE); " +
-            "CREATE TEMP TABLE \"STANDIN$PARAMS\" (NAME VARCHAR2(80) PRIMARY KEY, VALUE VARCHAR2(4000), ISDEFAULT VARCHAR2(9))");
+            "CREATE TEMP TABLE \"STANDIN$PARAMS\" (NAME VARCHAR2(80) PRIMARY KEY, VALUE VARCHAR2(4000), ISDEFAULT VARCHAR2(9)); " +
+            "CREATE TEMP TABLE PLAN_TABLE (STATEMENT_ID VARCHAR2(30), PLAN_ID NUMBER, TIMESTAMP DATE, REMARKS VARCHAR2(4000), OPERATION VARCHAR2(4000), " +
+            "OPTIONS VARCHAR2(255), OBJECT_OWNER VARCHAR2(128), OBJECT_NAME VARCHAR2(128), OPTIMIZER VARCHAR2(255), ID NUMBER, PARENT_ID NUMBER, DEPTH NUMBER, " +
+            "POSITION NUMBER, COST NUMBER, CARDINALITY NUMBER, BYTES NUMBER)");
+        s.TempNames.Add("PLAN_TABLE");
         int id = 100;
         foreach (var u in UsersFile.Read(s.Folder).Keys.Union(s.Schemas.Keys).Distinct())
             s.X("INSERT INTO temp.\"STANDIN$USERS\" VALUES (@p0, @p1, @p2)", u, id++, Created(s, u));
@@ -131,6 +135,10 @@ internal static class Dictionary
         const string prm = " FROM temp.\"STANDIN$PARAMS\"";
         V(s, "V$DATABASE", "SELECT 1 AS DBID, '" + s.Service + "' AS NAME, " + created + " AS CREATED, 'NOARCHIVELOG' AS LOG_MODE, 'READ WRITE' AS OPEN_MODE, " +
             "'PRIMARY' AS DATABASE_ROLE, 'NO' AS CDB, 'Linux' AS PLATFORM_NAME, 0 AS CON_ID");
+        // the statistics the stand-in keeps of a session (Session.Stats): no Oracle block or redo counters
+        V(s, "V$STATNAME", "SELECT column1 AS \"STATISTIC#\", column2 AS NAME, 1 AS CLASS FROM (VALUES (0, 'SQL*Net roundtrips to/from client'), " +
+            "(1, 'bytes received via SQL*Net from client'), (2, 'bytes sent via SQL*Net to client'), (3, 'rows processed'))");
+        V(s, "V$MYSTAT", "SELECT 1 AS SID, \"STATISTIC#\", STANDIN_STAT(\"STATISTIC#\") AS VALUE FROM V$STATNAME");
         V(s, "V$VERSION", "SELECT " + banner + " AS BANNER, " + banner + " AS BANNER_FULL, 0 AS CON_ID");
         V(s, "V$PARAMETER", "SELECT rowid AS NUM, NAME, 2 AS TYPE, VALUE, VALUE AS DISPLAY_VALUE, ISDEFAULT, 'TRUE' AS ISSES_MODIFIABLE, NULL AS DESCRIPTION, 0 AS CON_ID" + prm);
         V(s, "V$ARCHIVE_DEST", "SELECT CAST(substr(NAME, 18) AS INTEGER) AS DEST_ID, upper(NAME) AS DEST_NAME, CASE WHEN VALUE IS NULL THEN 'INACTIVE' ELSE 'VALID' END AS STATUS, " +
@@ -174,6 +182,7 @@ internal static class Functions
         Reg(s, "SYSDATE", 0, 0, a => Conv.DbDate(DateFormat.Trunc(DateTime.Now, "SS")));
         Reg(s, "SYSTIMESTAMP", 0, 0, a => Conv.DbDate(DateTime.Now));
         Reg(s, "USER", 0, 0, a => s.User);
+        Reg(s, "STANDIN_STAT", 1, 1, a => s.Stats[(int)Conv.Dec(a[0])]);
         Reg(s, "SYS_CONTEXT", 2, 3, a => !string.Equals(Str(a[0]), "USERENV", StringComparison.OrdinalIgnoreCase) ? null : Str(a[1])?.ToUpperInvariant() switch
         {
             "CURRENT_SCHEMA" or "CURRENT_USER" or "SESSION_USER" or "AUTHENTICATED_IDENTITY" => s.User,

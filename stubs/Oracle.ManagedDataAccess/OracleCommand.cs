@@ -138,6 +138,7 @@ public sealed class OracleCommand : DbCommand
                     r = s.Run(CommandText, toks, new CommandBinds(s, m_Parameters, BindByName, plsql, toks), true);
                 }
                 RowSize = r.Cols.Sum(c => (long)Math.Max(c.Size, 1));
+                s.Count(CommandText, r);
                 return r;
             }
             catch (OracleException e)

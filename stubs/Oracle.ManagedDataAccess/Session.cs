@@ -26,6 +26,8 @@ internal sealed class Session : IDisposable
     public bool InTx;
     public long TxEpoch;
     public volatile bool CancelRequested;
+    /// <summary>Statistics of the session (V$MYSTAT, by STATISTIC# of V$STATNAME): calls, bytes received, bytes sent, rows processed.</summary>
+    public readonly long[] Stats = new long[4];
     private readonly HashSet<string> m_Builtins;
 
     public Session(OracleConnection conn, string folder, string service, string user, string privilege)
@@ -222,9 +224,13 @@ internal sealed class Session : IDisposable
                 var block = new List<Tok> { Tok.S(TK.Word, "BEGIN") };
                 block.AddRange(t.Skip(1).Append(Tok.S(TK.Op, ";")).Append(Tok.S(TK.Word, "END")).Append(Tok.S(TK.Op, ";")));
                 return PlSql.RunBlock(this, text, block, b);
+            case "SELECT" when t.Any(x => x.W("DBMS_XPLAN")):
+                return Xplan(t);
             case "SELECT":
             case "WITH":
                 return Select(t, b, meta);
+            case "EXPLAIN":
+                return Explain(t, b);
             case "INSERT":
             case "UPDATE":
             case "DELETE":
@@ -275,6 +281,81 @@ internal sealed class Session : IDisposable
             if (again.Sql == st.Sql) throw;
             return RunSql(again, t, true, meta);
         }
+    }
+
+    /// <summary>Counts a call and its result in the session's statistics.</summary>
+    public void Count(string text, Result r)
+    {
+        static long Bytes(object v) => v is string str ? Encoding.UTF8.GetByteCount(str) : v is byte[] bytes ? bytes.Length : v == null || v is DBNull ? 0 : v.ToString().Length;
+        Stats[0]++;
+        Stats[1] += Encoding.UTF8.GetByteCount(text ?? "");
+        Stats[2] += r.Rows.Sum(row => row.Sum(Bytes));
+        Stats[3] += r.Rows.Count > 0 ? r.Rows.Count : Math.Max(r.Affected, 0);
+    }
+
+    /// <summary>EXPLAIN PLAN [SET STATEMENT_ID = 'id'] [INTO PLAN_TABLE] FOR statement: SQLite's query plan of the statement as PLAN_TABLE rows.</summary>
+    private Result Explain(List<Tok> t, IBinder b)
+    {
+        int i = 2;
+        if (t.Count < 2 || !t[1].W("PLAN")) throw Ora.E(905, "missing keyword").At(t.Count > 1 ? t[1] : t[0]);
+        string id = null;
+        if (i + 3 < t.Count && t[i].W("SET") && t[i + 1].W("STATEMENT_ID") && t[i + 2].O("=") && t[i + 3].K == TK.Str) (id, i) = (t[i + 3].V, i + 4);
+        if (i + 1 < t.Count && t[i].W("INTO") && !t[++i].W("PLAN_TABLE")) throw Ora.E(942).At(t[i]);
+        i += i < t.Count && t[i].W("PLAN_TABLE") ? 1 : 0;
+        if (i + 1 >= t.Count || !t[i++].W("FOR")) throw Ora.E(905, "missing keyword").At(t[Math.Min(i, t.Count) - 1]);
+        string kind = t[i].V;
+        if (kind is not ("SELECT" or "WITH" or "INSERT" or "UPDATE" or "DELETE")) throw Ora.E(900).At(t[i]);
+        var st = Translator.Run(this, t, i, t.Count, b, kind is "SELECT" or "WITH" ? SqlMode.Query : SqlMode.Dml);
+        var steps = RunSql(new SqlText { Sql = "EXPLAIN QUERY PLAN " + st.Sql, Args = st.Args }, t, true, false).Rows;
+        long plan = Convert.ToInt64(Scalar("SELECT COALESCE(MAX(PLAN_ID), 0) + 1 FROM temp.PLAN_TABLE"), CultureInfo.InvariantCulture);
+        const string insert = "INSERT INTO temp.PLAN_TABLE (STATEMENT_ID, PLAN_ID, TIMESTAMP, OPERATION, OBJECT_OWNER, OBJECT_NAME, ID, PARENT_ID, DEPTH, POSITION) " +
+            "VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9)";
+        X(insert, id, plan, Now, (kind == "WITH" ? "SELECT" : kind) + " STATEMENT", null, null, 0, null, 0, 0);
+        var ids = new Dictionary<long, (int Id, int Depth)> { [0] = (0, 0) };
+        foreach (var step in steps)
+        {
+            long own = Convert.ToInt64(step[0], CultureInfo.InvariantCulture), parent = Convert.ToInt64(step[1], CultureInfo.InvariantCulture);
+            var up = ids.TryGetValue(parent, out var p) ? p : ids[0];
+            string detail = Convert.ToString(step[3], CultureInfo.InvariantCulture), owner = null, name = null;
+            string[] words = detail.Split(' ');
+            if (words.Length > 1 && words[0] is "SCAN" or "SEARCH")
+            {
+                int dot = words[1].IndexOf('.'); // the table as translated: alias.name
+                (owner, name) = dot < 0 ? (User, words[1]) : (OwnerOfAlias(words[1].Substring(0, dot).Trim('"')), words[1].Substring(dot + 1).Trim('"'));
+                words[1] = name;
+            }
+            ids[own] = (ids.Count, up.Depth + 1);
+            X(insert, id, plan, Now, string.Join(" ", words), owner, name, ids[own].Id, up.Id, ids[own].Depth, ids[own].Id);
+        }
+        return Done();
+    }
+
+    /// <summary>SELECT ... FROM TABLE(DBMS_XPLAN.DISPLAY[(table, statement_id)]): the last plan explained (of the statement id), as DBMS_XPLAN lays it out.</summary>
+    private Result Xplan(List<Tok> t)
+    {
+        int d = t.FindIndex(x => x.W("DBMS_XPLAN"));
+        if (d < 2 || !t[d - 1].O("(") || !t[d - 2].W("TABLE") || d + 2 >= t.Count || !t[d + 2].W("DISPLAY")) throw Ora.E(904, "\"DBMS_XPLAN\": invalid identifier").At(t[d]);
+        string id = t.Skip(d + 3).TakeWhile(x => !x.O(")")).Where(x => x.K == TK.Str).Skip(1).FirstOrDefault()?.V;
+        var rows = Q("SELECT ID, DEPTH, OPERATION, OBJECT_NAME FROM temp.PLAN_TABLE WHERE PLAN_ID = (SELECT MAX(PLAN_ID) FROM temp.PLAN_TABLE " +
+            "WHERE @p0 IS NULL OR STATEMENT_ID = @p0) ORDER BY ID", id);
+        var lines = new List<string>();
+        if (rows.Count == 0) lines.Add("Error: cannot fetch last explain plan from PLAN_TABLE");
+        else
+        {
+            var ops = rows.Select(r => new string(' ', Convert.ToInt32(r[1], CultureInfo.InvariantCulture)) + r[2]).ToList();
+            int wo = Math.Max(9, ops.Max(o => o.Length)), wn = Math.Max(4, rows.Max(r => (r[3] as string ?? "").Length));
+            string rule = new string('-', wo + wn + 13);
+            uint hash = 2166136261;
+            foreach (char c in string.Concat(ops)) hash = (hash ^ c) * 16777619;
+            lines.Add("Plan hash value: " + hash.ToString(CultureInfo.InvariantCulture));
+            lines.AddRange(new[] { "", rule, "| Id  | " + "Operation".PadRight(wo) + " | " + "Name".PadRight(wn) + " |", rule });
+            for (int i = 0; i < rows.Count; i++)
+                lines.Add("| " + Convert.ToInt32(rows[i][0], CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture).PadLeft(3) + " | " + ops[i].PadRight(wo) + " | " + (rows[i][3] as string ?? "").PadRight(wn) + " |");
+            lines.Add(rule);
+        }
+        var result = new Result();
+        result.Build(new List<string> { "PLAN_TABLE_OUTPUT" }, new List<string> { "VARCHAR2(300)" }, null, lines.Select(l => new object[] { l }).ToList());
+        return result;
     }
 
     private Result Dml(List<Tok> t, IBinder b)

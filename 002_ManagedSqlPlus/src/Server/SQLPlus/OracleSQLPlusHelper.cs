@@ -703,7 +703,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
             string autotraceMessage = session.SET_AUTOTRACE.Trace(sqlCommand);
             if (!string.IsNullOrEmpty(autotraceMessage))
             {
-                session.WrapAndWriteToOuputWindow(sqlCommand, Environment.NewLine + autotraceMessage);
+                sqlCommand.ResultsToShowAfterCommandStatusOutput.Append(session.Wrap(Environment.NewLine + autotraceMessage, false));
             }
         }
 

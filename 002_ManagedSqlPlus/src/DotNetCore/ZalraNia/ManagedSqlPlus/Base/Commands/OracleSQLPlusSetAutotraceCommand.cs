@@ -127,13 +127,12 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
             Tuple<OracleSQLPlusSetAutotraceMode, bool?, bool?> results =
                 (Tuple<OracleSQLPlusSetAutotraceMode, bool?, bool?>)parseResult;
 
-            if (results.Item2.HasValue || results.Item3.HasValue)
+            this.Mode = results.Item1;
+            if (results.Item2 == true || results.Item3 == true)
             {
                 this.ExplainPlan = results.Item2.GetValueOrDefault();
                 this.Statistics = results.Item3.GetValueOrDefault();
             }
-
-            this.Mode = results.Item1;
 
             sQLPLUSSession.SET_AUTOTRACE = this;
             Session = sQLPLUSSession;

@@ -210,7 +210,7 @@ namespace Oracle.VsDevTools
         private static String GetFormat(int lineSize, int count, bool isHtml)
         {
             // Format of any line size to support the header which may contain more then the possible lines that fit in the current screen.
-            string format = "{" + count.ToString() + ", " + lineSize.ToString() + "}";
+            string format = "{" + count.ToString() + ", -" + lineSize.ToString() + "}";
 
             if (isHtml)
             {
