@@ -144,6 +144,7 @@ public sealed class OracleCommand : DbCommand
             catch (OracleException e)
             {
                 e.DataSource = Connection.DataSource;
+                e.ErrorOffset = Math.Max(e.ErrorOffset, 0); // as Oracle, an error of no position of its own is at the statement's start
                 throw;
             }
             finally

@@ -73,6 +73,7 @@ internal static class Ora
         [2290] = "check constraint ({0}) violated",
         [2291] = "integrity constraint ({0}) violated - parent key not found",
         [2292] = "integrity constraint ({0}) violated - child record found",
+        [3001] = "unimplemented feature",
         [3113] = "end-of-file on communication channel",
         [3114] = "not connected to ORACLE",
         [4043] = "object {0} does not exist",

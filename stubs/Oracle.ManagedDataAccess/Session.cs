@@ -226,6 +226,8 @@ internal sealed class Session : IDisposable
                 return PlSql.RunBlock(this, text, block, b);
             case "SELECT" when t.Any(x => x.W("DBMS_XPLAN")):
                 return Xplan(t);
+            case "SELECT" or "WITH" when t.FirstOrDefault(x => x.W("XMLTABLE") || x.W("XMLQUERY")) is Tok xml:
+                throw Ora.E(3001).At(xml); // the stand-in runs no XQuery
             case "SELECT":
             case "WITH":
                 return Select(t, b, meta);
