@@ -24,6 +24,7 @@ namespace ZalraNia.Contract
             OracleLangServerSettingsValues sourceSetttings = source.OracleLangServerSettingValues;
 
             targetSetttings.Logging.UpdateSettings(sourceSetttings.Logging);
+            targetSetttings.QueryExecutionSettings.UpdateSettings(sourceSetttings.QueryExecutionSettings);
             OnLoggingOptionsChange?.Invoke(Instance, sourceSetttings.Logging);
         }
     }
