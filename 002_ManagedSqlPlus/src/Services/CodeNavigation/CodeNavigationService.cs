@@ -1,4 +1,12 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Oracle.VsDevTools.ManagedSqlPlus;
 using ZalraNia.Contract;
+using ZalraNia.Infrastructure;
+using ZalraNia.Services.CodeNavigation.Contracts;
+using ZalraNia.Services.Workspace;
+using ZalraNia.Services.Workspace.Contracts;
 
 namespace ZalraNia.Services.CodeNavigation
 {
@@ -9,6 +17,36 @@ namespace ZalraNia.Services.CodeNavigation
     {
         public override void Initialize(ICommunicationManager commManager)
         {
+            commManager.AddRequestHandler(DocumentSymbolRequest.Type, HandleDocumentSymbolRequestAsync, true);
+        }
+
+        /// <summary>
+        /// Answers textDocument/documentSymbol with the named statements of the workspace's copy of the script (procedures,
+        /// functions, packages and their methods, types, triggers, tables...) as the SQL*Plus parser finds them; empty for
+        /// a script that is not open
+        /// </summary>
+        internal async Task<List<SymbolInformationResponse>> HandleDocumentSymbolRequestAsync(IContext<List<SymbolInformationResponse>> context,
+            DocumentSymbolParams symbolParams)
+        {
+            var symbols = new List<SymbolInformationResponse>();
+            try
+            {
+                PLSQLScriptFile document = Factory.GetServiceRegistry().GetService<WorkspaceService>()?.Workspace?.GetExistingFile(symbolParams.TextDocument.Uri);
+                if (document != null)
+                {
+                    using (var parser = new OracleSQLPlusScriptParser(string.Empty, null, WorkingMode.Parse, ScriptSourceType.Text))
+                    {
+                        symbols = parser.SymbolParse(document.Contents);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Logger.Log(ex);
+            }
+
+            await context.SendResultAsync(symbols);
+            return symbols;
         }
     }
 }
