@@ -141,7 +141,8 @@ namespace ZalraNia.Infrastructure
                 DocumentRangeFormattingProvider = false,
                 DocumentHighlightProvider = false,
                 HoverProvider = false,
-                DocumentSymbolProvider = false,
+                CompletionProvider = new CompletionOptions { TriggerCharacters = new[] { "." } },
+                DocumentSymbolProvider = true,
                 WorkspaceSymbolProvider = false
             };
         }

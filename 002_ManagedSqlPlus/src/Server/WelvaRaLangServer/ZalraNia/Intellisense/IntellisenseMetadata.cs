@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 using Oracle.Management.Omo;
 using Oracle.Tools.Shared.Connection.Contracts;
 using Oracle.Tools.Shared.Intellisense;
-using VelbeTor.Constants;
 using ZalraNia.Contract;
 using ZalraNia.Infrastructure;
 using ZalraNia.Services;
@@ -339,7 +338,7 @@ FROM    ALL_TAB_COLUMNS WHERE <WHERECLAUSE>";
                                 Logger.Log("Executing all_table columns sql for user: " + connectedorOtherUser + ".", "PrepareAllColumnsListAsync");
                                 
                                 long rowSize = 0;
-                                (dataReader, rowSize) = await m_connectionAdapter.ExecuteQueryAdapterExtAsync(sql, commandType: CommandType.Text, bindVars: bindVarList, dbConnection: dbConn, cancellationToken: CancellationTokenSrc.Token);
+                                (dataReader, rowSize) = await m_connectionAdapter.ExecuteQueryAdapterExtAsync(sql, CommandType.Text, false, false, 0, -1, bindVarList, dbConn, CancellationTokenSrc.Token);
 
                                 SetFetchSize(dataReader, rowSize);
 
@@ -436,7 +435,7 @@ SELECT  SYNONYM_NAME,
         TABLE_NAME
 FROM    ALL_SYNONYMS  WHERE OWNER = 'PUBLIC'";
                         long rowSize = 0;
-                        (dataReader, rowSize) = await m_connectionAdapter.ExecuteQueryAdapterExtAsync(sql, commandType: CommandType.Text, bindVars: null, dbConnection: dbConn, cancellationToken: CancellationTokenSrc.Token);
+                        (dataReader, rowSize) = await m_connectionAdapter.ExecuteQueryAdapterExtAsync(sql, CommandType.Text, false, false, 0, -1, null, dbConn, CancellationTokenSrc.Token);
 
 
                         SetFetchSize(dataReader, rowSize);
@@ -532,7 +531,7 @@ FROM    ALL_OBJECTS  WHERE OWNER = :1 AND OBJECT_TYPE IN ('TABLE' , 'VIEW', 'SEQ
 
                 Logger.Log("Executing all objects sql for user: " + connectedorOtherUser, "PrepareAllObjectsListAsync");
 
-                (dataReader, rowSize) = await m_connectionAdapter.ExecuteQueryAdapterExtAsync(commandTxt, commandType: CommandType.Text, bindVars: args, dbConnection: dbConn, cancellationToken: CancellationTokenSrc.Token);
+                (dataReader, rowSize) = await m_connectionAdapter.ExecuteQueryAdapterExtAsync(commandTxt, CommandType.Text, false, false, 0, -1, args, dbConn, CancellationTokenSrc.Token);
 
                 SetFetchSize(dataReader, rowSize);
 

@@ -37,6 +37,21 @@ namespace ZalraNia.Services.ConnectionManager
 
         private ICommunicationManager m_commManager;
 
+        private readonly List<ConnectionCallbackDelegate> m_connectionCallbacks = new List<ConnectionCallbackDelegate>();
+
+        /// <summary>
+        /// Called when an owner URI has connected (connected true) or has lost its connection
+        /// </summary>
+        public delegate Task ConnectionCallbackDelegate(string ownerUri, bool connected);
+
+        /// <summary>
+        /// Registers a service to be told of each connect and disconnect of an owner URI
+        /// </summary>
+        public void RegisterConnectionCallback(ConnectionCallbackDelegate callback)
+        {
+            m_connectionCallbacks.Add(callback);
+        }
+
         /// <summary>
         /// Returns the ADO.NET provider of the given provider type. The program has one provider, the managed one.
         /// </summary>
@@ -445,10 +460,10 @@ namespace ZalraNia.Services.ConnectionManager
             return m_commManager.SendEventToChannelAsync(ConnectionCompleteEvent.Event, complete);
         }
 
-        private Task SendConnectDisconnectAsync(ConnectionInfo info, bool connected)
+        private async Task SendConnectDisconnectAsync(ConnectionInfo info, bool connected)
         {
             ConnectionBriefInfo summary = GetSummary(info.ConnInfoStorage);
-            return m_commManager.SendEventToChannelAsync(dbConnectDisconnectEvent.Event, new dbConnectDisconnectEventParams
+            await m_commManager.SendEventToChannelAsync(dbConnectDisconnectEvent.Event, new dbConnectDisconnectEventParams
             {
                 OwnerUri = info.ConnInfoStorage.OwnerUri,
                 Connected = connected,
@@ -458,6 +473,7 @@ namespace ZalraNia.Services.ConnectionManager
                 ShowMessage = true,
                 connectionId = info.ConnInfoStorage.ConnectionId.ToString()
             });
+            await Task.WhenAll(m_connectionCallbacks.Select(callback => callback(info.ConnInfoStorage.OwnerUri, connected)));
         }
     }
 }

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using WelvaRa.ServerProtocol;
 using ZalraNia.Services.ScriptExecutionService.Contracts;
-using ZalraNia.Services.ConnectionService;
 using ZalraNia.Contract;
 
 namespace ZalraNia.ServerEventHandler

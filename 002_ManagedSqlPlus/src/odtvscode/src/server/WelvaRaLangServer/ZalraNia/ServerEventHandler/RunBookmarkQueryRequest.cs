@@ -1,8 +1,6 @@
 using System;
-using WelvaRa.ServerProtocol;
 using Oracle.VsDevTools.ManagedSqlPlus;
 using ZalraNia.Services.ScriptExecutionService.Contracts;
-using ZalraNia.Services.ConnectionService;
 using ZalraNia.Contract;
 
 namespace ZalraNia.ServerEventHandler

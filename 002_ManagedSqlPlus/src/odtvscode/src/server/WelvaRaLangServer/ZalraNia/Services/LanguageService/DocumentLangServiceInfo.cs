@@ -1,8 +1,6 @@
 using Oracle.Tools.Shared.Stackparser;
-using ZalraNia.Host;
 using ZalraNia.Infrastructure;
 using ZalraNia.Localization;
-using ZalraNia.Models;
 using ZalraNia.Services.LanguageService.Contracts;
 using ZalraNia.Services.Workspace.Contracts;
 using System;
@@ -68,7 +66,7 @@ namespace ZalraNia.Services.LanguageService
                     LexerToken token = tokenParsed[itr];
                     if (token != null)
                     {
-                        if (token.type == Token.PUNCTUATION && token.content.Equals("("))
+                        if (token.type == Token.OPERATION && token.content.Equals("("))
                         {
                             j--;
                             if (j < 0)
@@ -80,11 +78,11 @@ namespace ZalraNia.Services.LanguageService
                                 return (builder.ToString(), k);
                             }
                         }
-                        else if (token.type == Token.PUNCTUATION && token.content.Equals(")"))
+                        else if (token.type == Token.OPERATION && token.content.Equals(")"))
                         {
                             j++;
                         }
-                        else if (token.type == Token.PUNCTUATION && token.content.Equals(",") && j == 0)
+                        else if (token.type == Token.OPERATION && token.content.Equals(",") && j == 0)
                         {
                             k++;
                         }
@@ -115,8 +113,8 @@ namespace ZalraNia.Services.LanguageService
                                 for (int itr = i; itr >= 0; itr--)
                                 {
                                     LexerToken lttoken = tokenParsed[itr];
-                                    if (lttoken.type == Token.KEYWORD || lttoken.type == Token.IDENTIFIER ||
-                                        lttoken.type == Token.DOUBLE_QUOTED_STRING || (lttoken.type == Token.PUNCTUATION &&
+                                    if (lttoken.type == Token.IDENTIFIER || lttoken.type == Token.IDENTIFIER ||
+                                        lttoken.type == Token.DQUOTED_STRING || (lttoken.type == Token.OPERATION &&
                                         lttoken.content.Equals(".")))
                                     {
                                         if (j == -1)
@@ -151,8 +149,8 @@ namespace ZalraNia.Services.LanguageService
                             for (int itr = i - 1; itr >= 0; itr--)
                             {
                                 LexerToken lttoken = tokenParsed[itr];
-                                if (lttoken.type == Token.KEYWORD || lttoken.type == Token.IDENTIFIER ||
-                                    lttoken.type == Token.DOUBLE_QUOTED_STRING || (lttoken.type == Token.PUNCTUATION &&
+                                if (lttoken.type == Token.IDENTIFIER || lttoken.type == Token.IDENTIFIER ||
+                                    lttoken.type == Token.DQUOTED_STRING || (lttoken.type == Token.OPERATION &&
                                     lttoken.content.Equals(".")))
                                 {
                                     i = itr;
