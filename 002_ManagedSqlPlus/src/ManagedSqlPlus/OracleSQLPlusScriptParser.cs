@@ -188,7 +188,8 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
                 }
 
                 string name = OracleSQLPlusHelper.TrimIdentifier(created.Item3);
-                symbols.Add(NewSymbol(name, GetSymbolKind(created.Item1), null, command.StartLine, 0, command.EndLine));
+                symbols.Add(NewSymbol(name, GetSymbolKind(created.Item1), null, command.StartLine, command.AbsoluteStartColumn,
+                    command.EndLine, m_Lines[command.EndLine].Length));
 
                 string objectType = created.Item1.ToUpperInvariant();
                 if (objectType.StartsWith("PACKAGE") || objectType.StartsWith("TYPE"))
@@ -747,14 +748,14 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
 
         #region Symbols
 
-        private static SymbolInformationResponse NewSymbol(string name, int kind, string container, int startLine, int startColumn, int endLine)
+        private static SymbolInformationResponse NewSymbol(string name, int kind, string container, int startLine, int startColumn, int endLine, int endColumn)
         {
             return new SymbolInformationResponse
             {
                 Name = name,
                 Kind = kind,
                 ContainerName = container,
-                Range = new TextRangeStartAtZero(new TextPositionStartAtZero(startLine, startColumn), new TextPositionStartAtZero(endLine, 0))
+                Range = new TextRangeStartAtZero(new TextPositionStartAtZero(startLine, startColumn), new TextPositionStartAtZero(endLine, endColumn))
             };
         }
 
@@ -772,17 +773,19 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
             return 13;
         }
 
+        /// <summary>
+        /// The procedures and functions declared in a package or type, each with the range of its declaring line
+        /// </summary>
         private void AddMethods(List<SymbolInformationResponse> symbols, string container, OracleSQLPlusISQLCommand command)
         {
-            string[] lines = OracleSQLPlusHelper.SplitTextOnNewLine(command.SQLOrig, false, false);
-            for (int i = 1; i < lines.Length; i++)
+            for (int line = command.StartLine + 1; line <= command.EndLine; line++)
             {
-                string code = s_LineComments.Replace(lines[i], string.Empty);
+                string code = s_LineComments.Replace(m_Lines[line], match => new string(' ', match.Length));
                 foreach (Match match in s_MethodRegex.Matches(code))
                 {
                     symbols.Add(NewSymbol(OracleSQLPlusHelper.TrimIdentifier(match.Groups["name"].Value),
                         match.Groups["kind"].Value.Equals("FUNCTION", StringComparison.OrdinalIgnoreCase) ? 12 : 6,
-                        container, command.StartLine + i, match.Index, command.StartLine + i));
+                        container, line, match.Index, line, m_Lines[line].Length));
                 }
             }
         }
