@@ -12,6 +12,7 @@ using ZalraNia.Localization;
 using ZalraNia.ManagedSqlPlus;
 using ZalraNia.Services.ConnectionManager;
 using ZalraNia.Services.ConnectionManager.Contracts;
+using ZalraNia.ServerEventHandler;
 using ZalraNia.Services.DataExplorer.Contracts;
 using ZalraNia.Services.ScriptExecutionService.Contracts;
 using ZalraNia.Services.Workspace;
@@ -23,7 +24,7 @@ namespace ZalraNia.Services.ScriptExecutionService
     /// Runs the editor's scripts through the SQL*Plus engine: one SQL*Plus session (through its integrator) per script,
     /// on the connection of the script's owner URI; the output goes back as script events
     /// </summary>
-    class ScriptExecutionService : IHostedService
+    partial class ScriptExecutionService : IHostedService
     {
         // The integrator, and so the SQL*Plus session, of each script, by owner URI.
         private readonly ConcurrentDictionary<string, OracleSQLPlusIntegrator> m_Integrators =
@@ -42,6 +43,9 @@ namespace ZalraNia.Services.ScriptExecutionService
             commManager.AddRequestHandler(ScriptExecutionCancelRequest.Type, HandleCancelRequestAsync, true);
             commManager.AddRequestHandler(ConsumeUserInputRequest.Type, HandleConsumeUserInputRequestAsync, true);
             commManager.AddRequestHandler(SaveQueryResultRequest.Type, HandleSaveQueryResultRequestAsync, true);
+            commManager.AddRequestHandler(QueryBookmarkRequest.Type, HandleBookmarkQueryRequestAsync, true);
+            commManager.AddRequestHandler(DetectConnectAsStartSQLRequest.Type, HandleDetectConnectAsStartSQLRequestAsync, true);
+            commManager.AddRequestHandler(RunBookmarkQueryRequest.Type, HandleRunBookmarkQueryRequestAsync, true);
         }
 
         public override Task<bool> ShutdownAsync()
@@ -71,14 +75,15 @@ namespace ZalraNia.Services.ScriptExecutionService
 
         /// <summary>
         /// Runs a script of an owner URI on its connection, in its SQL*Plus session: the text given, else the whole
-        /// script, the selection or the command at the cursor of the workspace's copy of the document
+        /// script, the selection or the command at the cursor of the workspace's copy of the document; withoutConnection
+        /// lets a script without connection run (unconnected until a CONNECT of it)
         /// </summary>
-        internal async Task<ScriptExecutionResponse> ExecuteAsync(ScriptExecutionRequestParams executeParams, string scriptContent = null)
+        internal async Task<ScriptExecutionResponse> ExecuteAsync(ScriptExecutionRequestParams executeParams, string scriptContent = null, bool withoutConnection = false)
         {
             string ownerUri = executeParams?.OwnerUri;
             DbConnection connection = string.IsNullOrEmpty(ownerUri) ? null
                 : await LanguageServerHost.Instance.ServiceRegistry.GetService<ConnectionServiceProvider>().GetOrOpenConnectionAsync(ownerUri, ConnectionUsageType.Default);
-            if (connection == null)
+            if (connection == null && (!withoutConnection || string.IsNullOrEmpty(ownerUri)))
             {
                 return await FailAsync(executeParams, string.Format(LocalizedResources.ConnectionDoesNotExist, ownerUri));
             }
