@@ -82,6 +82,9 @@ namespace ZalraNia.Tests
                 Assert.Equal(new[] { "EMPLOYEE_ID", "FIRST_NAME", "LAST_NAME" }, Complete(server, uri, 0, 27));
                 Assert.Equal(new[] { "EMPLOYEES", "EMP_NAMES", "EMP_PKG", "LOG_IT" }, Complete(server, uri, 1, 17));
                 Assert.Equal(new[] { "COUNT_EMPS", "HIRE" }, Complete(server, uri, 2, 13));
+
+                Assert.True(server.Request<bool>("connection/disconnect", new { uri }));
+                Assert.Empty(Complete(server, uri, 0, 27));
             }
         }
 
