@@ -136,7 +136,7 @@ namespace ZalraNia.Services.LanguageService
                 PLSQLScriptFile document = WorkspaceService?.Workspace?.GetExistingFile(ownerUri);
                 if (document != null && m_scripts.TryGetValue(ownerUri, out ScriptMetadataCache cache))
                 {
-                    await cache.FetchTask;
+                    await (cache.FetchTask ?? Task.CompletedTask);
                     var (schema, obj, subObject, terminator, _) = DocumentLangServiceInfo.GetTokens(document,
                         new TokenRequestParameter { Line = position.Position.Line, Column = position.Position.Character, Source = TokenSource.AutoComplete });
                     items = await GetCompletionItemsAsync(ownerUri, cache, schema, obj, subObject, terminator);
