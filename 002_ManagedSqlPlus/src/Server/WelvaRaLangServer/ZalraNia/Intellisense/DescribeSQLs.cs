@@ -6,10 +6,8 @@ namespace Oracle.Tools.Shared.Intellisense
 {
     /// <summary>
     /// The catalogue of the DESCRIBE queries, by key. Each query takes two positional binds: the object name, then its schema.
-    /// Holds the queries of tables, views, synonyms, and of the methods of packages and procedures and their arguments
-    /// (PACKAGEMETHODS, METHODSARGS: &lt;WHERECLAUSE&gt; is replaced by the caller's condition on the name); the queries of
-    /// object types and XML tables (UDTYPE_BASIC, UDT_ATTRIBUTE, UDT_METHODS, UDT_METHOD_RESULTS, XML_Type_Props, XML_Table)
-    /// come with the data explorer.
+    /// Holds the queries of tables, views, synonyms, procedures, functions and packages; the queries of object types and XML
+    /// tables (UDTYPE_BASIC, UDT_ATTRIBUTE, UDT_METHODS, UDT_METHOD_RESULTS, XML_Type_Props, XML_Table) come with the data explorer.
     /// </summary>
     public class DescribeSQLs
     {
@@ -28,11 +26,11 @@ namespace Oracle.Tools.Shared.Intellisense
                 + " ORDER BY INTERNAL_COLUMN_ID" },
             { "SYNONYM", "SELECT TABLE_OWNER, TABLE_NAME FROM ALL_SYNONYMS WHERE SYNONYM_NAME = :1 AND OWNER = :2" },
             { "Table_Columns", "SELECT COLUMN_NAME FROM ALL_TAB_COLUMNS WHERE TABLE_NAME = :1 AND OWNER = :2 ORDER BY COLUMN_ID" },
-            { "PACKAGEMETHODS", "SELECT OWNER, OBJECT_NAME, PROCEDURE_NAME, SUBPROGRAM_ID FROM ALL_PROCEDURES <WHERECLAUSE> AND OWNER = :OWNER"
+            { "PACKAGEMETHODS", "SELECT OWNER, OBJECT_NAME, PROCEDURE_NAME, SUBPROGRAM_ID FROM ALL_PROCEDURES <WHERECLAUSE> AND OWNER = :2"
                 + " AND PROCEDURE_NAME IS NOT NULL ORDER BY SUBPROGRAM_ID" },
-            { "METHODSARGS", "SELECT OWNER, OBJECT_NAME, PACKAGE_NAME, SUBPROGRAM_ID, POSITION, SEQUENCE, DATA_LEVEL, DATA_PRECISION, DATA_SCALE,"
-                + " ARGUMENT_NAME, DATA_TYPE, PLS_TYPE, TYPE_NAME, TYPE_SUBNAME, TYPE_OWNER, IN_OUT, DEFAULTED FROM ALL_ARGUMENTS <WHERECLAUSE>"
-                + " AND OWNER = :OWNER ORDER BY OBJECT_NAME, SUBPROGRAM_ID, SEQUENCE" },
+            { "METHODSARGS", "SELECT OWNER, OBJECT_NAME, PACKAGE_NAME, SUBPROGRAM_ID, POSITION, SEQUENCE, DATA_LEVEL, DATA_PRECISION, DATA_SCALE, ARGUMENT_NAME,"
+                + " DATA_TYPE, PLS_TYPE, TYPE_NAME, TYPE_SUBNAME, TYPE_OWNER, IN_OUT, DEFAULTED FROM ALL_ARGUMENTS <WHERECLAUSE> AND OWNER = :2"
+                + " ORDER BY OBJECT_NAME, SUBPROGRAM_ID, SEQUENCE" },
         };
 
         /// <summary>
