@@ -302,6 +302,12 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
                 return ClassifyCreate(words);
             }
 
+            if (Regex.IsMatch(words[0], "^[0-9]+$"))
+            {
+                // "n" and "n text": CHANGE makes line n of the buffer current, or replaces it
+                return new OracleSQLPlusSQLCommand(OracleSQLPlusStmtType.G_C_SQLPLUS, OracleSQLPlusStmtSubType.G_S_CHANGE, OracleSQLPlusStmtResultType.G_R_NONE);
+            }
+
             return OracleSQLPlusSQLStatementTypes.SpaceRequiredTokens[words[0]] ?? Unknown();
         }
 
