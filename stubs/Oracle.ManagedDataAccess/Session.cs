@@ -320,7 +320,7 @@ internal sealed class Session : IDisposable
             var up = ids.TryGetValue(parent, out var p) ? p : ids[0];
             string detail = Convert.ToString(step[3], CultureInfo.InvariantCulture), owner = null, name = null;
             string[] words = detail.Split(' ');
-            if (words.Length > 1 && words[0] is "SCAN" or "SEARCH")
+            if (words.Length > 1 && words[0] is "SCAN" or "SEARCH" && (words.Length == 2 || words[2] is "USING" or "AS"))
             {
                 int dot = words[1].IndexOf('.'); // the table as translated: alias.name
                 (owner, name) = dot < 0 ? (User, words[1]) : (OwnerOfAlias(words[1].Substring(0, dot).Trim('"')), words[1].Substring(dot + 1).Trim('"'));
