@@ -101,6 +101,31 @@ namespace ZalraNia.Tests
             Assert.True(integrator.session.IsCompleted);
         }
 
+        /// <summary>
+        /// The rules the SQL*Plus commands rest on: abbreviated commands and options, their values and their error paths
+        /// </summary>
+        [Theory]
+        [InlineData("set lin 100\nsho lin", "linesize 100")]
+        [InlineData("set serverout on size 5000 for wra\nsho serverout", "serveroutput ON SIZE 5000 FORMAT WRAPPED")]
+        [InlineData("set autot on exp\nsho autot", "autotrace ON EXPLAIN")]
+        [InlineData("create table ac (a number);\nset autocommit 2\ninsert into ac values (1);\ninsert into ac values (2);", "Commit complete.")]
+        [InlineData("set linesize abc", "SP2-0268: linesize option not a valid number")]
+        [InlineData("set autocommit abc", "Usage: SET AUTO[COMMIT] {OFF | ON | IMM[EDIATE] | n}")]
+        [InlineData("define nosuch", "SP2-0135: symbol NOSUCH is UNDEFINED")]
+        [InlineData("print nosuch", "SP2-0552: Bind variable \"NOSUCH\" not declared.")]
+        [InlineData("save create", "SP2-0108: The names CREATE, REPLACE, APPEND, and abbreviations may not be used")]
+        [InlineData("timing stop", "SP2-0326: no timing elements to stop")]
+        [InlineData("set arraysize 50", "SET option \"arraysize\" is not supported - ignored.")]
+        public void CommandOptionsAbbreviationsAndErrorsGiveSqlPlusOutput(string script, string lastLine)
+        {
+            (OracleSQLPlusIntegrator integrator, EditorChannel channel) = Connect();
+
+            integrator.ExecuteScript(script + "\n", ScriptExecutionRequestSource.ScriptExecution, ScriptSourceType.Text);
+
+            string output = string.Concat(channel.Items().OfType<ScriptExecutionMessageEventParams>().Select(m => m.Message));
+            Assert.EndsWith(lastLine, output.TrimEnd());
+        }
+
         [Fact]
         public void ErrorIsShownAndPublishedAndWheneverSqlErrorExitEndsTheScript()
         {
