@@ -128,7 +128,7 @@ namespace ZalraNia.Tests
             Assert.Contains("Name  Null?    Type\n----- -------- -----------------\nEMPNO NOT NULL NUMBER(4)\nENAME          VARCHAR2(10 BYTE)\n", output);
             Assert.Contains("PROCEDURE good\n Argument Name Type     In/Out Default?\n ------------- -------- ------ --------\n" +
                 " P_ID          NUMBER   IN\n P_NAME        VARCHAR2 OUT\n", output);
-            Assert.Contains("Warning: Procedure created with compilation errors.\nErrors for BAD PROCEDURE:\n", output);
+            Assert.Contains("Warning: Procedure created with compilation errors.\nErrors for PROCEDURE BAD:\n", output);
         }
 
         [Fact]

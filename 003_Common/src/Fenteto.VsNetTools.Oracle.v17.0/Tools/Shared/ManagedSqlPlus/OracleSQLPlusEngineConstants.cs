@@ -84,8 +84,9 @@ namespace Oracle.Tools.Shared.ManagedSqlPlus
         internal const string ErrorOnLineNo = "ERROR at line {0}:";
 
         // SHOW ERRORS
-        internal const string SHOW_ERRORS_FOR_OBJECT_NOSCHMEA = "Errors for {1} {0}:";
-        internal const string SHOW_ERRORS_FOR_OBJECT = "Errors for {2} {1}.{0}:";
+        // SHOW passes the object's type, schema and name in this order
+        internal const string SHOW_ERRORS_FOR_OBJECT_NOSCHMEA = "Errors for {0} {1}:";
+        internal const string SHOW_ERRORS_FOR_OBJECT = "Errors for {0} {1}.{2}:";
         internal const string NO_ERRORS = "No errors.";
 
         // SHOW of system variables
