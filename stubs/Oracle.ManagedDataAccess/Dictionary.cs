@@ -187,7 +187,8 @@ internal static class Functions
         {
             "CURRENT_SCHEMA" or "CURRENT_USER" or "SESSION_USER" or "AUTHENTICATED_IDENTITY" => s.User,
             "DB_NAME" or "DB_UNIQUE_NAME" or "INSTANCE_NAME" or "SERVICE_NAME" or "CON_NAME" or "CDB_NAME" => s.Service,
-            "DB_DOMAIN" or "MODULE" or "ACTION" or "CLIENT_INFO" or "CLIENT_IDENTIFIER" or "PROXY_USER" => null,
+            "MODULE" => s.Conn.ModuleName,
+            "DB_DOMAIN" or "ACTION" or "CLIENT_INFO" or "CLIENT_IDENTIFIER" or "PROXY_USER" => null,
             "SERVER_HOST" or "HOST" => Environment.MachineName,
             "OS_USER" => Environment.UserName,
             "TERMINAL" => "unknown",

@@ -66,6 +66,9 @@ public sealed class OracleConnection : DbConnection
 
     public string WalletLocation { get; set; }
 
+    /// <summary>The module the session's application registers (SYS_CONTEXT('USERENV', 'MODULE')).</summary>
+    public string ModuleName { get; set; }
+
     public override string Database => m_Session?.Service ?? "";
 
     public override string DataSource => Get(Parse(), "Data Source", "DataSource") ?? "";

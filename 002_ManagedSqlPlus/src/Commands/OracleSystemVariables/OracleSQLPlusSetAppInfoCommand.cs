@@ -43,6 +43,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
             if (result is bool on)
             {
                 IsOn = on;
+                Text = (sQLPLUSSession.SystemVariableManager.SET_APPINFO as OracleSQLPlusSetAppInfoCommand)?.Text ?? Text;
             }
             else
             {

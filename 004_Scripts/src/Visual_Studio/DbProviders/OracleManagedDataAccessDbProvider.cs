@@ -124,6 +124,14 @@ namespace Oracle.Management.Omo.DbProviders
         }
 
         /// <summary>
+        /// Registers the application of a connection's session as its module (SET APPINFO).
+        /// </summary>
+        public override void SetAppInfo(string appinfo, DbConnection dbconn)
+        {
+            ((OracleConnection)dbconn).ModuleName = appinfo;
+        }
+
+        /// <summary>
         /// Passes the warnings of a connection (for example "created with compilation errors") to objToNotify.
         /// </summary>
         public override void SetDbProviderConnectionInfoMessageHandler(DbConnection conn, IOracleDbProviderNotify objToNotify)
