@@ -3,8 +3,6 @@ using Oracle.Management.Omo;
 using Oracle.Tools.Shared.DataModel;
 using ZalraNia.Contract;
 using ZalraNia.Infrastructure;
-using ZalraNia.Services.ConnectionService;
-using ZalraNia.Services.ConnectionService.Contracts;
 
 namespace ZalraNia.ServerEventHandler
 {
