@@ -7,7 +7,7 @@ namespace Oracle.Tools.Shared.DataModel
     /// The catalogue of the data model: for each DDEX object type, the object type entry with its data view,
     /// data table and the SQL that fills the table. DataModelConnection reads its object lists through it.
     /// </summary>
-    public static class DataModel
+    public static partial class DataModel
     {
         private static readonly Dictionary<OracleDDEXObjectTypes, DataModelObjectType> s_objectTypes = new Dictionary<OracleDDEXObjectTypes, DataModelObjectType>();
 

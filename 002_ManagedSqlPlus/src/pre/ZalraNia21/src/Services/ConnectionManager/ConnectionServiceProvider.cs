@@ -80,6 +80,15 @@ namespace ZalraNia.Services.ConnectionManager
         }
 
         /// <summary>
+        /// Returns the data model over the default connection of an owner URI, null if it has no connection.
+        /// </summary>
+        public DataModelConnection GetDataModelConnection(string ownerUri)
+        {
+            ConnectionInfo info;
+            return ownerUri != null && m_connections.TryGetValue(ownerUri, out info) ? info.DataModelConnection : null;
+        }
+
+        /// <summary>
         /// Returns the open connection of the given type of an owner URI, opening one with the owner's connection
         /// details if it has none of that type. Returns null if the owner URI is not connected.
         /// </summary>
