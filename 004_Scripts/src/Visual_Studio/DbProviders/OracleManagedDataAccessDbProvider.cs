@@ -264,6 +264,16 @@ namespace Oracle.Management.Omo.DbProviders
         }
 
         /// <summary>
+        /// Returns a new parameter with the name, direction and type of a parameter of a code object.
+        /// </summary>
+        public override DbParameter GetODPParamFromOmoParam(CodeObjectParameterBase omoParam)
+        {
+            OracleParameter parameter = new OracleParameter { ParameterName = omoParam.Name, Direction = omoParam.DbDirection };
+            SetDBType(parameter, omoParam.StronglyTypedDataType);
+            return parameter;
+        }
+
+        /// <summary>
         /// Returns a data adapter over a command.
         /// </summary>
         public override DbDataAdapter CreateDbProviderDataAdapter(object cmd)

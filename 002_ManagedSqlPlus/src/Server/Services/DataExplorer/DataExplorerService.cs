@@ -29,7 +29,7 @@ namespace ZalraNia.Services.DataExplorer
     /// Browses the objects of the connected databases: lists them through the data model of the connection, fetches and
     /// compiles the source of code objects, describes objects and generates statements for tables and views
     /// </summary>
-    class DataExplorerService : IHostedService
+    partial class DataExplorerService : IHostedService
     {
         // LAST_DDL_TIME as fetchSource hands it out and saveToDatabase compares it
         private const string ModifiedDateTimeFormat = "s";
@@ -57,6 +57,8 @@ namespace ZalraNia.Services.DataExplorer
             commManager.AddRequestHandler(DataExplorerSaveToDatabaseRequest.Type, HandleSaveToDatabaseRequestAsync, true);
             commManager.AddRequestHandler(DataExplorerDescribeObjectRequest.Type, HandleDescribeObjectRequestAsync, true);
             commManager.AddRequestHandler(DataExplorerGenerateStatementRequest.Type, HandleGenerateStatementRequestAsync, true);
+            commManager.AddRequestHandler(RunCodeObjectRequest.Type, HandleRunCodeObjectRequestAsync, true);
+            commManager.AddRequestHandler(DataExplorerShowObjectDataRequest.Type, HandleShowObjectDataRequestAsync, true);
             commManager.AddEventListenerHandler(DataExplorerInitializedEvent.Type, HandleInitializedEventAsync, true);
             commManager.AddEventListenerHandler(DataExplorerEditorOpenedEvent.Type, HandleEditorOpenedEventAsync, true);
         }
