@@ -174,7 +174,7 @@ namespace ZalraNia.Services.DataExplorer
                     if (saveParams.CheckObjectState)
                     {
                         DBObjectBasicProps before = DBObjectBasicProps.GetBasicPropertiesFromDB(saveParams.ObjectType, saveParams.ObjectName, saveParams.SchemaName, connection, Provider);
-                        if (before.ObjectExists && FormatModifiedDateTime(before) != saveParams.ModifiedDateTime)
+                        if (before.ObjectExists && FormatModifiedDateTime(before) != FormatModifiedDateTime(saveParams.ModifiedDateTime))
                         {
                             response.MessageType = DataExplorerSaveToDatabaseMessageType.ObjectChanged;
                             response.ModifiedDateTime = FormatModifiedDateTime(before);
@@ -348,6 +348,16 @@ namespace ZalraNia.Services.DataExplorer
         private static string FormatModifiedDateTime(DBObjectBasicProps properties)
         {
             return properties.modifiedDateTime?.ToString(ModifiedDateTimeFormat, CultureInfo.InvariantCulture);
+        }
+
+        // The modified time of a request in the format of FormatModifiedDateTime: the JSON reader may have read it as a
+        // date and turned it into text of the current culture
+        private static string FormatModifiedDateTime(string modifiedDateTime)
+        {
+            DateTime time;
+            return DateTime.TryParse(modifiedDateTime, CultureInfo.CurrentCulture, DateTimeStyles.None, out time)
+                || DateTime.TryParse(modifiedDateTime, CultureInfo.InvariantCulture, DateTimeStyles.None, out time)
+                ? time.ToString(ModifiedDateTimeFormat, CultureInfo.InvariantCulture) : modifiedDateTime;
         }
 
         /// <summary>
