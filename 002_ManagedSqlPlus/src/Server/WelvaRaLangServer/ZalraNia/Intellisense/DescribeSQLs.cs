@@ -6,8 +6,9 @@ namespace Oracle.Tools.Shared.Intellisense
 {
     /// <summary>
     /// The catalogue of the DESCRIBE queries, by key. Each query takes two positional binds: the object name, then its schema.
-    /// Holds the queries of tables, views, synonyms, procedures, functions and packages; the queries of object types and XML
-    /// tables (UDTYPE_BASIC, UDT_ATTRIBUTE, UDT_METHODS, UDT_METHOD_RESULTS, XML_Type_Props, XML_Table) come with the data explorer.
+    /// Holds the queries of tables, views, synonyms, procedures, functions, packages, object types (UDTYPE_BASIC, UDT_ATTRIBUTE,
+    /// UDT_METHODS, UDT_METHOD_RESULTS) and XML tables and columns (XML_Table; XML_Type_Props, whose &lt;WHERECLAUSE&gt; is
+    /// replaced by the quoted names of the XMLTYPE columns). The database stand-in has neither object types nor XML tables.
     /// </summary>
     public class DescribeSQLs
     {
@@ -31,6 +32,21 @@ namespace Oracle.Tools.Shared.Intellisense
             { "METHODSARGS", "SELECT OWNER, OBJECT_NAME, PACKAGE_NAME, SUBPROGRAM_ID, POSITION, SEQUENCE, DATA_LEVEL, DATA_PRECISION, DATA_SCALE, ARGUMENT_NAME,"
                 + " DATA_TYPE, PLS_TYPE, TYPE_NAME, TYPE_SUBNAME, TYPE_OWNER, IN_OUT, DEFAULTED FROM ALL_ARGUMENTS <WHERECLAUSE> AND OWNER = :2"
                 + " ORDER BY OBJECT_NAME, SUBPROGRAM_ID, SEQUENCE" },
+            { "XML_Type_Props", "SELECT COLUMN_NAME, XMLSCHEMA, ELEMENT_NAME, STORAGE_TYPE FROM ALL_XML_TAB_COLS WHERE TABLE_NAME = :1 AND OWNER = :2"
+                + " AND COLUMN_NAME IN (<WHERECLAUSE>)" },
+            { "XML_Table", "SELECT XMLSCHEMA, ELEMENT_NAME, STORAGE_TYPE FROM ALL_XML_TABLES WHERE TABLE_NAME = :1 AND OWNER = :2" },
+            { "UDTYPE_BASIC", "SELECT T.TYPE_NAME, T.INCOMPLETE, T.SUPERTYPE_NAME, T.SUPERTYPE_OWNER, T.FINAL, T.INSTANTIABLE, C.COLL_TYPE, C.UPPER_BOUND,"
+                + " C.ELEM_TYPE_NAME, C.ELEM_TYPE_MOD, C.ELEM_TYPE_OWNER, C.PRECISION, C.SCALE, C.LENGTH, C.CHAR_USED FROM ALL_TYPES T"
+                + " LEFT OUTER JOIN ALL_COLL_TYPES C ON (C.OWNER = T.OWNER AND C.TYPE_NAME = T.TYPE_NAME) WHERE T.TYPE_NAME = :1 AND T.OWNER = :2" },
+            { "UDT_ATTRIBUTE", "SELECT ATTR_NAME, ATTR_TYPE_NAME, ATTR_TYPE_MOD, ATTR_TYPE_OWNER, PRECISION, SCALE, LENGTH, CHAR_USED FROM ALL_TYPE_ATTRS"
+                + " WHERE TYPE_NAME = :1 AND OWNER = :2 ORDER BY ATTR_NO" },
+            { "UDT_METHODS", "SELECT M.METHOD_NAME, M.METHOD_NO, M.OVERRIDING, M.METHOD_TYPE, M.RESULTS, M.PARAMETERS, P.PARAM_NAME, P.PARAM_MODE,"
+                + " P.PARAM_TYPE_NAME, P.PARAM_TYPE_MOD, P.PARAM_TYPE_OWNER FROM ALL_TYPE_METHODS M LEFT OUTER JOIN ALL_METHOD_PARAMS P"
+                + " ON (P.OWNER = M.OWNER AND P.TYPE_NAME = M.TYPE_NAME AND P.METHOD_NAME = M.METHOD_NAME AND P.METHOD_NO = M.METHOD_NO)"
+                + " WHERE M.TYPE_NAME = :1 AND M.OWNER = :2 ORDER BY M.METHOD_NO, P.PARAM_NO" },
+            { "UDT_METHOD_RESULTS", "SELECT R.METHOD_NO, R.RESULT_TYPE_NAME, R.RESULT_TYPE_MOD, R.RESULT_TYPE_OWNER, M.INSTANTIABLE FROM ALL_METHOD_RESULTS R"
+                + " JOIN ALL_TYPE_METHODS M ON (M.OWNER = R.OWNER AND M.TYPE_NAME = R.TYPE_NAME AND M.METHOD_NO = R.METHOD_NO)"
+                + " WHERE R.TYPE_NAME = :1 AND R.OWNER = :2" },
         };
 
         /// <summary>
