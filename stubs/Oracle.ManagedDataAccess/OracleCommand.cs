@@ -138,11 +138,13 @@ public sealed class OracleCommand : DbCommand
                     r = s.Run(CommandText, toks, new CommandBinds(s, m_Parameters, BindByName, plsql, toks), true);
                 }
                 RowSize = r.Cols.Sum(c => (long)Math.Max(c.Size, 1));
+                s.Count(CommandText, r);
                 return r;
             }
             catch (OracleException e)
             {
                 e.DataSource = Connection.DataSource;
+                e.ErrorOffset = Math.Max(e.ErrorOffset, 0); // as Oracle, an error of no position of its own is at the statement's start
                 throw;
             }
             finally

@@ -640,7 +640,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
                 }
             }
 
-            if (IsSQLCommand(command))
+            if (IsSQLCommand(command) && command.StmtSubType != OracleSQLPlusStmtSubType.G_S_EXECUTE)
             {
                 session.BufferedCommand = command;
             }
@@ -703,7 +703,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
             string autotraceMessage = session.SET_AUTOTRACE.Trace(sqlCommand);
             if (!string.IsNullOrEmpty(autotraceMessage))
             {
-                session.WrapAndWriteToOuputWindow(sqlCommand, Environment.NewLine + autotraceMessage);
+                sqlCommand.ResultsToShowAfterCommandStatusOutput.Append(session.Wrap(Environment.NewLine + autotraceMessage, false));
             }
         }
 

@@ -124,6 +124,14 @@ namespace Oracle.Management.Omo.DbProviders
         }
 
         /// <summary>
+        /// Registers the application of a connection's session as its module (SET APPINFO).
+        /// </summary>
+        public override void SetAppInfo(string appinfo, DbConnection dbconn)
+        {
+            ((OracleConnection)dbconn).ModuleName = appinfo;
+        }
+
+        /// <summary>
         /// Passes the warnings of a connection (for example "created with compilation errors") to objToNotify.
         /// </summary>
         public override void SetDbProviderConnectionInfoMessageHandler(DbConnection conn, IOracleDbProviderNotify objToNotify)
@@ -261,6 +269,16 @@ namespace Oracle.Management.Omo.DbProviders
         public override DbParameter CreateDbProviderParameter(string name, string providerDbType, ParameterDirection direction)
         {
             return CreateDbProviderParameter(name, providerDbType, null, direction);
+        }
+
+        /// <summary>
+        /// Returns a new parameter with the name, direction and type of a parameter of a code object.
+        /// </summary>
+        public override DbParameter GetODPParamFromOmoParam(CodeObjectParameterBase omoParam)
+        {
+            OracleParameter parameter = new OracleParameter { ParameterName = omoParam.Name, Direction = omoParam.DbDirection };
+            SetDBType(parameter, omoParam.StronglyTypedDataType);
+            return parameter;
         }
 
         /// <summary>
@@ -402,6 +420,38 @@ namespace Oracle.Management.Omo.DbProviders
             return string.Empty;
         }
 
+        // Width of a number column, as SQL*Plus's NUMWIDTH
+        private const int NumberColumnWidth = 10;
+
+        /// <summary>
+        /// Tells whether values of an OracleDbType (or its number) are shown at a width of their type rather than of their
+        /// column: numbers, shown NUMWIDTH wide and right-aligned.
+        /// </summary>
+        public override bool IsStaticallyDefinedSizeType(object dbType, out int length)
+        {
+            length = 0;
+            if (!(dbType is IConvertible))
+            {
+                return false;
+            }
+            switch ((OracleDbType)Convert.ToInt32(dbType))
+            {
+                case OracleDbType.Byte:
+                case OracleDbType.Decimal:
+                case OracleDbType.Double:
+                case OracleDbType.Int16:
+                case OracleDbType.Int32:
+                case OracleDbType.Int64:
+                case OracleDbType.Single:
+                case OracleDbType.BinaryDouble:
+                case OracleDbType.BinaryFloat:
+                    length = NumberColumnWidth;
+                    return true;
+                default:
+                    return false;
+            }
+        }
+
         #endregion
 
         #region Readers
@@ -415,11 +465,11 @@ namespace Oracle.Management.Omo.DbProviders
         }
 
         /// <summary>
-        /// Returns the reader of a REF CURSOR value.
+        /// Returns the reader of a REF CURSOR value; null for a value that is no cursor (an unset variable's DBNull).
         /// </summary>
         public override DbDataReader GetDataReaderFromRefCursor(object refCursor)
         {
-            return ((OracleRefCursor)refCursor).GetDataReader();
+            return (refCursor as OracleRefCursor)?.GetDataReader();
         }
 
         /// <summary>
