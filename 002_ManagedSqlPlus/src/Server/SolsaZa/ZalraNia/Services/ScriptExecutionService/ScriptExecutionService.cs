@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Oracle.Management.Omo;
 using Oracle.VsDevTools.ManagedSqlPlus;
@@ -56,7 +57,7 @@ namespace ZalraNia.Services.ScriptExecutionService
                 task.FinishTask(true);
             }
 
-            foreach (OracleSQLPlusIntegrator integrator in m_Integrators.Values)
+            foreach (OracleSQLPlusIntegrator integrator in m_Integrators.Values.Where(i => i.session != null))
             {
                 integrator.TerminateSession();
             }
