@@ -12,6 +12,103 @@ using Oracle.Tools.Shared.ManagedSqlPlus;
 namespace Oracle.Tools.Shared.DataModel
 {
 
+	#region DataFetchedInfo
+
+	/// <summary>
+	/// Type-safe enumeration of various types of metadata that can be fetched or refetched.
+	/// Not all of the available options are supported for DDEX managed provider
+	/// </summary>
+	internal class DataFetchedInfo
+	{        
+        private bool m_bObjectsFetched;
+        private bool m_bObjectNamesFetched;
+        private bool m_bDependenciesFetched;        
+        private bool m_bDebugFlagsFetched;
+
+        internal bool Objects
+        {
+            get { return m_bObjectsFetched; }
+            set { m_bObjectsFetched = value; }
+        }
+
+        internal bool ObjectNames
+        {
+            get { return m_bObjectNamesFetched; }
+            set { m_bObjectNamesFetched = value; }
+        }
+
+        internal bool Dependencies
+        {
+            get { return m_bDependenciesFetched; }
+            set { m_bDependenciesFetched = value; }
+        }
+
+        internal bool DebugFlags
+        {
+            get { return m_bDebugFlagsFetched; }
+            set { m_bDebugFlagsFetched = value; }
+        }
+
+        internal bool IsFetched(DataToFetch dataToFetch)
+        {
+            bool bRet = false;
+            switch (dataToFetch)
+            {
+                case DataToFetch.Objects:
+                    bRet = m_bObjectsFetched;
+                    break;
+                case DataToFetch.ObjectNames:
+                    bRet = m_bObjectNamesFetched;
+                    break;
+                case DataToFetch.Dependencies:
+                    bRet = m_bDependenciesFetched;
+                    break;
+                case DataToFetch.DebugFlags:
+                    bRet = m_bDebugFlagsFetched;
+                    break;
+                default:
+                    break;
+            }
+            return bRet;
+        }
+	}
+
+	#endregion DataFetchedInfo
+
+	#region OracleDDEXRestriction class
+
+	/// <summary>
+	/// Represents a restriction to apply to a collection retrieval.  This class contains a member
+	/// indicating the type of restriction, along with a member holding the to-be-applied restriction.
+	/// </summary>
+	/// <seealso cref="OracleDDEXRestrictionType"/>
+	public class OracleDDEXRestriction
+	{
+        /// <summary>
+        /// Type of the restriction
+        /// </summary>
+        public OracleDDEXRestrictionType m_vRestrictionType;
+
+        /// <summary>
+        /// Specific restriction object
+        /// </summary>
+        public object m_vRestriction;
+
+        /// <summary>
+		/// Constructs a restriction using the specified restriction type and restriction object.
+		/// </summary>
+		/// <param name="type">The type of the restriction.</param>
+		/// <param name="restriction">The restriction object.</param>
+		public OracleDDEXRestriction(OracleDDEXRestrictionType type, object restriction)
+		{
+            m_vRestrictionType = type;
+            m_vRestriction      = restriction;
+		}
+
+	}
+
+	#endregion OracleDDEXRestriction class
+
     #region OraError class
 
 	/// <summary>
