@@ -1702,7 +1702,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
             }
         }
 
-        internal static string[] SplitTextOnNewLine(string textToSplit, bool removeAllEmptyEntries = false, bool removeLastEmptyEntry = false)
+        internal static string[] SplitTextOnNewLine(string textToSplit, bool removeAllEmptyEntries, bool removeLastEmptyEntry)
         {
             if (textToSplit != null)
             {
