@@ -451,14 +451,6 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
         }
 
         /// <summary>
-        /// Writes output wrapped at LINESIZE
-        /// </summary>
-        public void WrapAndWriteToOuputWindow(OracleSQLPlusISQLCommand command, string text)
-        {
-            WriteToOutputWindow(command, Wrap(text, false));
-        }
-
-        /// <summary>
         /// Writes text to the editor as it is, e.g. a prompt or the old and new values of SET SHOWMODE
         /// </summary>
         public void DumpToOutputWindow(OracleSQLPlusISQLCommand command, string text, bool statement, bool error, object outputTarget)

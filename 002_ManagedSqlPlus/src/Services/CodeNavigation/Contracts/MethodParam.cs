@@ -5,10 +5,5 @@ namespace ZalraNia.Services.CodeNavigation.Contracts
     /// </summary>
     public class MethodParam
     {
-        public string Name { get; set; }
-
-        public string Direction { get; set; }
-
-        public string DataType { get; set; }
     }
 }
