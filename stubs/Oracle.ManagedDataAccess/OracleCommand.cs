@@ -82,8 +82,6 @@ public sealed class OracleCommand : DbCommand
 
     public bool AddToStatementCache { get; set; } = true;
 
-    public long FetchSize { get; set; } = 131072;
-
     public long RowSize { get; private set; }
 
     public override void Cancel()
@@ -96,8 +94,6 @@ public sealed class OracleCommand : DbCommand
     {
     }
 
-    public new OracleParameter CreateParameter() => new OracleParameter();
-
     protected override DbParameter CreateDbParameter() => new OracleParameter();
 
     public override int ExecuteNonQuery() => Execute().Affected;
@@ -107,8 +103,6 @@ public sealed class OracleCommand : DbCommand
         var r = Execute();
         return r.Rows.Count > 0 && r.Cols.Count > 0 ? r.Rows[0][0] : null;
     }
-
-    public new OracleDataReader ExecuteReader() => ExecuteReader(CommandBehavior.Default);
 
     public new OracleDataReader ExecuteReader(CommandBehavior behavior)
     {
@@ -230,12 +224,6 @@ public sealed class OracleParameter : DbParameter
     {
     }
 
-    public OracleParameter(string parameterName, object value)
-    {
-        ParameterName = parameterName;
-        Value = value;
-    }
-
     public OracleParameter(string parameterName, OracleDbType type)
     {
         ParameterName = parameterName;
@@ -252,18 +240,6 @@ public sealed class OracleParameter : DbParameter
         : this(parameterName, type, direction)
     {
         Value = value;
-    }
-
-    public OracleParameter(string parameterName, OracleDbType type, int size)
-        : this(parameterName, type)
-    {
-        Size = size;
-    }
-
-    public OracleParameter(string parameterName, OracleDbType type, int size, object value, ParameterDirection direction)
-        : this(parameterName, type, value, direction)
-    {
-        Size = size;
     }
 
     public OracleDbType OracleDbType
@@ -385,18 +361,6 @@ public sealed class OracleParameterCollection : DbParameterCollection
 
     public override object SyncRoot => m_List;
 
-    public new OracleParameter this[int index]
-    {
-        get => m_List[index];
-        set => m_List[index] = value;
-    }
-
-    public new OracleParameter this[string name]
-    {
-        get => m_List[IndexOfOrThrow(name)];
-        set => m_List[IndexOfOrThrow(name)] = value;
-    }
-
     private static string Norm(string n) => (n ?? "").TrimStart(':');
 
     private int IndexOfOrThrow(string name)
@@ -405,27 +369,11 @@ public sealed class OracleParameterCollection : DbParameterCollection
         return i >= 0 ? i : throw new IndexOutOfRangeException(name);
     }
 
-    public OracleParameter Add(OracleParameter p)
-    {
-        m_List.Add(p);
-        return p;
-    }
-
     public override int Add(object value)
     {
         m_List.Add((OracleParameter)value);
         return m_List.Count - 1;
     }
-
-    public OracleParameter Add(string name, object value) => Add(new OracleParameter(name, value));
-
-    public OracleParameter Add(string name, OracleDbType type) => Add(new OracleParameter(name, type));
-
-    public OracleParameter Add(string name, OracleDbType type, ParameterDirection direction) => Add(new OracleParameter(name, type, direction));
-
-    public OracleParameter Add(string name, OracleDbType type, object value, ParameterDirection direction) => Add(new OracleParameter(name, type, value, direction));
-
-    public OracleParameter Add(string name, OracleDbType type, int size, object value, ParameterDirection direction) => Add(new OracleParameter(name, type, size, value, direction));
 
     public override void AddRange(Array values)
     {

@@ -189,20 +189,6 @@ public sealed class OracleConnectionStringBuilder : DbConnectionStringBuilder
     {
         ConnectionString = connectionString;
     }
-
-    private string Value(string key) => TryGetValue(key, out var v) ? v?.ToString() ?? "" : "";
-
-    public string UserID { get => Value("User Id"); set => this["User Id"] = value; }
-
-    public string Password { get => Value("Password"); set => this["Password"] = value; }
-
-    public string DataSource { get => Value("Data Source"); set => this["Data Source"] = value; }
-
-    public string DBAPrivilege { get => Value("DBA Privilege"); set => this["DBA Privilege"] = value; }
-
-    public string ProxyUserId { get => Value("Proxy User Id"); set => this["Proxy User Id"] = value; }
-
-    public string ProxyPassword { get => Value("Proxy Password"); set => this["Proxy Password"] = value; }
 }
 
 /// <summary>Finds a service folder from a data source; only this machine is ever reached.</summary>
