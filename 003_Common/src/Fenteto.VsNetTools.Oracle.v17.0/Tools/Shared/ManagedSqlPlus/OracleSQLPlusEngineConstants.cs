@@ -1,8 +1,10 @@
+using ZalraNia.Localization;
+
 namespace Oracle.Tools.Shared.ManagedSqlPlus
 {
     /// <summary>
     /// The constants the managed SQL*Plus engine (Oracle.VsDevTools.ManagedSqlPlus) reads besides those above:
-    /// the feedback lines of statements and commands, prompts and defaults.
+    /// the feedback lines of statements and commands (from LocalizedResources where it holds them), prompts and defaults.
     /// </summary>
     internal partial class OracleSQLPlusConstants
     {
@@ -38,85 +40,85 @@ namespace Oracle.Tools.Shared.ManagedSqlPlus
         internal const bool SET_SQLBLANKLINES_DEFAULT = false;
 
         // Connection
-        internal const string CONNECTED = "Connected.";
-        internal const string DISCONNECTED = "Disconnected.";
-        internal const string USER_NAME_PROMPT = "Enter user-name: ";
-        internal const string PASSWORD_PROMPT = "Enter password: ";
-        internal const string CHANGING_PWORD_MESSAGE = "Changing password for {0}";
+        internal static string CONNECTED => LocalizedResources.OracleSQLPlusConnected;
+        internal static string DISCONNECTED => LocalizedResources.OracleSQLPlusDisconnected;
+        internal static string USER_NAME_PROMPT => LocalizedResources.OracleSQLPlusConnectCommandUserNamePrompt;
+        internal static string PASSWORD_PROMPT => LocalizedResources.OracleSQLPlusConnectCommandPwordPrompt;
+        internal static string CHANGING_PWORD_MESSAGE => LocalizedResources.ChangingPwordMessage;
         internal const string ENTER_OLD_PASSWORD_FOR_USER = "Old password for {0}: ";
-        internal const string NEW_PASSWORD = "New password: ";
-        internal const string RETYPE_NEW_PASSWORD = "Retype new password: ";
-        internal const string Pword_changed = "Password changed";
-        internal const string Pword_Unchanged = "Password unchanged";
+        internal static string NEW_PASSWORD => LocalizedResources.NewPword;
+        internal static string RETYPE_NEW_PASSWORD => LocalizedResources.RetypeNewPword;
+        internal static string Pword_changed => LocalizedResources.PwordChanged;
+        internal static string Pword_Unchanged => LocalizedResources.PwordUnchanged;
 
         // Feedback of SQL statements
-        internal const string STATEMENT_SUCCESSFULLY_EXECUTED = "Statement processed.";
-        internal const string ONE_ROW_SELECTED = "{0} row selected.";
-        internal const string NO_OF_ROWS_SELECTED = "{0} rows selected.";
-        internal const string NO_ROWS_SELECTED = "no rows selected";
+        internal static string STATEMENT_SUCCESSFULLY_EXECUTED => LocalizedResources.StatementSuccessfullyExecuted;
+        internal static string ONE_ROW_SELECTED => LocalizedResources.OracleSQLPlusOneRowSelected;
+        internal static string NO_OF_ROWS_SELECTED => LocalizedResources.OracleSQLPlusNoOfRowsSelected;
+        internal static string NO_ROWS_SELECTED => LocalizedResources.OracleSQLPlusNoRowsSelected;
         internal const string ONE_ROW_INSERTED = "{0} row inserted.";
         internal const string NO_OF_ROWS_INSERTED = "{0} rows inserted.";
-        internal const string ONE_ROW_DELETED = "{0} row deleted.";
-        internal const string NO_OF_ROWS_DELETED = "{0} rows deleted.";
-        internal const string ONE_ROW_UPDATED = "{0} row updated.";
-        internal const string NO_OFROWS_UPDATED = "{0} rows updated.";
-        internal const string ONE_ROW_MERGED = "{0} row merged.";
-        internal const string NO_OFROWS_MERGED = "{0} rows merged.";
-        internal const string CREATE_OUTPUT_FORMAT = "{0} created.";
-        internal const string DROP_OUTPUT_FORMAT = "{0} dropped.";
-        internal const string ALTER_OUTPUT_FORMAT = "{0} altered.";
+        internal static string ONE_ROW_DELETED => LocalizedResources.OracleSQLPlusOneRowDeleted;
+        internal static string NO_OF_ROWS_DELETED => LocalizedResources.OracleSQLPlusDeleteOutputFormat;
+        internal static string ONE_ROW_UPDATED => LocalizedResources.OracleSQLPlusOneRowUpdated;
+        internal static string NO_OFROWS_UPDATED => LocalizedResources.OracleSQLPlusUpdateOutputFormat;
+        internal static string ONE_ROW_MERGED => LocalizedResources.OracleSQLPlusOneRowMerged;
+        internal static string NO_OFROWS_MERGED => LocalizedResources.OracleSQLPlusMergeOutputFormat;
+        internal static string CREATE_OUTPUT_FORMAT => LocalizedResources.OracleSQLPlusCreateOutputFormat;
+        internal static string DROP_OUTPUT_FORMAT => LocalizedResources.OracleSQLPlusDropOutputFormat;
+        internal static string ALTER_OUTPUT_FORMAT => LocalizedResources.OracleSQLPlusAlterOutputFormat;
         internal const string COMPILATION_ERRORS_OUTPUT_FORMAT = "Warning: {0} with compilation errors.";
-        internal const string PURGE_OUTPUT = "{0} purged.";
-        internal const string ANALYZE_OUTPUT_FORMAT = "{0} analyzed.";
-        internal const string TRUNCATE_OUTPUT_FORMAT = "{0} truncated.";
-        internal const string ANONYMOUSPL_SQL_OUTPUT = "PL/SQL procedure successfully completed.";
-        internal const string COMMIT_OUTPUT = "Commit complete.";
-        internal const string ROLLBACK_OUTPUT = "Rollback complete.";
-        internal const string GRANT_OUTPUT = "Grant succeeded.";
-        internal const string REVOKE_OUTPUT = "Revoke succeeded.";
-        internal const string SET_ROLE_OUTPUT = "Role set.";
-        internal const string SET_TRANSACTION = "Transaction set.";
-        internal const string CALL_OUTPUT = "Call completed.";
-        internal const string FLASHBACK_OUTPUT = "Flashback complete.";
-        internal const string EXPLAIN_OUTPUT = "Explained.";
-        internal const string CREATE_LIBRARY_OUTPUT = "Library created.";
-        internal const string CREATE_DATABASE_LINK_OUTPUT = "Database link created.";
+        internal static string PURGE_OUTPUT => LocalizedResources.OracleSQLPlusPurgeOutput;
+        internal static string ANALYZE_OUTPUT_FORMAT => LocalizedResources.OracleSQLPlusAnalyzeOutputFormat;
+        internal static string TRUNCATE_OUTPUT_FORMAT => LocalizedResources.OracleSQLPlusTruncateOutputFormat;
+        internal static string ANONYMOUSPL_SQL_OUTPUT => LocalizedResources.OracleSQLPlusAnonymousPLSQLOutput;
+        internal static string COMMIT_OUTPUT => LocalizedResources.OracleSQLPlusCommitOutput;
+        internal static string ROLLBACK_OUTPUT => LocalizedResources.OracleSQLPlusRollbackOutput;
+        internal static string GRANT_OUTPUT => LocalizedResources.OracleSQLPlusGrantOutput;
+        internal static string REVOKE_OUTPUT => LocalizedResources.OracleSQLPlusRevokeOutput;
+        internal static string SET_ROLE_OUTPUT => LocalizedResources.OracleSQLPlusSetRoleOutput;
+        internal static string SET_TRANSACTION => LocalizedResources.SetTransaction;
+        internal static string CALL_OUTPUT => LocalizedResources.OracleSQLPlusCallOutput;
+        internal static string FLASHBACK_OUTPUT => LocalizedResources.OracleSQLPlusFlashbackOutput;
+        internal static string EXPLAIN_OUTPUT => LocalizedResources.OracleSQLPlusExplainOutput;
+        internal static string CREATE_LIBRARY_OUTPUT => LocalizedResources.OracleSQLPlusCreateLibraryOutput;
+        internal static string CREATE_DATABASE_LINK_OUTPUT => LocalizedResources.OracleSQLPlusCreateDatabaseLinkOutput;
         internal const string ErrorOnLineNo = "ERROR at line {0}:";
 
         // SHOW ERRORS
         // SHOW passes the object's type, schema and name in this order
         internal const string SHOW_ERRORS_FOR_OBJECT_NOSCHMEA = "Errors for {0} {1}:";
         internal const string SHOW_ERRORS_FOR_OBJECT = "Errors for {0} {1}.{2}:";
-        internal const string NO_ERRORS = "No errors.";
+        internal static string NO_ERRORS => LocalizedResources.NoErrors;
 
         // SHOW of system variables
-        internal const string SET_FEEDBACK_ON_MESSAGE = "{0} ON for {1} or more rows";
-        internal const string SET_SERVEROUTPUT_ON = "{2} ON SIZE {0} FORMAT {1}";
-        internal const string SET_WRAP_ON = "{0} : lines will be wrapped";
-        internal const string SET_WRAP_OFF = "{0} : lines will be truncated";
-        internal const string ERRORLOGGING_SHOW_MESSAGE = "errorlogging is {0}";
+        internal static string SET_FEEDBACK_ON_MESSAGE => LocalizedResources.SetFeedbackOnMessage;
+        internal static string SET_SERVEROUTPUT_ON => LocalizedResources.SetServeroutputOn;
+        internal static string SET_WRAP_ON => LocalizedResources.SetWrapOn;
+        internal static string SET_WRAP_OFF => LocalizedResources.SetWrapOff;
+        internal static string ERRORLOGGING_SHOW_MESSAGE => LocalizedResources.OracleSQLPlusSetErrorLoggingShowMessage;
         internal const string SET_AUTOTRACE_STATISTICS_HEADER = "Statistics\r\n----------------------------------------------------------\r\n";
 
         // SPOOL, SAVE, STORE, CLEAR, TIMING
-        internal const string SPOOL_COMMAND_NOT_SPOOLING_MESSAGE = "not spooling currently";
-        internal const string SPOOL_COMMAND_SPOOLING_MESSAGE = "currently spooling to {0}";
-        internal const string SAVE_COMMAND_FILE_CREATED = "Created file {0}";
-        internal const string SAVE_COMMAND_FILE_WROTE = "Wrote file {0}";
-        internal const string SAVE_COMMAND_FILE_APPENDED = "Appended file to {0}";
-        internal const string CLEAROPERATIONPERFORMED = "{0} cleared";
-        internal const string TIMING_COMMAND_MESSAGE = "{0} timing elements in use";
-        internal const string TIMING_FOR = "timing for: {0}";
-        internal const string ELAPSED = "Elapsed: {0}";
+        internal static string SPOOL_COMMAND_NOT_SPOOLING_MESSAGE => LocalizedResources.SpoolCommandNotSpoolingMessage;
+        internal static string SPOOL_COMMAND_SPOOLING_MESSAGE => LocalizedResources.SpoolCommandSpoolingMessage;
+        internal static string SAVE_COMMAND_FILE_CREATED => LocalizedResources.SaveCommandFileCreated;
+        internal static string SAVE_COMMAND_FILE_WROTE => LocalizedResources.SaveCommandFileWrote;
+        internal static string SAVE_COMMAND_FILE_APPENDED => LocalizedResources.SaveCommandFileAppended;
+        internal static string CLEAROPERATIONPERFORMED => LocalizedResources.OracleSQLPlusClearOperationPerformed;
+        internal static string TIMING_COMMAND_MESSAGE => LocalizedResources.OracleSQLPlusTimingElementsInUse;
+        internal static string TIMING_FOR => LocalizedResources.OracleSQLPlusTimingFor;
+        internal static string ELAPSED => LocalizedResources.OracleSQLPlusElapsed;
 
         // ARCHIVE LOG LIST
-        internal const string DATABASE_LOG_MODE = "Database log mode";
-        internal const string AUTOMATIC_ARCHIVAL = "Automatic archival";
-        internal const string ARCHIVE_DESTINATION = "Archive destination";
-        internal const string OLDEST_ONLINE_LOG_SEQUENCE = "Oldest online log sequence";
-        internal const string NEXT_LOG_SEQUENCE_TO_ARCHIVE = "Next log sequence to archive";
-        internal const string CURRENT_LOG_SEQUENCE = "Current log sequence";
-        internal const string NO_ARCHIVE_MODE = "No Archive Mode";
-        internal const string ARCHIVE_LOG_MODE = "Archive Mode";
-        internal const string DISABLED = "Disabled";
+        internal static string DATABASE_LOG_MODE => LocalizedResources.DatabaseLogMode;
+        internal static string AUTOMATIC_ARCHIVAL => LocalizedResources.AutomaticArchival;
+        internal static string ARCHIVE_DESTINATION => LocalizedResources.ArchiveDestination;
+        internal static string OLDEST_ONLINE_LOG_SEQUENCE => LocalizedResources.OldestOnlineLogSequence;
+        internal static string NEXT_LOG_SEQUENCE_TO_ARCHIVE => LocalizedResources.NextLogSequenceToArchive;
+        internal static string CURRENT_LOG_SEQUENCE => LocalizedResources.CurrentLogSequence;
+        internal static string NO_ARCHIVE_MODE => LocalizedResources.NoArchiveMode;
+        internal static string ARCHIVE_LOG_MODE => LocalizedResources.ArchiveLogMode;
+        internal static string DISABLED => LocalizedResources.OracleSQLPlusDisabled;
     }
 }
