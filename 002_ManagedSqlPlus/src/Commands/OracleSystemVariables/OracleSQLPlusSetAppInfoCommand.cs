@@ -61,7 +61,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
 
         public override string ToString()
         {
-            return string.Format("appinfo is {0} and set to \"{1}\"", IsOn ? "ON" : "OFF", Text);
+            return string.Format(ZalraNia.Localization.LocalizedResources.OracleSQLPlusAppinfoShowMessage, IsOn ? "ON" : "OFF", Text);
         }
 
         internal override string StoreString => IsOn ? string.Format("set appinfo \"{0}\"", Text) : "set appinfo OFF";

@@ -98,7 +98,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
                 case OracleSQLPlusSetAutocommitMode.OFF:
                     return "autocommit OFF";
                 case OracleSQLPlusSetAutocommitMode.STATEMENTS:
-                    return string.Format("AUTOCOMMIT ON for every {0} DML statements", Statements);
+                    return string.Format(ZalraNia.Localization.LocalizedResources.AutocommitCountMessage, Statements);
                 default:
                     return "autocommit IMMEDIATE";
             }
