@@ -5,6 +5,9 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
     /// </summary>
     internal class OracleSQLPlusSetAppInfoCommand : OracleSQLPlusISystemVariable
     {
+        /// <summary>
+        /// Creates the variable with its default text
+        /// </summary>
         public OracleSQLPlusSetAppInfoCommand()
         {
             Text = OracleSQLPlusConstants.APPINFO_DEFAULT_VALUE;
@@ -14,8 +17,14 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
 
         internal static string Keyword => "APPI[NFO]";
 
+        /// <summary>
+        /// Whether the text is registered with the database
+        /// </summary>
         public bool IsOn { get; set; }
 
+        /// <summary>
+        /// The application name the session registers
+        /// </summary>
         public string Text { get; set; }
 
         protected override object Parse(OracleSQLPlusISQLCommand iSQLCommand)

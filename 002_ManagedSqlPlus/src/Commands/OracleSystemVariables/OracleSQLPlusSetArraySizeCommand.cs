@@ -5,6 +5,9 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
     /// </summary>
     internal class OracleSQLPlusSetArraySizeCommand : OracleSQLPlusISystemVariable
     {
+        /// <summary>
+        /// Creates the variable with its default size
+        /// </summary>
         public OracleSQLPlusSetArraySizeCommand()
         {
             ArraySize = OracleSQLPlusConstants.ARRAY_SIZE_DEFAULT;
@@ -14,6 +17,9 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
 
         internal static string Keyword => "ARRAY[SIZE]";
 
+        /// <summary>
+        /// Rows fetched at a time
+        /// </summary>
         public int ArraySize { get; set; }
 
         protected override object Parse(OracleSQLPlusISQLCommand iSQLCommand)

@@ -16,6 +16,9 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
     /// </summary>
     internal class OracleSQLPlusSetAutocommitCommand : OracleSQLPlusISystemVariable
     {
+        /// <summary>
+        /// Creates the variable, OFF
+        /// </summary>
         public OracleSQLPlusSetAutocommitCommand()
         {
             Mode = OracleSQLPlusSetAutocommitMode.OFF;
@@ -25,6 +28,9 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
 
         internal static string Keyword => "AUTO[COMMIT]";
 
+        /// <summary>
+        /// OFF, ON, IMMEDIATE or every n statements
+        /// </summary>
         public OracleSQLPlusSetAutocommitMode Mode { get; set; }
 
         /// <summary>

@@ -7,6 +7,9 @@ namespace ZalraNia.Services.DataExplorer.Contracts
     /// </summary>
     public class BindVariable
     {
+        /// <summary>
+        /// Parameter name
+        /// </summary>
         public string Name { get; set; }
 
         /// <summary>
@@ -14,12 +17,24 @@ namespace ZalraNia.Services.DataExplorer.Contracts
         /// </summary>
         public string Direction { get; set; }
 
+        /// <summary>
+        /// Type Name (or Type Modifier) for user defined data types
+        /// </summary>
         public string DataType { get; set; }
 
+        /// <summary>
+        /// Oracle Data type
+        /// </summary>
         public PLSQLType PLSQLDataType { get; set; }
 
+        /// <summary>
+        /// The value bound, or the value returned
+        /// </summary>
         public object Value { get; set; }
 
+        /// <summary>
+        /// The parameter has a default value
+        /// </summary>
         public bool HasDefault { get; set; }
 
         /// <summary>
@@ -27,6 +42,9 @@ namespace ZalraNia.Services.DataExplorer.Contracts
         /// </summary>
         public CodeObjectParameterBase Parameter { get; set; }
 
+        /// <summary>
+        /// The variable holds an implicit result set of the run
+        /// </summary>
         public bool IsImplicitRefCursor { get; set; }
 
         /// <summary>

@@ -36,36 +36,57 @@ namespace ZalraNia.Infrastructure
             writer = settings.Enable ? (writer ?? new CompositeLogWriter(logFile)) : null;
         }
 
+        /// <summary>
+        /// Logs an information message
+        /// </summary>
         public static void Log(string message)
         {
             Write(LogLevel.Information, message);
         }
 
+        /// <summary>
+        /// Logs an information message of a source, e.g. a method
+        /// </summary>
         public static void Log(string message, string source)
         {
             Write(LogLevel.Information, $"{source}: {message}");
         }
 
+        /// <summary>
+        /// Logs an exception as an error
+        /// </summary>
         public static void Log(Exception ex)
         {
             Write(LogLevel.Error, ex?.ToString());
         }
 
+        /// <summary>
+        /// Logs an exception as an error, after a message
+        /// </summary>
         public static void Log(Exception ex, string message)
         {
             Write(LogLevel.Error, $"{message}{Environment.NewLine}{ex}");
         }
 
+        /// <summary>
+        /// Logs a warning
+        /// </summary>
         public static void Warning(string message)
         {
             Write(LogLevel.Warning, message);
         }
 
+        /// <summary>
+        /// Logs a warning of a source, e.g. a method
+        /// </summary>
         public static void Warning(string message, string source)
         {
             Write(LogLevel.Warning, $"{source}: {message}");
         }
 
+        /// <summary>
+        /// Logs an error message
+        /// </summary>
         public static void Error(string message)
         {
             Write(LogLevel.Error, message);
