@@ -169,7 +169,7 @@ namespace ZalraNia.Tests
         }
 
         [Fact]
-        public void J21_RunCodeObjectAsksForTheParametersAndRunsTheProcedure()
+        public async Task J21_RunCodeObjectAsksForTheParametersAndRunsTheProcedure()
         {
             using (LanguageServerProcess server = database.Open(string.Empty))
             {
@@ -182,7 +182,7 @@ namespace ZalraNia.Tests
                 server.Request<JObject>("script/consumeUserInput",
                     new { ownerUri = Uri, executionId = "run", inputVariables = new[] { new { name = "P_ID", value = "101" }, new { name = "P_PCT", value = "10" } } });
 
-                Assert.Equal(RunCodeObjectResponseMessageType.Success, run.Result.MessageType);
+                Assert.Equal(RunCodeObjectResponseMessageType.Success, (await run).MessageType);
                 Assert.Equal(before * 1.1m, decimal.Parse((string)ShowEmployees(server)["rows"][1][2]));
             }
         }

@@ -125,7 +125,7 @@ namespace ZalraNia.Tests
         }
 
         [Fact]
-        public void J7_SubstitutionVariableIsAskedForAndTheAnswerUsed()
+        public async Task J7_SubstitutionVariableIsAskedForAndTheAnswerUsed()
         {
             const string uri = "file:///tmp/j7-input.sql";
             using (var server = Open(uri, "select '&name' as greeting from dual;\n"))
@@ -136,13 +136,13 @@ namespace ZalraNia.Tests
                     new { ownerUri = uri, executionId = "run", inputVariables = new[] { new { name = "name", value = "Ada" } } });
 
                 Assert.Equal(ConsumeUserInputResponseMessageType.Success, answered.MessageType);
-                Assert.Equal(ScriptExecutionMessageType.Message, run.Result.MessageType);
+                Assert.Equal(ScriptExecutionMessageType.Message, (await run).MessageType);
                 Assert.Equal("Ada", (string)Output(server).Single(m => (string)m["requestMessageType"] == "script/data")["rows"][0][0]);
             }
         }
 
         [Fact]
-        public void J7_CancelEndsARunThatWaitsForTheUser()
+        public async Task J7_CancelEndsARunThatWaitsForTheUser()
         {
             const string uri = "file:///tmp/j7-cancel.sql";
             using (var server = Open(uri, "select '&name' as greeting from dual;\nprompt not reached\n"))
@@ -152,7 +152,7 @@ namespace ZalraNia.Tests
                 ScriptExecutionResponse cancelled = server.Request<ScriptExecutionResponse>("script/cancel", new { ownerUri = uri, executionId = "run" });
 
                 Assert.Equal(ScriptExecutionMessageType.Message, cancelled.MessageType);
-                Assert.Equal(ScriptExecutionMessageType.Error, run.Result.MessageType);
+                Assert.Equal(ScriptExecutionMessageType.Error, (await run).MessageType);
                 Assert.DoesNotContain(Output(server), m => (string)m["requestMessageType"] == "script/data");
                 Assert.DoesNotContain(Messages(server), m => m.Contains("not reached"));
             }
