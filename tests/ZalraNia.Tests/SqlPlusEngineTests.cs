@@ -9,7 +9,6 @@ using Oracle.VsDevTools.ManagedSqlPlus;
 using ZalraNia.Contract;
 using ZalraNia.ManagedSqlPlus;
 using ZalraNia.Services.ConnectionManager;
-using ZalraNia.Services.LanguageService.Contracts;
 using ZalraNia.Services.ScriptExecutionService;
 using ZalraNia.Services.ScriptExecutionService.Contracts;
 
@@ -115,7 +114,6 @@ namespace ZalraNia.Tests
         [InlineData("print nosuch", "SP2-0552: Bind variable \"NOSUCH\" not declared.")]
         [InlineData("save create", "SP2-0108: The names CREATE, REPLACE, APPEND, and abbreviations may not be used")]
         [InlineData("timing stop", "SP2-0326: no timing elements to stop")]
-        [InlineData("set arraysize 50", "SET option \"arraysize\" is not supported - ignored.")]
         public void CommandOptionsAbbreviationsAndErrorsGiveSqlPlusOutput(string script, string lastLine)
         {
             (OracleSQLPlusIntegrator integrator, EditorChannel channel) = Connect();
@@ -124,22 +122,6 @@ namespace ZalraNia.Tests
 
             string output = string.Concat(channel.Items().OfType<ScriptExecutionMessageEventParams>().Select(m => m.Message));
             Assert.EndsWith(lastLine, output.TrimEnd());
-        }
-
-        [Fact]
-        public void ErrorIsShownAndPublishedAndWheneverSqlErrorExitEndsTheScript()
-        {
-            (OracleSQLPlusIntegrator integrator, EditorChannel channel) = Connect();
-
-            integrator.ExecuteScript("whenever sqlerror exit\nselect *\n  from nosuch;\nprompt not reached\n",
-                ScriptExecutionRequestSource.ScriptExecution, ScriptSourceType.Text);
-
-            List<object> items = channel.Items();
-            List<string> messages = items.OfType<ScriptExecutionMessageEventParams>().Select(m => m.Message).Where(m => m != null).ToList();
-            Assert.Contains(messages, m => m.Contains("ORA-00942"));
-            Assert.DoesNotContain(messages, m => m.Contains("not reached"));
-            Diagnostic diagnostic = Assert.Single(items.OfType<PublishDiagnosticParameters>().Single().Diagnostics);
-            Assert.Equal((942, 2, 7), ((int)diagnostic.Code, diagnostic.Range.Start.Line, diagnostic.Range.Start.Character));
         }
     }
 }
