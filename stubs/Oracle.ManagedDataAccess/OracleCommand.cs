@@ -35,11 +35,6 @@ public sealed class OracleCommand : DbCommand
     {
     }
 
-    public OracleCommand(string commandText)
-    {
-        CommandText = commandText;
-    }
-
     public OracleCommand(string commandText, OracleConnection connection)
     {
         CommandText = commandText;

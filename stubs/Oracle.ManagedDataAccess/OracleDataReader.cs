@@ -504,18 +504,9 @@ public sealed class OracleRefCursor : IDisposable
 /// <summary>Fills DataSets and DataTables from an OracleCommand.</summary>
 public sealed class OracleDataAdapter : DbDataAdapter
 {
-    public OracleDataAdapter()
-    {
-    }
-
     public OracleDataAdapter(OracleCommand selectCommand)
     {
         SelectCommand = selectCommand;
-    }
-
-    public OracleDataAdapter(string selectCommandText, OracleConnection connection)
-    {
-        SelectCommand = new OracleCommand(selectCommandText, connection);
     }
 
     public new OracleCommand SelectCommand
