@@ -236,7 +236,7 @@ namespace ZalraNia.ManagedSqlPlus.Support
                 int commaCount = 0;
                 for (; endIndex >= beginIndex; )
                 {
-                    if (inList[endIndex].type == Token.COMMENT)
+                    if (inList[endIndex].type == Token.WS)
                     {
                         endIndex--;
                         continue;
