@@ -83,7 +83,7 @@ namespace Oracle.Tools.Shared.ManagedSqlPlus
         internal static string EXPLAIN_OUTPUT => LocalizedResources.OracleSQLPlusExplainOutput;
         internal static string CREATE_LIBRARY_OUTPUT => LocalizedResources.OracleSQLPlusCreateLibraryOutput;
         internal static string CREATE_DATABASE_LINK_OUTPUT => LocalizedResources.OracleSQLPlusCreateDatabaseLinkOutput;
-        internal const string ErrorOnLineNo = "ERROR at line {0}:";
+        internal static string ErrorOnLineNo => LocalizedResources.OracleSQLPlusErrorOnLineNumber;
 
         // SHOW ERRORS
         // SHOW passes the object's type, schema and name in this order
@@ -97,7 +97,7 @@ namespace Oracle.Tools.Shared.ManagedSqlPlus
         internal static string SET_WRAP_ON => LocalizedResources.SetWrapOn;
         internal static string SET_WRAP_OFF => LocalizedResources.SetWrapOff;
         internal static string ERRORLOGGING_SHOW_MESSAGE => LocalizedResources.OracleSQLPlusSetErrorLoggingShowMessage;
-        internal const string SET_AUTOTRACE_STATISTICS_HEADER = "Statistics\r\n----------------------------------------------------------\r\n";
+        internal static string SET_AUTOTRACE_STATISTICS_HEADER => LocalizedResources.OracleSQLPlusStatistics;
 
         // SPOOL, SAVE, STORE, CLEAR, TIMING
         internal static string SPOOL_COMMAND_NOT_SPOOLING_MESSAGE => LocalizedResources.SpoolCommandNotSpoolingMessage;
