@@ -14,7 +14,7 @@ namespace Oracle.Tools.Shared.ManagedSqlPlus
         internal const char SINGLEQUOTE = '\'';
         internal const string INVALID = "INVALID";
         internal const string EMPTYGUID = "00000000-0000-0000-0000-000000000000";
-        internal const string ImplicitResultSetName = "ResultSet #";
+        internal static string ImplicitResultSetName => LocalizedResources.ImplicitResultSet;
         internal const string USERNAME_VARIABLE_NAME = "USERNAME";
         internal const string PWORD_VARIABLE_NAME = "PASSWORD";
 
