@@ -41,7 +41,7 @@ namespace ZalraNia.Tests
             Process = Start(environment, new[] { "-EnableLogging", "true", "-LogFile", LogFile }, extraArguments);
             manager = new CommunicationManager(Factory.GetCommunicator(TransportType.STD, MessageFormat.JSON, Encoding.UTF8, Process));
             manager.Initialize();
-            manager.StartAsync().Wait();
+            Task.Run(() => manager.StartAsync()).Wait();
         }
 
         public static Process Start(params string[][] arguments)
@@ -90,7 +90,8 @@ namespace ZalraNia.Tests
 
         public TResult Request<TResult>(string method, object parameters)
         {
-            Task<TResult> response = manager.SendRequestToChannelAsync(RequestStronglyTyped<object, TResult>.GetInstance(method), parameters, true);
+            // off the test's synchronization context, whose few threads may all be blocked waiting for answers
+            Task<TResult> response = Task.Run(() => manager.SendRequestToChannelAsync(RequestStronglyTyped<object, TResult>.GetInstance(method), parameters, true));
             if (!response.Wait(Timeout))
             {
                 throw new TimeoutException("No answer to " + method);
@@ -100,7 +101,7 @@ namespace ZalraNia.Tests
 
         public void Notify(string method, object parameters)
         {
-            manager.SendEventToChannelAsync(EventStronglyTyped<object>.GetInstance(method), parameters).Wait(Timeout);
+            Task.Run(() => manager.SendEventToChannelAsync(EventStronglyTyped<object>.GetInstance(method), parameters)).Wait(Timeout);
         }
 
         /// <summary>
