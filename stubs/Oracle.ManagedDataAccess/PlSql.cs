@@ -626,21 +626,8 @@ internal sealed class PlRun : IBinder, IAssign
         return rows.Rows.Count == 0 ? null : Norm(rows.Rows[0][0]);
     }
 
-    /// <summary>Runs an expression in SQLite; on ORA-00904 tries again taking bare names as function calls (pkg.f, f).</summary>
-    private Result Query(PExpr e, string prefix, string suffix)
-    {
-        var st = Translator.Run(S, e.T, e.S, e.E, this, SqlMode.Expr, prefix, suffix);
-        try
-        {
-            return S.RunSql(st, e.T, true, false);
-        }
-        catch (OracleException x) when (x.Number == 904)
-        {
-            var again = Translator.Run(S, e.T, e.S, e.E, this, SqlMode.Expr, prefix, suffix, bareCalls: true);
-            if (again.Sql == st.Sql) throw;
-            return S.RunSql(again, e.T, true, false);
-        }
-    }
+    /// <summary>Runs an expression in SQLite.</summary>
+    private Result Query(PExpr e, string prefix, string suffix) => S.Query(e.T, e.S, e.E, this, SqlMode.Expr, prefix, suffix);
 
     private bool Cond(PExpr e)
     {
@@ -684,17 +671,9 @@ internal sealed class PlRun : IBinder, IAssign
     private void CheckSql(PExpr e, string prefix, string suffix, bool sql, List<Tok> list = null)
     {
         list ??= e.Toks;
-        var mode = sql ? SqlMode.Dml : SqlMode.Expr;
         try
         {
-            try
-            {
-                S.Prepare(Translator.Run(S, list, 0, list.Count, this, mode, prefix, suffix), list);
-            }
-            catch (OracleException x) when (x.Number == 904)
-            {
-                S.Prepare(Translator.Run(S, list, 0, list.Count, this, mode, prefix, suffix, bareCalls: true), list);
-            }
+            S.Query(list, 0, list.Count, this, sql ? SqlMode.Dml : SqlMode.Expr, prefix, suffix, prepare: true);
         }
         catch (OracleException x)
         {

@@ -271,17 +271,29 @@ internal sealed class Session : IDisposable
     {
         int n = t.Count, fu = Lexer.FindTop(t, 0, n, k => k.W("FOR"));
         if (fu >= 0 && fu + 1 < n && t[fu + 1].W("UPDATE")) { BeginIfNeeded(); n = fu; }
-        var st = Translator.Run(this, t, 0, n, b, SqlMode.Query);
+        return Query(t, 0, n, b, SqlMode.Query, meta: meta);
+    }
+
+    /// <summary>Translates t[from..to) and runs it as a query (<paramref name="prepare"/>: only compiles it); on ORA-00904 translates
+    /// again taking bare names as function calls (pkg.f, f) and retries, unless that changes nothing.</summary>
+    public Result Query(List<Tok> t, int from, int to, IBinder b, SqlMode mode, string prefix = null, string suffix = null, bool meta = false, bool prepare = false)
+    {
+        Result Go(SqlText st)
+        {
+            if (!prepare) return RunSql(st, t, true, meta);
+            Prepare(st, t);
+            return null;
+        }
+        var first = Translator.Run(this, t, from, to, b, mode, prefix, suffix);
         try
         {
-            return RunSql(st, t, true, meta);
+            return Go(first);
         }
         catch (OracleException e) when (e.Number == 904)
         {
-            // maybe a function called without parentheses (pkg.f, f): translate again resolving bare names
-            var again = Translator.Run(this, t, 0, n, b, SqlMode.Query, bareCalls: true);
-            if (again.Sql == st.Sql) throw;
-            return RunSql(again, t, true, meta);
+            var again = Translator.Run(this, t, from, to, b, mode, prefix, suffix, bareCalls: true);
+            if (again.Sql == first.Sql) throw;
+            return Go(again);
         }
     }
 
