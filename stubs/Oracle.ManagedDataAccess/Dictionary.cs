@@ -29,7 +29,7 @@ internal static class Dictionary
     private const string Mine = "m.name NOT LIKE 'sqlite%' AND m.name NOT LIKE 'STANDIN$%'";
     private const string Tables = "FROM {A}.sqlite_schema m WHERE m.type = 'table' AND " + Mine;
 
-    public static void Install(Session s)
+    public static void Install(Session s, IEnumerable<string> users)
     {
         foreach (var a in s.Schemas.Values)
             foreach (var b in Bookkeeping) s.X("CREATE TABLE IF NOT EXISTS " + a + ".\"STANDIN$" + b.Insert(b.IndexOf(' '), "\""));
@@ -41,7 +41,7 @@ internal static class Dictionary
             "POSITION NUMBER, COST NUMBER, CARDINALITY NUMBER, BYTES NUMBER)");
         s.TempNames.Add("PLAN_TABLE");
         int id = 100;
-        foreach (var u in UsersFile.Read(s.Folder).Keys.Union(s.Schemas.Keys).Distinct())
+        foreach (var u in users.Union(s.Schemas.Keys).Distinct())
             s.X("INSERT INTO temp.\"STANDIN$USERS\" VALUES (@p0, @p1, @p2)", u, id++, Created(s, u));
         var prm = new List<(string, string)>
         {

@@ -130,7 +130,7 @@ public sealed class OracleConnection : DbConnection
             }
             else if (string.IsNullOrEmpty(password) && user != null && user != "/") throw Ora.E(1005);
             else if (user == null || !users.TryGetValue(user, out var pw) || pw != password) throw Ora.E(1017);
-            m_Session = new Session(this, folder, service, user, privilege);
+            m_Session = new Session(this, folder, service, user, privilege, users.Keys);
         }
         catch (OracleException e)
         {

@@ -30,7 +30,7 @@ internal sealed class Session : IDisposable
     public readonly long[] Stats = new long[4];
     private readonly HashSet<string> m_Builtins;
 
-    public Session(OracleConnection conn, string folder, string service, string user, string privilege)
+    public Session(OracleConnection conn, string folder, string service, string user, string privilege, IEnumerable<string> users)
     {
         (Conn, Folder, Service, User, Privilege) = (conn, folder, service, user, privilege);
         var files = Directory.GetFiles(folder, "*.db");
@@ -54,7 +54,7 @@ internal sealed class Session : IDisposable
             }
         }
         X("PRAGMA case_sensitive_like=ON");
-        Dictionary.Install(this);
+        Dictionary.Install(this, users);
         m_Builtins = new HashSet<string>(Q("SELECT DISTINCT upper(name) FROM pragma_function_list").Select(r => (string)r[0]));
     }
 
