@@ -41,8 +41,9 @@ internal static class Dictionary
             "POSITION NUMBER, COST NUMBER, CARDINALITY NUMBER, BYTES NUMBER)");
         s.TempNames.Add("PLAN_TABLE");
         int id = 100;
+        var created = new Dictionary<string, string>();
         foreach (var u in users.Union(s.Schemas.Keys).Distinct())
-            s.X("INSERT INTO temp.\"STANDIN$USERS\" VALUES (@p0, @p1, @p2)", u, id++, Created(s, u));
+            s.X("INSERT INTO temp.\"STANDIN$USERS\" VALUES (@p0, @p1, @p2)", u, id++, created[u] = Created(s, u));
         var prm = new List<(string, string)>
         {
             ("db_name", s.Service), ("service_names", s.Service), ("instance_name", s.Service), ("compatible", "19.0.0"),
@@ -50,7 +51,7 @@ internal static class Dictionary
         };
         for (int n = 1; n <= 10; n++) prm.AddRange(new[] { ("log_archive_dest_" + n, (string)null), ("log_archive_dest_state_" + n, "enable") });
         foreach (var (n, v) in prm) s.X("INSERT INTO temp.\"STANDIN$PARAMS\" VALUES (@p0, @p1, 'TRUE')", n, v);
-        Views(s);
+        Views(s, created);
     }
 
     private static string Created(Session s, string owner)
@@ -59,9 +60,9 @@ internal static class Dictionary
         return (File.Exists(f) ? File.GetCreationTime(f) : File.GetLastWriteTime(Path.Combine(s.Folder, "users"))).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
     }
 
-    /// <summary>Union of the template over all schemas: {O} owner literal, {A} SQLite database, {L} its name as a literal, {C} creation time.</summary>
-    private static string U(Session s, string template) => string.Join(" UNION ALL ", s.Schemas.Select(kv => template.Replace("{O}", "'" + kv.Key + "'")
-        .Replace("{A}", kv.Value).Replace("{L}", "'" + kv.Value.Trim('"') + "'").Replace("{C}", "'" + Created(s, kv.Key) + "'").Replace("{B}", kv.Value + ".\"STANDIN$")));
+    /// <summary>Union of the template over all schemas: {O} owner literal, {A} SQLite database, {L} its name as a literal, {C} creation time (from <paramref name="created"/>).</summary>
+    private static string U(Session s, string template, IReadOnlyDictionary<string, string> created = null) => string.Join(" UNION ALL ", s.Schemas.Select(kv => template.Replace("{O}", "'" + kv.Key + "'")
+        .Replace("{A}", kv.Value).Replace("{L}", "'" + kv.Value.Trim('"') + "'").Replace("{C}", "'" + created?[kv.Key] + "'").Replace("{B}", kv.Value + ".\"STANDIN$")));
 
     private static void V(Session s, string name, string body)
     {
@@ -69,7 +70,7 @@ internal static class Dictionary
         s.TempNames.Add(name);
     }
 
-    private static void Views(Session s)
+    private static void Views(Session s, IReadOnlyDictionary<string, string> times)
     {
         const string ix = "CASE il.origin WHEN 'c' THEN il.name WHEN 'pk' THEN STANDIN_CONS('P', m.name, m.sql, NULL) ELSE STANDIN_CONS('U', m.name, m.sql, il.name) END";
         const string cons = ", 'ENABLED' AS STATUS, 'NOT DEFERRABLE' AS \"DEFERRABLE\", 'IMMEDIATE' AS \"DEFERRED\", 'VALIDATED' AS VALIDATED, 'USER NAME' AS GENERATED";
@@ -82,7 +83,7 @@ internal static class Dictionary
             "'N' AS TEMPORARY, 'N' AS GENERATED, 'N' AS SECONDARY, 1 AS NAMESPACE, NULL AS EDITION_NAME " +
             "FROM {A}.sqlite_schema m LEFT JOIN {B}OBJECTS\" o ON o.OBJECT_NAME = m.name AND o.OBJECT_TYPE = upper(m.type) WHERE m.type IN ('table','view','index') AND " + Mine +
             " UNION ALL SELECT {O}, OBJECT_NAME, NULL, 100000 + rowid, NULL, OBJECT_TYPE, CREATED, LAST_DDL_TIME, LAST_DDL_TIME, STATUS, 'N', 'N', 'N', 1, NULL " +
-            "FROM {B}OBJECTS\" WHERE OBJECT_TYPE NOT IN ('TABLE','VIEW','INDEX')"));
+            "FROM {B}OBJECTS\" WHERE OBJECT_TYPE NOT IN ('TABLE','VIEW','INDEX')", times));
         V(s, "ALL_TABLES", U(s, "SELECT {O} AS OWNER, m.name AS TABLE_NAME, 'USERS' AS TABLESPACE_NAME, NULL AS CLUSTER_NAME, NULL AS IOT_NAME, 'VALID' AS STATUS, " +
             "NULL AS NUM_ROWS, 'N' AS TEMPORARY, 'NO' AS NESTED, 'NO' AS DROPPED, 'NO' AS PARTITIONED, NULL AS IOT_TYPE, 'YES' AS LOGGING, 'N' AS SECONDARY, " +
             "NULL AS TABLE_TYPE_OWNER, NULL AS TABLE_TYPE " + Tables));
@@ -134,7 +135,7 @@ internal static class Dictionary
             "pragma_foreign_key_list(m.name, {L}) fk WHERE m.type = 'table' AND " + Mine));
         foreach (var v in new[] { "OBJECTS", "TABLES", "VIEWS", "TAB_COLUMNS", "TAB_COLS", "SOURCE", "ERRORS", "PROCEDURES", "ARGUMENTS", "TRIGGERS", "INDEXES", "CONSTRAINTS", "CONS_COLUMNS", "SEQUENCES", "IND_COLUMNS" })
             V(s, "USER_" + v, "SELECT * FROM ALL_" + v + " WHERE " + (v == "SEQUENCES" ? "SEQUENCE_" : v == "IND_COLUMNS" ? "INDEX_" : "") + "OWNER = '" + s.User + "'");
-        string created = "'" + Created(s, s.User) + "'", banner = "'Oracle Database stand-in " + OracleConnection.Version + " on SQLite ' || sqlite_version()";
+        string created = "'" + times[s.User] + "'", banner = "'Oracle Database stand-in " + OracleConnection.Version + " on SQLite ' || sqlite_version()";
         const string prm = " FROM temp.\"STANDIN$PARAMS\"";
         V(s, "V$DATABASE", "SELECT 1 AS DBID, '" + s.Service + "' AS NAME, " + created + " AS CREATED, 'NOARCHIVELOG' AS LOG_MODE, 'READ WRITE' AS OPEN_MODE, " +
             "'PRIMARY' AS DATABASE_ROLE, 'NO' AS CDB, 'Linux' AS PLATFORM_NAME, 0 AS CON_ID");
