@@ -213,8 +213,8 @@ internal static class Functions
         });
         Reg(s, "TO_CHAR", 1, 3, a => a[0] is string str ? (Conv.TryDate(str, out var d) ? DateFormat.Format(d, Arg(a, 1) ?? s.Nls()) : str)
             : a[0] == null ? null : Arg(a, 1) == null ? Str(a[0]) : NumberFormat.Format(Conv.Dec(a[0]), Arg(a, 1)));
-        Reg(s, "TO_DATE", 1, 3, a => a[0] == null ? null : Conv.DbDate(DateFormat.Parse(Str(a[0]), Arg(a, 1), s.Nls())));
-        Reg(s, "TO_TIMESTAMP", 1, 3, a => a[0] == null ? null : Conv.DbDate(DateFormat.Parse(Str(a[0]), Arg(a, 1), s.Nls())));
+        foreach (var name in new[] { "TO_DATE", "TO_TIMESTAMP" })
+            Reg(s, name, 1, 3, a => a[0] == null ? null : Conv.DbDate(DateFormat.Parse(Str(a[0]), Arg(a, 1), s.Nls)));
         Reg(s, "TO_NUMBER", 1, 3, a => a[0] == null ? null : decimal.TryParse(Arg(a, 1) == null ? Str(a[0]).Trim() : Regex.Replace(Str(a[0]), "[,$ ]", ""),
             NumberStyles.Float, CultureInfo.InvariantCulture, out var d) ? d : throw Ora.E(1722));
         Reg(s, "TRUNC", 1, 2, a =>
@@ -297,12 +297,13 @@ internal static class DateFormat
         return sb.ToString();
     }
 
-    /// <summary>Parses with the format, or without one with NLS_DATE_FORMAT, then the ISO form SQLite keeps.</summary>
-    public static DateTime Parse(string s, string fmt, string nls)
+    /// <summary>Parses with the format, or without one with NLS_DATE_FORMAT (asked of <paramref name="nls"/> only then), then the ISO form SQLite keeps.</summary>
+    public static DateTime Parse(string s, string fmt, Func<string> nls)
     {
+        string model = fmt ?? nls();
         try
         {
-            return Parse(s, fmt ?? nls);
+            return Parse(s, model);
         }
         catch (OracleException) when (fmt == null && Conv.TryDate(s, out _))
         {

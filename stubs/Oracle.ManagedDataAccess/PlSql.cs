@@ -585,7 +585,7 @@ internal sealed class PlRun : IBinder, IAssign
                     string s = v as string ?? Text(v);
                     return len == null || s.Length <= len ? s : throw Ora.E(6502, "PL/SQL: numeric or value error: character string buffer too small");
                 case OracleDbType.Date or OracleDbType.TimeStamp:
-                    return v is string ds ? (Conv.TryDate(ds, out var dt) ? dt : DateFormat.Parse(ds, null, S.Nls())) : v;
+                    return v is string ds ? (Conv.TryDate(ds, out var dt) ? dt : DateFormat.Parse(ds, null, S.Nls)) : v;
             }
         }
         catch (OracleException e) when (e.Number == 1722)
