@@ -249,8 +249,7 @@ internal static class Conv
         if (v == null || v is DBNull) return DBNull.Value;
         if (c.Clr == typeof(decimal))
         {
-            if (v is long l) return (decimal)l;
-            if (v is double d) return double.IsNaN(d) || double.IsInfinity(d) || Math.Abs(d) > 7.9e28 ? v : ToDec(d);
+            if (v is long || v is double) return FromDbLoose(v);
             return v is string s && decimal.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out var ds) ? ds : v;
         }
         if (c.Clr == typeof(DateTime)) return v is string s && TryDate(s, out var dt) ? dt : v;
@@ -319,7 +318,7 @@ internal static class Conv
     public static object ToParam(object v, OracleParameter p)
     {
         if (v == null || v is DBNull) return DBNull.Value;
-        if (v is OracleRefCursor || v is Array && !(v is byte[]) || !p.TypeSet) return v is long || v is double ? FromDbLoose(v) : v;
+        if (v is OracleRefCursor || v is Array && !(v is byte[]) || !p.TypeSet) return FromDbLoose(v);
         try
         {
             switch (p.OracleDbType)
@@ -341,7 +340,7 @@ internal static class Conv
         {
             throw Ora.E(6502);
         }
-        return v is string ? v : v is byte[] ? v : Text(v is long || v is double ? FromDbLoose(v) : v);
+        return v is string ? v : v is byte[] ? v : Text(FromDbLoose(v));
     }
 }
 

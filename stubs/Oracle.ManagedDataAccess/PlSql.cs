@@ -597,7 +597,7 @@ internal sealed class PlRun : IBinder, IAssign
 
     // ---- expressions ----
 
-    private static object Norm(object v) => v is DBNull ? null : v is long || v is double ? Conv.FromDbLoose(v) : v is int or short ? Convert.ToDecimal(v, CultureInfo.InvariantCulture) : v;
+    private static object Norm(object v) => v is int or short ? Convert.ToDecimal(v, CultureInfo.InvariantCulture) : Conv.FromDbLoose(v);
 
     private object Eval(PExpr e)
     {
