@@ -265,16 +265,22 @@ internal static class Services
 /// </summary>
 internal static class UsersFile
 {
+    /// <summary>The NAME (upper case) and PASSWORD of a line; Name is null for a blank, comment or other line.</summary>
+    private static (string Name, string Password) Entry(string raw)
+    {
+        string line = raw.Trim();
+        int slash = line.IndexOf('/');
+        return line.Length > 0 && line[0] != '#' && slash > 0 ? (line.Substring(0, slash).Trim().ToUpperInvariant(), line.Substring(slash + 1)) : default;
+    }
+
     public static Dictionary<string, string> Read(string folder)
     {
         var users = new Dictionary<string, string>();
         string file = Path.Combine(folder, "users");
         if (!File.Exists(file)) return users;
-        foreach (var raw in File.ReadAllLines(file))
+        foreach (var (name, password) in File.ReadAllLines(file).Select(Entry))
         {
-            string line = raw.Trim();
-            int slash = line.IndexOf('/');
-            if (line.Length > 0 && line[0] != '#' && slash > 0) users[line.Substring(0, slash).Trim().ToUpperInvariant()] = line.Substring(slash + 1);
+            if (name != null) users[name] = password;
         }
         return users;
     }
@@ -283,7 +289,7 @@ internal static class UsersFile
     {
         string file = Path.Combine(folder, "users");
         var lines = File.Exists(file) ? File.ReadAllLines(file).ToList() : new List<string>();
-        int i = lines.FindIndex(l => l.Trim().Length > 0 && l.Trim()[0] != '#' && l.Contains('/') && l.Trim().Substring(0, l.Trim().IndexOf('/')).Trim().ToUpperInvariant() == user);
+        int i = lines.FindIndex(l => Entry(l).Name == user);
         if (i < 0) return false;
         lines[i] = user + "/" + password;
         File.WriteAllLines(file, lines, new UTF8Encoding(false));
