@@ -651,14 +651,11 @@ internal sealed class PlRun : IBinder, IAssign
         }
         if (names.Count == 0 || names.Count > 3 || (i < e.E && !(t[i].O("(") && Lexer.Match(t, i) == e.E - 1)) || Lookup(names[0]) != null) return null;
         var call = new PCall { Name = names.ToArray(), At = e.At };
-        for (int s = i + 1, close = e.E - 1; i < e.E && s < close;)
+        foreach (var (s, c) in Lexer.SplitTop(t, i + 1, e.E - 1))
         {
-            int c = Lexer.FindTop(t, s, close, k => k.O(","));
-            c = c < 0 ? close : c;
             var a = new PArg { E = new PExpr { T = t, S = s, E = c } };
             if (c - s > 2 && t[s].IsName && t[s + 1].O("=>")) (a.Name, a.E.S) = (t[s].V, s + 2);
             call.Args.Add(a);
-            s = c + 1;
         }
         return call;
     }
@@ -704,13 +701,7 @@ internal sealed class PlRun : IBinder, IAssign
         if (k < 0) return null;
         int from = Lexer.FindTop(t, k, e.E, x => x.W("FROM"));
         from = from < 0 ? e.E : from;
-        for (int s = k + 1; s < from;)
-        {
-            int c = Lexer.FindTop(t, s, from, x => x.O(","));
-            c = c < 0 ? from : c;
-            into.Add(new PExpr { T = t, S = s, E = c });
-            s = c + 1;
-        }
+        foreach (var (s, c) in Lexer.SplitTop(t, k + 1, from)) into.Add(new PExpr { T = t, S = s, E = c });
         var list = t.GetRange(e.S, k - e.S);
         list.AddRange(t.GetRange(from, e.E - from));
         return list;

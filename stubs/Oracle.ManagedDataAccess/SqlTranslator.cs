@@ -184,6 +184,18 @@ internal static class Lexer
         }
         return -1;
     }
+
+    /// <summary>The ranges [S, E) of t[from..to) between its top-level commas.</summary>
+    public static IEnumerable<(int S, int E)> SplitTop(List<Tok> t, int from, int to)
+    {
+        for (int s = from; s < to;)
+        {
+            int c = FindTop(t, s, to, k => k.O(","));
+            c = c < 0 ? to : c;
+            yield return (s, c);
+            s = c + 1;
+        }
+    }
 }
 
 /// <summary>Supplies bind values, PL/SQL variables and stored functions to the translator.</summary>
@@ -449,15 +461,13 @@ internal sealed class Translator
         while (s < t.Count && (t[s].W("DISTINCT") || t[s].W("UNIQUE") || t[s].W("ALL"))) s++;
         int end = Lexer.FindTop(t, s, t.Count, k => k.W("FROM") || k.W("INTO"));
         end = end < 0 ? t.Count : end;
-        while (s < end)
+        foreach (var (b, e) in Lexer.SplitTop(t, s, end))
         {
-            int e = Lexer.FindTop(t, s, end, k => k.O(","));
-            e = e < 0 ? end : e;
-            if (e > s && NeedsLabel(t, s, e - 1))
+            if (e > b && NeedsLabel(t, b, e - 1))
             {
                 var sb = new StringBuilder();
                 bool next = false;
-                foreach (var k in t.GetRange(s, e - s).Where(k => !k.Syn))
+                foreach (var k in t.GetRange(b, e - b).Where(k => !k.Syn))
                 {
                     next = k.W("NEXTVAL") || k.W("CURRVAL");
                     sb.Append(k.K == TK.Str ? k.ToString().ToUpperInvariant() : k.ToString());
