@@ -71,7 +71,7 @@ public sealed class OracleConnection : DbConnection
 
     public override string Database => m_Session?.Service ?? "";
 
-    public override string DataSource => Get(Parse(), "Data Source", "DataSource") ?? "";
+    public override string DataSource => DataSourceOf(Parse());
 
     public override string ServerVersion => m_State == ConnectionState.Open ? Version : throw new InvalidOperationException("The connection is not open.");
 
@@ -111,6 +111,8 @@ public sealed class OracleConnection : DbConnection
         return null;
     }
 
+    private static string DataSourceOf(DbConnectionStringBuilder b) => Get(b, "Data Source", "DataSource") ?? "";
+
     private static string UserName(string s) => s == null ? null : s.StartsWith("\"", StringComparison.Ordinal) ? s.Trim('"') : s.ToUpperInvariant();
 
     public override void Open()
@@ -119,10 +121,10 @@ public sealed class OracleConnection : DbConnection
         var b = Parse();
         string user = UserName(Get(b, "User Id", "UserId", "UID")), password = Get(b, "Password", "PWD");
         string proxy = UserName(Get(b, "Proxy User Id")), proxyPassword = Get(b, "Proxy Password");
-        string privilege = Get(b, "DBA Privilege");
+        string privilege = Get(b, "DBA Privilege"), dataSource = DataSourceOf(b);
         try
         {
-            var (folder, service) = Services.Find(DataSource, TnsAdmin);
+            var (folder, service) = Services.Find(dataSource, TnsAdmin);
             var users = UsersFile.Read(folder);
             if (proxy != null)
             {
@@ -134,7 +136,7 @@ public sealed class OracleConnection : DbConnection
         }
         catch (OracleException e)
         {
-            e.DataSource = DataSource;
+            e.DataSource = dataSource;
             throw;
         }
         m_State = ConnectionState.Open;
