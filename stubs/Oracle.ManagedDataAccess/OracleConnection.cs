@@ -81,11 +81,13 @@ public sealed class OracleConnection : DbConnection
 
     internal Session SessionOrThrow() => m_State == ConnectionState.Open && m_Session != null ? m_Session : throw Ora.E(3114);
 
-    internal void MarkBroken()
+    internal void MarkBroken() => SetState(ConnectionState.Broken);
+
+    private void SetState(ConnectionState state)
     {
         var old = m_State;
-        m_State = ConnectionState.Broken;
-        OnStateChange(new StateChangeEventArgs(old, m_State));
+        m_State = state;
+        OnStateChange(new StateChangeEventArgs(old, state));
     }
 
     internal void RaiseInfo(string message) => InfoMessage?.Invoke(this, new OracleInfoMessageEventArgs(message, DataSource));
@@ -157,12 +159,7 @@ public sealed class OracleConnection : DbConnection
             m_Session.Dispose();
             m_Session = null;
         }
-        if (m_State != ConnectionState.Closed)
-        {
-            var old = m_State;
-            m_State = ConnectionState.Closed;
-            OnStateChange(new StateChangeEventArgs(old, ConnectionState.Closed));
-        }
+        if (m_State != ConnectionState.Closed) SetState(ConnectionState.Closed);
     }
 
     public override void ChangeDatabase(string databaseName) => throw new NotSupportedException();
