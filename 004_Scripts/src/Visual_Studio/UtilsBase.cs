@@ -80,11 +80,27 @@ namespace Oracle.Management.Omo
             { "DATETIMEOFFSET", PLSQLType.TimestampTimeZone }, { "TIMESPAN", PLSQLType.IntervalDayToSec }, { "BYTE[]", PLSQLType.Raw }
         };
 
+        // The Description of each DataBaseType, and each DataBaseType by its Description and by its name with
+        // spaces for underscores (the first type in enum order wins a name).
+        private static readonly Dictionary<DataBaseType, string> s_databaseTypeNames = new Dictionary<DataBaseType, string>();
+        private static readonly Dictionary<string, DataBaseType> s_databaseTypeByName = new Dictionary<string, DataBaseType>(StringComparer.Ordinal);
+
         static UtilsBase()
         {
             foreach (KeyValuePair<PLSQLType, string> entry in s_plsqlTypeNames)
             {
                 s_plsqlTypeByName[entry.Value] = entry.Key;
+            }
+            foreach (DataBaseType type in Enum.GetValues(typeof(DataBaseType)))
+            {
+                if (type == DataBaseType.NotExists)
+                {
+                    continue;
+                }
+                DescriptionAttribute description = typeof(DataBaseType).GetField(type.ToString()).GetCustomAttribute<DescriptionAttribute>();
+                s_databaseTypeNames[type] = description == null ? string.Empty : description.Description;
+                s_databaseTypeByName.TryAdd(s_databaseTypeNames[type], type);
+                s_databaseTypeByName.TryAdd(type.ToString().Replace('_', ' '), type);
             }
         }
 
@@ -117,17 +133,10 @@ namespace Oracle.Management.Omo
         /// </summary>
         public static DataBaseType GetDatabaseType(string typeName)
         {
-            if (typeName != null)
+            DataBaseType type;
+            if (typeName != null && s_databaseTypeByName.TryGetValue(NormalizeTypeName(typeName), out type))
             {
-                string name = NormalizeTypeName(typeName);
-                foreach (DataBaseType type in Enum.GetValues(typeof(DataBaseType)))
-                {
-                    if (type != DataBaseType.NotExists
-                        && (name == GetDatabaseType(type) || name == type.ToString().Replace('_', ' ')))
-                    {
-                        return type;
-                    }
-                }
+                return type;
             }
             return DataBaseType.NotExists;
         }
@@ -137,9 +146,8 @@ namespace Oracle.Management.Omo
         /// </summary>
         public static string GetDatabaseType(DataBaseType type)
         {
-            FieldInfo field = typeof(DataBaseType).GetField(type.ToString());
-            DescriptionAttribute description = field == null ? null : field.GetCustomAttribute<DescriptionAttribute>();
-            return description == null ? string.Empty : description.Description;
+            string name;
+            return s_databaseTypeNames.TryGetValue(type, out name) ? name : string.Empty;
         }
 
         /// <summary>
