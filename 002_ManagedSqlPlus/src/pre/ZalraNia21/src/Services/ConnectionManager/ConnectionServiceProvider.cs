@@ -205,8 +205,7 @@ namespace ZalraNia.Services.ConnectionManager
             catch (Exception ex)
             {
                 Logger.Log(ex);
-                DbProvider provider = GetProvider(OracleDBProviderType.Managed);
-                complete.ErrorNumber = provider.IsDbProviderException(ex) ? provider.GetErrorNumber(ex) : 0;
+                complete.ErrorNumber = GetProvider(OracleDBProviderType.Managed).GetDbProviderExceptionNumber(ex);
                 complete.ErrorMessage = ex.Message;
                 await SendConnectionCompleteAsync(complete);
             }
