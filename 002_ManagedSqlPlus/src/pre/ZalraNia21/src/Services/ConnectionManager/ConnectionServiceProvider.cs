@@ -16,6 +16,7 @@ using ZalraNia.Contract;
 using ZalraNia.Infrastructure;
 using ZalraNia.Localization;
 using ZalraNia.Services.ConnectionManager.Contracts;
+using ZalraNia.Utilities;
 
 namespace ZalraNia.Services.ConnectionManager
 {
@@ -24,8 +25,6 @@ namespace ZalraNia.Services.ConnectionManager
     /// </summary>
     class ConnectionServiceProvider : IHostedService
     {
-        private const string TnsNamesFileName = "tnsnames.ora";
-
         private static readonly Lazy<DbProvider> s_provider = new Lazy<DbProvider>(() => new OracleManagedDataAccessDbProvider());
 
         // The connections of each owner URI.
@@ -274,7 +273,7 @@ namespace ZalraNia.Services.ConnectionManager
             };
             if (!string.IsNullOrEmpty(location))
             {
-                string file = Directory.Exists(location) ? Path.Combine(location, TnsNamesFileName) : location;
+                string file = Directory.Exists(location) ? Path.Combine(location, Constants.TNSNamesDotOra) : location;
                 Hashtable dataSources = GetProvider(OracleDBProviderType.Managed).GetDbProviderDataSources(file);
                 if (dataSources != null)
                 {
