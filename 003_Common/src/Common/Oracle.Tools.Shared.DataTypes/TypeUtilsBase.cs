@@ -12,23 +12,9 @@ namespace Oracle.Tools.Shared.DataTypes
     /// </summary>
     public class TypeUtilsBase
     {
-        private struct TypeEntry
-        {
-            internal bool SizeType;
-            internal bool PrecisionType;
-            internal TypeInfo Type;
-            internal DatabaseVersion Since;
-
-            internal TypeEntry(bool size, bool precision, TypeInfo type, DatabaseVersion since)
-            {
-                SizeType = size;
-                PrecisionType = precision;
-                Type = type;
-                Since = since;
-            }
-        }
-
-        private static readonly Dictionary<string, TypeEntry> s_types = new Dictionary<string, TypeEntry>(StringComparer.OrdinalIgnoreCase);
+        // The attributes of each type name and the first version that has the type.
+        private static readonly Dictionary<string, (TypeProperties Properties, DatabaseVersion Since)> s_types =
+            new Dictionary<string, (TypeProperties Properties, DatabaseVersion Since)>(StringComparer.OrdinalIgnoreCase);
 
         private readonly DatabaseVersion m_dbVersion;
 
@@ -59,7 +45,7 @@ namespace Oracle.Tools.Shared.DataTypes
         {
             foreach (string name in names)
             {
-                s_types.Add(name, new TypeEntry(size, precision, type, since));
+                s_types.Add(name, (new TypeProperties(size, precision, type), since));
             }
         }
 
@@ -98,10 +84,10 @@ namespace Oracle.Tools.Shared.DataTypes
 
         private TypeProperties GetAttributes(string typeName)
         {
-            TypeEntry entry;
+            (TypeProperties Properties, DatabaseVersion Since) entry;
             if (typeName != null && s_types.TryGetValue(UtilsBase.RemoveSpaceBrackets(typeName), out entry) && entry.Since <= m_dbVersion)
             {
-                return new TypeProperties(entry.SizeType, entry.PrecisionType, entry.Type);
+                return entry.Properties;
             }
             return new TypeProperties(false, false, TypeInfo.NotExists);
         }
