@@ -290,14 +290,6 @@ namespace Oracle.Management.Omo.DbProviders
         }
 
         /// <summary>
-        /// Returns the OracleDbType of a parameter.
-        /// </summary>
-        public override object GetParameterProviderDbType(DbParameter param)
-        {
-            return ((OracleParameter)param).OracleDbType;
-        }
-
-        /// <summary>
         /// Returns the name of the OracleDbType of a parameter.
         /// </summary>
         public override string GetParameterProviderDbTypeName(DbParameter param)
@@ -405,19 +397,6 @@ namespace Oracle.Management.Omo.DbProviders
         public override void SetDBType(DbParameter dbParam, PLSQLType plsqlType)
         {
             ((OracleParameter)dbParam).OracleDbType = (OracleDbType)GetProviderDbType(plsqlType);
-        }
-
-        /// <summary>
-        /// Returns the name of the OracleDbType with the given number.
-        /// </summary>
-        public override string GetOracleDBTypeEnumStringFromInt(string value)
-        {
-            int number;
-            if (int.TryParse(value, out number) && Enum.IsDefined(typeof(OracleDbType), number))
-            {
-                return ((OracleDbType)number).ToString();
-            }
-            return string.Empty;
         }
 
         // Width of a number column, as SQL*Plus's NUMWIDTH
@@ -593,15 +572,6 @@ namespace Oracle.Management.Omo.DbProviders
         {
             OracleException oracleException = ex as OracleException;
             return oracleException == null ? -1 : oracleException.ErrorOffset;
-        }
-
-        /// <summary>
-        /// Returns the data source an OracleException came from.
-        /// </summary>
-        public override string GetDbProviderExceptionDataSource(Exception ex)
-        {
-            OracleException oracleException = ex as OracleException;
-            return oracleException == null ? string.Empty : oracleException.DataSource ?? string.Empty;
         }
 
         /// <summary>
