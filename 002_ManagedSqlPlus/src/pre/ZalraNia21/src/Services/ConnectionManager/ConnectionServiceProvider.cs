@@ -168,12 +168,7 @@ namespace ZalraNia.Services.ConnectionManager
                 ConnectionInfo info = await GetConnectionInfoForAsync(connectParams);
                 DbConnection connection = await OpenConnectionAsync(info.ConnInfoStorage, cancelTokenSrc.Token);
 
-                DbConnection replaced;
-                if (info.ConnInfoStorage.GetAConnectionBasedOnType(connectionType, out replaced))
-                {
-                    info.ConnInfoStorage.RemoveDBConnection(connectionType);
-                    replaced.Dispose();
-                }
+                CloseConnection(info.ConnInfoStorage, connectionType);
                 info.ConnInfoStorage.AddDBConnection(connectionType, connection);
                 info.CancelTokenSrc = cancelTokenSrc;
                 info.Disconnected = false;
@@ -227,14 +222,11 @@ namespace ZalraNia.Services.ConnectionManager
                 string connectionType = disconnectParams.Type ?? ConnectionUsageType.Default;
                 CancelConnect(disconnectParams.uri, connectionType);
 
-                DbConnection connection;
-                if (connectionType != ConnectionUsageType.Default && info.ConnInfoStorage.GetAConnectionBasedOnType(connectionType, out connection))
+                if (connectionType != ConnectionUsageType.Default)
                 {
-                    info.ConnInfoStorage.RemoveDBConnection(connectionType);
-                    connection.Dispose();
-                    disconnected = true;
+                    disconnected = CloseConnection(info.ConnInfoStorage, connectionType);
                 }
-                else if (connectionType == ConnectionUsageType.Default && m_connections.TryRemove(disconnectParams.uri, out info))
+                else if (m_connections.TryRemove(disconnectParams.uri, out info))
                 {
                     CloseConnections(info);
                     info.Disconnected = true;
@@ -422,6 +414,19 @@ namespace ZalraNia.Services.ConnectionManager
             }
             info.ConnInfoStorage.RemoveAllDBConnections();
             info.ConnInfoStorage.DBCredential?.Dispose();
+        }
+
+        // Takes the connection of a type out of a connection storage and closes it; false if it had none.
+        private static bool CloseConnection(OracleConnectionInfoStorage storage, string connectionType)
+        {
+            DbConnection connection;
+            if (!storage.GetAConnectionBasedOnType(connectionType, out connection))
+            {
+                return false;
+            }
+            storage.RemoveDBConnection(connectionType);
+            connection.Dispose();
+            return true;
         }
 
         // The TNS admin folder of a connection: its own, else the one of the settings, else TNS_ADMIN.
