@@ -187,7 +187,7 @@ namespace ZalraNia.Services.ConnectionManager
                 connected = true;
 
                 await SendConnectionCompleteAsync(complete);
-                await SendConnectDisconnectAsync(info, true);
+                await SendConnectDisconnectAsync(info, true, summary);
                 info.NotifiedSubscribers = true;
             }
             catch (OperationCanceledException)
@@ -231,7 +231,7 @@ namespace ZalraNia.Services.ConnectionManager
                     CloseConnections(info);
                     info.Disconnected = true;
                     disconnected = true;
-                    await SendConnectDisconnectAsync(info, false);
+                    await SendConnectDisconnectAsync(info, false, GetSummary(info.ConnInfoStorage));
                 }
             }
             else
@@ -353,7 +353,7 @@ namespace ZalraNia.Services.ConnectionManager
                 if (m_connections.TryRemove(connectParams.OwnerUri, out info))
                 {
                     CloseConnections(info);
-                    await SendConnectDisconnectAsync(info, false);
+                    await SendConnectDisconnectAsync(info, false, GetSummary(info.ConnInfoStorage));
                 }
             }
             return new ConnectionInfo
@@ -472,9 +472,8 @@ namespace ZalraNia.Services.ConnectionManager
             return m_commManager.SendEventToChannelAsync(ConnectionCompleteEvent.Event, complete);
         }
 
-        private async Task SendConnectDisconnectAsync(ConnectionInfo info, bool connected)
+        private async Task SendConnectDisconnectAsync(ConnectionInfo info, bool connected, ConnectionBriefInfo summary)
         {
-            ConnectionBriefInfo summary = GetSummary(info.ConnInfoStorage);
             await m_commManager.SendEventToChannelAsync(dbConnectDisconnectEvent.Event, new dbConnectDisconnectEventParams
             {
                 OwnerUri = info.ConnInfoStorage.OwnerUri,
