@@ -16,6 +16,7 @@ using ZalraNia.Contract;
 using ZalraNia.Infrastructure;
 using ZalraNia.Localization;
 using ZalraNia.Services.ConnectionManager.Contracts;
+using ZalraNia.Utilities;
 
 namespace ZalraNia.Services.ConnectionManager
 {
@@ -24,8 +25,6 @@ namespace ZalraNia.Services.ConnectionManager
     /// </summary>
     class ConnectionServiceProvider : IHostedService
     {
-        private const string TnsNamesFileName = "tnsnames.ora";
-
         private static readonly Lazy<DbProvider> s_provider = new Lazy<DbProvider>(() => new OracleManagedDataAccessDbProvider());
 
         // The connections of each owner URI.
@@ -169,12 +168,7 @@ namespace ZalraNia.Services.ConnectionManager
                 ConnectionInfo info = await GetConnectionInfoForAsync(connectParams);
                 DbConnection connection = await OpenConnectionAsync(info.ConnInfoStorage, cancelTokenSrc.Token);
 
-                DbConnection replaced;
-                if (info.ConnInfoStorage.GetAConnectionBasedOnType(connectionType, out replaced))
-                {
-                    info.ConnInfoStorage.RemoveDBConnection(connectionType);
-                    replaced.Dispose();
-                }
+                CloseConnection(info.ConnInfoStorage, connectionType);
                 info.ConnInfoStorage.AddDBConnection(connectionType, connection);
                 info.CancelTokenSrc = cancelTokenSrc;
                 info.Disconnected = false;
@@ -193,7 +187,7 @@ namespace ZalraNia.Services.ConnectionManager
                 connected = true;
 
                 await SendConnectionCompleteAsync(complete);
-                await SendConnectDisconnectAsync(info, true);
+                await SendConnectDisconnectAsync(info, true, summary);
                 info.NotifiedSubscribers = true;
             }
             catch (OperationCanceledException)
@@ -205,8 +199,7 @@ namespace ZalraNia.Services.ConnectionManager
             catch (Exception ex)
             {
                 Logger.Log(ex);
-                DbProvider provider = GetProvider(OracleDBProviderType.Managed);
-                complete.ErrorNumber = provider.IsDbProviderException(ex) ? provider.GetErrorNumber(ex) : 0;
+                complete.ErrorNumber = GetProvider(OracleDBProviderType.Managed).GetDbProviderExceptionNumber(ex);
                 complete.ErrorMessage = ex.Message;
                 await SendConnectionCompleteAsync(complete);
             }
@@ -229,19 +222,16 @@ namespace ZalraNia.Services.ConnectionManager
                 string connectionType = disconnectParams.Type ?? ConnectionUsageType.Default;
                 CancelConnect(disconnectParams.uri, connectionType);
 
-                DbConnection connection;
-                if (connectionType != ConnectionUsageType.Default && info.ConnInfoStorage.GetAConnectionBasedOnType(connectionType, out connection))
+                if (connectionType != ConnectionUsageType.Default)
                 {
-                    info.ConnInfoStorage.RemoveDBConnection(connectionType);
-                    connection.Dispose();
-                    disconnected = true;
+                    disconnected = CloseConnection(info.ConnInfoStorage, connectionType);
                 }
-                else if (connectionType == ConnectionUsageType.Default && m_connections.TryRemove(disconnectParams.uri, out info))
+                else if (m_connections.TryRemove(disconnectParams.uri, out info))
                 {
                     CloseConnections(info);
                     info.Disconnected = true;
                     disconnected = true;
-                    await SendConnectDisconnectAsync(info, false);
+                    await SendConnectDisconnectAsync(info, false, GetSummary(info.ConnInfoStorage));
                 }
             }
             else
@@ -275,7 +265,7 @@ namespace ZalraNia.Services.ConnectionManager
             };
             if (!string.IsNullOrEmpty(location))
             {
-                string file = Directory.Exists(location) ? Path.Combine(location, TnsNamesFileName) : location;
+                string file = Directory.Exists(location) ? Path.Combine(location, Constants.TNSNamesDotOra) : location;
                 Hashtable dataSources = GetProvider(OracleDBProviderType.Managed).GetDbProviderDataSources(file);
                 if (dataSources != null)
                 {
@@ -363,7 +353,7 @@ namespace ZalraNia.Services.ConnectionManager
                 if (m_connections.TryRemove(connectParams.OwnerUri, out info))
                 {
                     CloseConnections(info);
-                    await SendConnectDisconnectAsync(info, false);
+                    await SendConnectDisconnectAsync(info, false, GetSummary(info.ConnInfoStorage));
                 }
             }
             return new ConnectionInfo
@@ -426,6 +416,19 @@ namespace ZalraNia.Services.ConnectionManager
             info.ConnInfoStorage.DBCredential?.Dispose();
         }
 
+        // Takes the connection of a type out of a connection storage and closes it; false if it had none.
+        private static bool CloseConnection(OracleConnectionInfoStorage storage, string connectionType)
+        {
+            DbConnection connection;
+            if (!storage.GetAConnectionBasedOnType(connectionType, out connection))
+            {
+                return false;
+            }
+            storage.RemoveDBConnection(connectionType);
+            connection.Dispose();
+            return true;
+        }
+
         // The TNS admin folder of a connection: its own, else the one of the settings, else TNS_ADMIN.
         internal static string GetTnsAdmin(ConnectionProperties properties)
         {
@@ -469,9 +472,8 @@ namespace ZalraNia.Services.ConnectionManager
             return m_commManager.SendEventToChannelAsync(ConnectionCompleteEvent.Event, complete);
         }
 
-        private async Task SendConnectDisconnectAsync(ConnectionInfo info, bool connected)
+        private async Task SendConnectDisconnectAsync(ConnectionInfo info, bool connected, ConnectionBriefInfo summary)
         {
-            ConnectionBriefInfo summary = GetSummary(info.ConnInfoStorage);
             await m_commManager.SendEventToChannelAsync(dbConnectDisconnectEvent.Event, new dbConnectDisconnectEventParams
             {
                 OwnerUri = info.ConnInfoStorage.OwnerUri,
