@@ -7,6 +7,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Oracle.Management.Omo;
 using Oracle.Tools.Shared.Stackparser;
+using Oracle.VsDevTools;
 using Oracle.VsDevTools.ManagedSqlPlus;
 using ZalraNia.Infrastructure;
 using ZalraNia.Services.DataExplorer.Contracts;
@@ -181,19 +182,11 @@ namespace ZalraNia.Services.ScriptExecutionService
             return message;
         }
 
+        // The footer of a SELECT in the text results, with a blank line before the row count
         private string GetFeedback(int rowCount)
         {
-            if (rowCount == 0)
-            {
-                return OracleSQLPlusConstants.NO_ROWS_SELECTED + Environment.NewLine;
-            }
-
-            if (!m_Session.SET_FEEDBACK.IsOn || rowCount < m_Session.SET_FEEDBACK.RecordCount)
-            {
-                return string.Empty;
-            }
-
-            return Environment.NewLine + string.Format((rowCount == 1 ? OracleSQLPlusConstants.ONE_ROW_SELECTED : OracleSQLPlusConstants.NO_OF_ROWS_SELECTED) + Environment.NewLine, rowCount);
+            string footer = OracleUILTextQueryResult.GetSelectStatementFooter(m_Session, rowCount);
+            return rowCount > 0 && footer.Length > 0 ? Environment.NewLine + footer : footer;
         }
     }
 }

@@ -355,7 +355,7 @@ namespace Oracle.VsDevTools
             return headerBuilder.ToString();
         }
 
-        private static string GetSelectStatementFooter(OracleSQLPlusSession session, int rowCount)
+        internal static string GetSelectStatementFooter(OracleSQLPlusSession session, int rowCount)
         {
             string footer = string.Empty;
             //Output message - "no rows selected" or "no row selected" or "1 row selected" or "n rows selected"
