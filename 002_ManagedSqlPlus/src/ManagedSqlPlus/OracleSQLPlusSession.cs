@@ -477,7 +477,8 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
         }
 
         /// <summary>
-        /// Wraps each line of a text at LINESIZE; continued parts start a new line when asked to
+        /// Wraps each line of a text at LINESIZE; the continued parts of a line always start a new line, whatever
+        /// isContinueOnNewLine says (the callers name it)
         /// </summary>
         public string Wrap(string text, bool isContinueOnNewLine)
         {
@@ -487,24 +488,8 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
                 return text;
             }
 
-            List<string> lines = new List<string>();
-            foreach (string line in OracleSQLPlusHelper.SplitTextOnNewLine(text, false, true))
-            {
-                List<string> parts = OracleSQLPlusHelper.SplitValue(line, lineSize);
-                if (parts.Count == 0)
-                {
-                    lines.Add(string.Empty);
-                }
-                else if (isContinueOnNewLine)
-                {
-                    lines.AddRange(parts);
-                }
-                else
-                {
-                    lines.Add(string.Join(string.Empty, parts.Select((p, i) => i == 0 ? p : Environment.NewLine + p)));
-                }
-            }
-
+            IEnumerable<string> lines = OracleSQLPlusHelper.SplitTextOnNewLine(text, false, true)
+                .Select(line => string.Join(Environment.NewLine, OracleSQLPlusHelper.SplitValue(line, lineSize)));
             return OracleSQLPlusHelper.JoinTheLinesUsingNewLine(lines, text.EndsWith("\n"));
         }
 
