@@ -104,12 +104,12 @@ namespace ZalraNia.Services.ScriptExecutionService
         public Task SaveQueryResultAsync(string queryId, string queryResultId, string filePath)
         {
             Query query = GetQuery(queryId);
-            if (query == null || queryResultId == null || !query.QueryResults.TryGetValue(queryResultId, out QueryResult result))
+            if (query == null || queryResultId == null)
             {
                 return Task.CompletedTask;
             }
 
-            return result.SaveDataToFile(new SaveQueryResultRequestParams { OwnerUri = OwnerUri, QueryId = queryId, QueryResultId = queryResultId, FilePath = filePath });
+            return query.SaveQueryResultAsync(new SaveQueryResultRequestParams { OwnerUri = OwnerUri, QueryId = queryId, QueryResultId = queryResultId, FilePath = filePath });
         }
 
         /// <summary>
