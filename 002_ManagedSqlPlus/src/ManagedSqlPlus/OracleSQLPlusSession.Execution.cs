@@ -301,14 +301,13 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
         }
 
         /// <summary>
-        /// A command that is not run: a statement ended by a blank line or the BLOCKTERMINATOR goes to the buffer,
-        /// an unsupported command gets its warning, an unknown command its error
+        /// A command that is not run: a statement ended by a blank line or the BLOCKTERMINATOR stays in the buffer (PreExecute
+        /// has put it there), an unsupported command gets its warning, an unknown command its error
         /// </summary>
         public void HandleUnexecutableCommand(OracleSQLPlusISQLCommand command)
         {
             if (!command.Runnable)
             {
-                BufferedCommand = command;
                 command.CanExecute = false;
             }
             else if (command.Unsupported)
