@@ -34,7 +34,11 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
         /// <summary>
         /// Error number of the last SQL statement, 0 after success
         /// </summary>
-        public OracleSQLPlusSystemVariable SQLCODE { get; set; }
+        public OracleSQLPlusSystemVariable SQLCODE
+        {
+            get { return (OracleSQLPlusSystemVariable)SystemVariableManager.SQLCODE; }
+            set { SystemVariableManager.SQLCODE = value; }
+        }
 
         /// <summary>
         /// The timers of TIMING START / SHOW / STOP

@@ -61,7 +61,6 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
             SystemVariableManager = new OracleSQLPlusSystemVariableManager(this);
             // The manager makes RECSEP but not its character
             SystemVariableManager.SET_RECSEPCHAR = new OracleSQLPlusSetRecsepcharCommand();
-            SQLCODE = (OracleSQLPlusSystemVariable)SystemVariableManager.SQLCODE;
             User = new OracleSQLPlusSystemVariable("USER", string.Empty, "{0} is \"{1}\"");
             Edition = new OracleSQLPlusSystemVariable("EDITION", string.Empty);
             CancelExecutionHandler = OnCancel;
