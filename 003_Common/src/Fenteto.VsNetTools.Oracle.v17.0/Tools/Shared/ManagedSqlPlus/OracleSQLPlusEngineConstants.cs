@@ -8,31 +8,31 @@ namespace Oracle.Tools.Shared.ManagedSqlPlus
     /// </summary>
     internal partial class OracleSQLPlusConstants
     {
-        // Names and punctuation
+        // Names and punctuation; those OracleSQLPlusConstants.cs holds under other names are defined from them
         internal const string DOT = ".";
         internal const string ZERO = "0";
-        internal const char SINGLEQUOTE = '\'';
+        internal const char SINGLEQUOTE = SINGLE_QUOTE;
         internal const string INVALID = "INVALID";
         internal const string EMPTYGUID = "00000000-0000-0000-0000-000000000000";
         internal static string ImplicitResultSetName => LocalizedResources.ImplicitResultSet;
-        internal const string USERNAME_VARIABLE_NAME = "USERNAME";
-        internal const string PWORD_VARIABLE_NAME = "PASSWORD";
+        internal const string USERNAME_VARIABLE_NAME = USERNAME;
+        internal const string PWORD_VARIABLE_NAME = PWORD;
 
         // Punctuation and provider type names of the shared helper
-        internal const string SEMI_COLON = ";";
-        internal const string EQUAL_TO = "=";
-        internal const string DOUBLE_QOUTE = "\"";
-        internal const char DOUBLE_QUOTE_CHAR = '"';
+        internal const string SEMI_COLON = SEMICOLON;
+        internal const string EQUAL_TO = EQUAL;
+        internal const string DOUBLE_QOUTE = DOUBLEQUOTE;
+        internal const char DOUBLE_QUOTE_CHAR = DOUBLE_QUOTE;
         internal const string SINGLE_QOUTE = "'";
-        internal const char SINGLE_QUOTE_CHAR = '\'';
-        internal const string SETCMD = "SET";
-        internal const string DBTYPE_DECIMAL = "DECIMAL";
-        internal const string DBTYPE_DOUBLE = "DOUBLE";
-        internal const string DBTYPE_BINARYDOUBLE = "BINARYDOUBLE";
-        internal const string DBTYPE_INT16 = "INT16";
-        internal const string DBTYPE_INT32 = "INT32";
-        internal const string DBTYPE_INT64 = "INT64";
-        internal const string DBTYPE_BINARYFLOAT = "BINARYFLOAT";
+        internal const char SINGLE_QUOTE_CHAR = SINGLE_QUOTE;
+        internal const string SETCMD = SET;
+        internal const string DBTYPE_DECIMAL = Decimal;
+        internal const string DBTYPE_DOUBLE = Double;
+        internal const string DBTYPE_BINARYDOUBLE = BinaryDouble;
+        internal const string DBTYPE_INT16 = Int16;
+        internal const string DBTYPE_INT32 = Int32;
+        internal const string DBTYPE_INT64 = Int64;
+        internal const string DBTYPE_BINARYFLOAT = BinaryFloat;
 
         // Defaults of system variables
         internal const int SET_LONG_DEFAULT = 80;
