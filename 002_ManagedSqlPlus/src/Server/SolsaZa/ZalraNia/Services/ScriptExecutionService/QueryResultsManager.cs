@@ -113,11 +113,12 @@ namespace ZalraNia.Services.ScriptExecutionService
         }
 
         /// <summary>
-        /// Prepares a message before it is sent; the function returned after sending tells whether the run is to stop
+        /// Prepares a message before it is sent; the function returned after sending tells whether the message stops the
+        /// run: none does (a cancel stops it through the session's CancelScriptExecution)
         /// </summary>
         public Func<bool> PrepareSyncMessage(IOutputItem eventParams)
         {
-            return () => m_Session.CancelScriptExecution;
+            return () => false;
         }
 
         /// <summary>
