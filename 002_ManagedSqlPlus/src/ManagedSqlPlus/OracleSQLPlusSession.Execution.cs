@@ -161,7 +161,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
         /// </summary>
         public List<OracleSQLPlusISQLCommand> FetchParsedQueries(string scriptContent, ScriptSourceType sourceType)
         {
-            using (OracleSQLPlusScriptParser parser = new OracleSQLPlusScriptParser(scriptContent, this, WorkingMode.Parse, sourceType))
+            using (OracleSQLPlusScriptParser parser = new OracleSQLPlusScriptParser(string.Empty, this, WorkingMode.Parse, sourceType))
             {
                 return parser.Parse(scriptContent, sourceType);
             }
