@@ -32,9 +32,10 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
             OracleSQLPlusCommandParseResult parseResult = new OracleSQLPlusCommandParser().Parse(OracleSQLPlusHelper.GetSetCommandName(Name), iSQLCommand.ModifiedSQL);
             GetNextCommandStartIndex = () => parseResult.NextCommandIndex;
             string value = parseResult.OptionResults[0].Result.Trim();
-            if (OracleSQLPlusHelper.ValidateOnOffCOMMAND(value).HasValue)
+            bool? onOff = OracleSQLPlusHelper.ValidateOnOffCOMMAND(value);
+            if (onOff.HasValue)
             {
-                return OracleSQLPlusHelper.ValidateOnOffCOMMAND(value).Value;
+                return onOff.Value;
             }
 
             value = OracleSQLPlusHelper.RemoveQuotesFromStringIfQuoted(value);
