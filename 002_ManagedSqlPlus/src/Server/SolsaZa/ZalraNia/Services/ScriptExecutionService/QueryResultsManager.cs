@@ -7,6 +7,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Oracle.Management.Omo;
 using Oracle.Tools.Shared.Stackparser;
+using Oracle.VsDevTools;
 using Oracle.VsDevTools.ManagedSqlPlus;
 using ZalraNia.Infrastructure;
 using ZalraNia.Services.DataExplorer.Contracts;
@@ -103,20 +104,21 @@ namespace ZalraNia.Services.ScriptExecutionService
         public Task SaveQueryResultAsync(string queryId, string queryResultId, string filePath)
         {
             Query query = GetQuery(queryId);
-            if (query == null || queryResultId == null || !query.QueryResults.TryGetValue(queryResultId, out QueryResult result))
+            if (query == null || queryResultId == null)
             {
                 return Task.CompletedTask;
             }
 
-            return result.SaveDataToFile(new SaveQueryResultRequestParams { OwnerUri = OwnerUri, QueryId = queryId, QueryResultId = queryResultId, FilePath = filePath });
+            return query.SaveQueryResultAsync(new SaveQueryResultRequestParams { OwnerUri = OwnerUri, QueryId = queryId, QueryResultId = queryResultId, FilePath = filePath });
         }
 
         /// <summary>
-        /// Prepares a message before it is sent; the function returned after sending tells whether the run is to stop
+        /// Prepares a message before it is sent; the function returned after sending tells whether the message stops the
+        /// run: none does (a cancel stops it through the session's CancelScriptExecution)
         /// </summary>
         public Func<bool> PrepareSyncMessage(IOutputItem eventParams)
         {
-            return () => m_Session.CancelScriptExecution;
+            return () => false;
         }
 
         /// <summary>
@@ -181,19 +183,11 @@ namespace ZalraNia.Services.ScriptExecutionService
             return message;
         }
 
+        // The footer of a SELECT in the text results, with a blank line before the row count
         private string GetFeedback(int rowCount)
         {
-            if (rowCount == 0)
-            {
-                return OracleSQLPlusConstants.NO_ROWS_SELECTED + Environment.NewLine;
-            }
-
-            if (!m_Session.SET_FEEDBACK.IsOn || rowCount < m_Session.SET_FEEDBACK.RecordCount)
-            {
-                return string.Empty;
-            }
-
-            return Environment.NewLine + string.Format((rowCount == 1 ? OracleSQLPlusConstants.ONE_ROW_SELECTED : OracleSQLPlusConstants.NO_OF_ROWS_SELECTED) + Environment.NewLine, rowCount);
+            string footer = OracleUILTextQueryResult.GetSelectStatementFooter(m_Session, rowCount);
+            return rowCount > 0 && footer.Length > 0 ? Environment.NewLine + footer : footer;
         }
     }
 }
