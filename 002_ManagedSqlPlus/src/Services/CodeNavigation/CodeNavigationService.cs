@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Oracle.VsDevTools.ManagedSqlPlus;
@@ -25,12 +24,12 @@ namespace ZalraNia.Services.CodeNavigation
         /// functions, packages and their methods, types, triggers, tables...) as the SQL*Plus parser finds them; empty for
         /// a script that is not open
         /// </summary>
-        internal async Task<List<SymbolInformationResponse>> HandleDocumentSymbolRequestAsync(IContext<List<SymbolInformationResponse>> context,
+        internal Task<List<SymbolInformationResponse>> HandleDocumentSymbolRequestAsync(IContext<List<SymbolInformationResponse>> context,
             DocumentSymbolParams symbolParams)
         {
-            var symbols = new List<SymbolInformationResponse>();
-            try
+            return Requests.AnswerAsync(context, () =>
             {
+                var symbols = new List<SymbolInformationResponse>();
                 PLSQLScriptFile document = Factory.GetServiceRegistry().GetService<WorkspaceService>()?.Workspace?.GetExistingFile(symbolParams.TextDocument.Uri);
                 if (document != null)
                 {
@@ -39,14 +38,8 @@ namespace ZalraNia.Services.CodeNavigation
                         symbols = parser.SymbolParse(document.Contents);
                     }
                 }
-            }
-            catch (Exception ex)
-            {
-                Logger.Log(ex);
-            }
-
-            await context.SendResultAsync(symbols);
-            return symbols;
+                return Task.FromResult(symbols);
+            }, ex => new List<SymbolInformationResponse>());
         }
     }
 }

@@ -34,7 +34,7 @@ namespace ZalraNia.Services.DataExplorer
         {
             Logger.Log("Processing run code object request");
             // The run goes on beside the dispatcher, which must stay free for the answer of script/consumeUserInput.
-            return Task.Run(() => AnswerAsync(context, () => RunCodeObjectAsync(runParams),
+            return Task.Run(() => Requests.AnswerAsync(context, () => RunCodeObjectAsync(runParams),
                 ex => new RunCodeObjectResponse { MessageType = RunCodeObjectResponseMessageType.Error, Message = ex.Message }));
         }
 
@@ -42,7 +42,7 @@ namespace ZalraNia.Services.DataExplorer
             DataExplorerBasicObjectPropertiesParams showParams)
         {
             Logger.Log("Processing show object data request");
-            return Task.Run(() => AnswerAsync(context, () => ShowObjectDataAsync(showParams), ex => new DataExplorerFetchBasicObjectPropertiesResponse()));
+            return Task.Run(() => Requests.AnswerAsync(context, () => ShowObjectDataAsync(showParams), ex => new DataExplorerFetchBasicObjectPropertiesResponse()));
         }
 
         /// <summary>

@@ -66,7 +66,7 @@ namespace ZalraNia.Services.DataExplorer
         internal Task<DataExplorerGetObjectsResponse> HandleGetObjectsRequestAsync(IContext<DataExplorerGetObjectsResponse> context, DataExplorerGetObjectsRequestParams getObjectsParams)
         {
             Logger.Log("Processing get objects request");
-            return AnswerAsync(context, () =>
+            return Requests.AnswerAsync(context, () =>
             {
                 DataModelConnection dataModel = ConnectionService.GetDataModelConnection(getObjectsParams.OwnerUri) ?? throw NotConnected(getObjectsParams.OwnerUri);
                 OracleDDEXRestriction[] restrictions = getObjectsParams.Restrictions?.Select(ToRestriction).ToArray();
@@ -92,7 +92,7 @@ namespace ZalraNia.Services.DataExplorer
         {
             Logger.Log("Processing fetch source request");
             Func<string, DataExplorerFetchSourceResponse> error = message => new DataExplorerFetchSourceResponse { MessageType = DataExplorerFetchMessageType.Error, Message = message };
-            return AnswerAsync(context, async () =>
+            return Requests.AnswerAsync(context, async () =>
             {
                 DbConnection connection = await GetConnectionAsync(fetchParams.OwnerUri);
                 lock (connection)
@@ -122,7 +122,7 @@ namespace ZalraNia.Services.DataExplorer
             DataExplorerFetchBasicObjectPropertiesParams propertiesParams)
         {
             Logger.Log("Processing fetch basic object properties request");
-            return AnswerAsync(context, async () =>
+            return Requests.AnswerAsync(context, async () =>
             {
                 DbConnection connection = await GetConnectionAsync(propertiesParams.OwnerUri ?? propertiesParams.ConnectionUri);
                 lock (connection)
@@ -153,7 +153,7 @@ namespace ZalraNia.Services.DataExplorer
         {
             Logger.Log("Processing save to database request");
             Func<string, DataExplorerSaveToDatabaseResponse> error = message => new DataExplorerSaveToDatabaseResponse { MessageType = DataExplorerSaveToDatabaseMessageType.Error, Message = message };
-            return AnswerAsync(context, async () =>
+            return Requests.AnswerAsync(context, async () =>
             {
                 DbConnection connection = await GetConnectionAsync(saveParams.OwnerUri);
                 string fileUri = saveParams.FileUri ?? saveParams.OwnerUri;
@@ -197,7 +197,7 @@ namespace ZalraNia.Services.DataExplorer
         internal Task<DataExplorerDescribeObjectResponse> HandleDescribeObjectRequestAsync(IContext<DataExplorerDescribeObjectResponse> context, DataExplorerDescribeObjectParams describeParams)
         {
             Logger.Log("Processing describe object request");
-            return AnswerAsync(context, async () =>
+            return Requests.AnswerAsync(context, async () =>
             {
                 DbConnection connection = await GetConnectionAsync(describeParams.ConnectionUri);
                 lock (connection)
@@ -218,7 +218,7 @@ namespace ZalraNia.Services.DataExplorer
             DataExplorerGenerateStatementParams statementParams)
         {
             Logger.Log("Processing generate statement request");
-            return AnswerAsync(context, async () =>
+            return Requests.AnswerAsync(context, async () =>
             {
                 DbConnection connection = await GetConnectionAsync(statementParams.ConnectionUri);
                 List<TableColumn> columns;
@@ -265,25 +265,6 @@ namespace ZalraNia.Services.DataExplorer
         {
             Logger.Log(string.Format("Data explorer editor opened for {0} {1}", openedParams?.OwnerUri, openedParams?.FileUri));
             return Task.CompletedTask;
-        }
-
-        /// <summary>
-        /// Runs a request's work and sends its result, or the answer of the error it raised
-        /// </summary>
-        private static async Task<T> AnswerAsync<T>(IContext<T> context, Func<Task<T>> work, Func<Exception, T> answerError)
-        {
-            T result;
-            try
-            {
-                result = await work();
-            }
-            catch (Exception ex)
-            {
-                Logger.Log(ex);
-                result = answerError(ex);
-            }
-            await context.SendResultAsync(result);
-            return result;
         }
 
         private static DataExplorerException NotConnected(string ownerUri)

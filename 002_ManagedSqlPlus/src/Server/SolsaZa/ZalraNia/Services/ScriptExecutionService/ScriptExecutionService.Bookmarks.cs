@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -22,45 +21,27 @@ namespace ZalraNia.Services.ScriptExecutionService
         /// document when there is no selection, only a cursor), split by the SQL*Plus parser with the settings of the
         /// script's session. IsInvalidQuery when there is no query or the parser knows a command not.
         /// </summary>
-        internal async Task<BookmarkQueryResponse> HandleBookmarkQueryRequestAsync(IContext<BookmarkQueryResponse> context, BookmarkQueryParams bookmarkParams)
+        internal Task<BookmarkQueryResponse> HandleBookmarkQueryRequestAsync(IContext<BookmarkQueryResponse> context, BookmarkQueryParams bookmarkParams)
         {
             Logger.Log("Processing bookmark query request");
-            var response = new BookmarkQueryResponse(new List<string>(), true, false);
-            try
+            return Requests.AnswerAsync(context, () =>
             {
                 string script = Queries.GetScriptContent(ScriptExecutionMode.Script, bookmarkParams.Selection, bookmarkParams.OwnerUri);
                 List<OracleSQLPlusISQLCommand> commands = ParseQueries(bookmarkParams.OwnerUri, script);
-                response = new BookmarkQueryResponse(commands.Select(command => command.SQLOrig + command.StatementTerminator.Trim('\r', '\n')).ToList(),
-                    commands.Count == 0 || commands.Any(command => command.StmtSubType == OracleSQLPlusStmtSubType.G_S_UNKNOWN), IsConnectFirst(commands));
-            }
-            catch (Exception ex)
-            {
-                Logger.Log(ex);
-            }
-
-            await context.SendResultAsync(response);
-            return response;
+                return Task.FromResult(new BookmarkQueryResponse(commands.Select(command => command.SQLOrig + command.StatementTerminator.Trim('\r', '\n')).ToList(),
+                    commands.Count == 0 || commands.Any(command => command.StmtSubType == OracleSQLPlusStmtSubType.G_S_UNKNOWN), IsConnectFirst(commands)));
+            }, ex => new BookmarkQueryResponse(new List<string>(), true, false));
         }
 
         /// <summary>
         /// Answers queryBookmarkManager/bookmarkQueryConnectFirstSQL: whether the first command of a script is CONNECT
         /// </summary>
-        internal async Task<DetectConnectAsStartSQLResponse> HandleDetectConnectAsStartSQLRequestAsync(IContext<DetectConnectAsStartSQLResponse> context,
+        internal Task<DetectConnectAsStartSQLResponse> HandleDetectConnectAsStartSQLRequestAsync(IContext<DetectConnectAsStartSQLResponse> context,
             DetectConnectAsStartSQLParams detectParams)
         {
             Logger.Log("Processing detect connect as start SQL request");
-            var response = new DetectConnectAsStartSQLResponse(false);
-            try
-            {
-                response.ConnectFirstSQL = IsConnectFirst(ParseQueries(detectParams.OwnerUri, detectParams.Script));
-            }
-            catch (Exception ex)
-            {
-                Logger.Log(ex);
-            }
-
-            await context.SendResultAsync(response);
-            return response;
+            return Requests.AnswerAsync(context, () => Task.FromResult(new DetectConnectAsStartSQLResponse(IsConnectFirst(ParseQueries(detectParams.OwnerUri, detectParams.Script)))),
+                ex => new DetectConnectAsStartSQLResponse(false));
         }
 
         /// <summary>

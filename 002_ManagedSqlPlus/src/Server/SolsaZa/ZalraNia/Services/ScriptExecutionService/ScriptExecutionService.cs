@@ -240,34 +240,21 @@ namespace ZalraNia.Services.ScriptExecutionService
         internal async Task<ScriptExecutionResponse> HandleSaveQueryResultRequestAsync(IContext<ScriptExecutionResponse> context, SaveQueryResultRequestParams saveParams)
         {
             Logger.Log("Processing save query result request");
-            var response = new ScriptExecutionResponse { MessageType = ScriptExecutionMessageType.Message, Message = LocalizedResources.SuccessfullySavedToFile };
             Query query = null;
             if (saveParams?.OwnerUri != null && m_Integrators.TryGetValue(saveParams.OwnerUri, out OracleSQLPlusIntegrator integrator))
             {
                 query = integrator.session?.QueryResultsManager.GetQuery(saveParams.QueryId);
             }
 
-            try
+            return await Requests.AnswerAsync(context, async () =>
             {
                 if (query == null || saveParams.QueryResultId == null || !query.QueryResults.ContainsKey(saveParams.QueryResultId))
                 {
-                    response.MessageType = ScriptExecutionMessageType.Error;
-                    response.Message = LocalizedResources.QueryNotFound;
+                    return new ScriptExecutionResponse { MessageType = ScriptExecutionMessageType.Error, Message = LocalizedResources.QueryNotFound };
                 }
-                else
-                {
-                    await query.SaveQueryResultAsync(saveParams);
-                }
-            }
-            catch (Exception ex)
-            {
-                Logger.Log(ex);
-                response.MessageType = ScriptExecutionMessageType.Error;
-                response.Message = ex.Message;
-            }
-
-            await context.SendResultAsync(response);
-            return response;
+                await query.SaveQueryResultAsync(saveParams);
+                return new ScriptExecutionResponse { MessageType = ScriptExecutionMessageType.Message, Message = LocalizedResources.SuccessfullySavedToFile };
+            }, ex => new ScriptExecutionResponse { MessageType = ScriptExecutionMessageType.Error, Message = ex.Message });
         }
 
         // Shows an error of the run in the script output and answers it.

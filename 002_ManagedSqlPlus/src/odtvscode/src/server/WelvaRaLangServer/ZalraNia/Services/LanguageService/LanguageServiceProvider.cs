@@ -127,28 +127,21 @@ namespace ZalraNia.Services.LanguageService
         /// else a public synonym) or the objects of the schema name; after "schema.name." the members of schema.name;
         /// elsewhere the objects of the connected schema. Empty for a script without connection.
         /// </summary>
-        internal async Task<List<CompletionItem>> HandleCompletionRequestAsync(IContext<List<CompletionItem>> context, TextDocumentPositionParams position)
+        internal Task<List<CompletionItem>> HandleCompletionRequestAsync(IContext<List<CompletionItem>> context, TextDocumentPositionParams position)
         {
-            var items = new List<CompletionItem>();
-            try
+            return Requests.AnswerAsync(context, async () =>
             {
                 string ownerUri = position.TextDocument.Uri;
                 PLSQLScriptFile document = WorkspaceService?.Workspace?.GetExistingFile(ownerUri);
-                if (document != null && m_scripts.TryGetValue(ownerUri, out ScriptMetadataCache cache))
+                if (document == null || !m_scripts.TryGetValue(ownerUri, out ScriptMetadataCache cache))
                 {
-                    await (cache.FetchTask ?? Task.CompletedTask);
-                    var (schema, obj, subObject, terminator, _) = DocumentLangServiceInfo.GetTokens(document,
-                        new TokenRequestParameter { Line = position.Position.Line, Column = position.Position.Character, Source = TokenSource.AutoComplete });
-                    items = await GetCompletionItemsAsync(ownerUri, cache, schema, obj, subObject, terminator);
+                    return new List<CompletionItem>();
                 }
-            }
-            catch (Exception ex)
-            {
-                Logger.Log(ex);
-            }
-
-            await context.SendResultAsync(items);
-            return items;
+                await (cache.FetchTask ?? Task.CompletedTask);
+                var (schema, obj, subObject, terminator, _) = DocumentLangServiceInfo.GetTokens(document,
+                    new TokenRequestParameter { Line = position.Position.Line, Column = position.Position.Character, Source = TokenSource.AutoComplete });
+                return await GetCompletionItemsAsync(ownerUri, cache, schema, obj, subObject, terminator);
+            }, ex => new List<CompletionItem>());
         }
 
         private async Task<List<CompletionItem>> GetCompletionItemsAsync(string ownerUri, ScriptMetadataCache cache, string schema, string obj, string subObject,
