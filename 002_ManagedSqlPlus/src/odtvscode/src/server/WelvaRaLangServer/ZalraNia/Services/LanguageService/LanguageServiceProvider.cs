@@ -67,10 +67,7 @@ namespace ZalraNia.Services.LanguageService
         /// </summary>
         internal Task DocumentOpenedAsync(PLSQLScriptFile fileOpened, IContext context)
         {
-            if (!m_scripts.ContainsKey(fileOpened.FileUri) && ConnectionService?.GetCurrentUser(fileOpened.FileUri) != null)
-            {
-                StartFetch(fileOpened.FileUri);
-            }
+            StartFetch(fileOpened.FileUri);
             return Task.CompletedTask;
         }
 
@@ -89,7 +86,7 @@ namespace ZalraNia.Services.LanguageService
         /// </summary>
         private void StartFetch(string ownerUri)
         {
-            var cache = new ScriptMetadataCache { ConnectedUser = ConnectionService.GetCurrentUser(ownerUri) };
+            var cache = new ScriptMetadataCache { ConnectedUser = ConnectionService?.GetCurrentUser(ownerUri) };
             if (cache.ConnectedUser == null || !m_scripts.TryAdd(ownerUri, cache))
             {
                 return;
