@@ -104,12 +104,14 @@ namespace ZalraNia.Services.DataExplorer
             ScriptExecutionMessageEventParams message = await RunQueryAsync(query, runParams.OwnerUri);
             if (query.HasExecuted)
             {
-                List<BindVariable> outputs = queryInfo.BindVariables.Values.Where(variable => variable.Direction != "IN").ToList();
-                foreach (BindVariable cursor in outputs.Where(variable => variable.Value is string id && query.QueryResults.ContainsKey(id)))
+                // The OUT values split into cursors (a value naming a result of the query) and plain values
+                ILookup<bool, BindVariable> outputs = queryInfo.BindVariables.Values.Where(variable => variable.Direction != "IN")
+                    .ToLookup(variable => variable.Value is string id && query.QueryResults.ContainsKey(id));
+                foreach (BindVariable cursor in outputs[true])
                 {
                     await SendDataAsync(query, runParams.OwnerUri, (string)cursor.Value, cursor.Name, cursor.IsImplicitRefCursor);
                 }
-                List<InputVariable> values = outputs.Where(variable => !(variable.Value is string id && query.QueryResults.ContainsKey(id))).Select(variable => new InputVariable(variable)).ToList();
+                List<InputVariable> values = outputs[false].Select(variable => new InputVariable(variable)).ToList();
                 if (values.Count > 0)
                 {
                     await m_commManager.SendEventToChannelAsync(ScriptExecutionDataEvent.Event, new ScriptExecutionDataEventParams
