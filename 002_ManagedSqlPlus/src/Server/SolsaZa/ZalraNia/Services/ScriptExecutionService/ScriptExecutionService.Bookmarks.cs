@@ -52,7 +52,7 @@ namespace ZalraNia.Services.ScriptExecutionService
         internal async Task<RunBookmarkQueryResponse> HandleRunBookmarkQueryRequestAsync(IContext<RunBookmarkQueryResponse> context, RunBookmarkQueryParams runParams)
         {
             Logger.Log("Processing run bookmark query request");
-            var executeParams = new ScriptExecutionRequestParams { OwnerUri = runParams?.OwnerUri, ExecutionId = runParams?.ExecutionId, ExecutionMode = ScriptExecutionMode.Script };
+            var executeParams = new ScriptExecutionRequestParams { OwnerUri = runParams?.OwnerUri, ExecutionId = runParams?.ExecutionId };
             await Task.Run(() => ExecuteAsync(executeParams, runParams?.SqlQuery ?? string.Empty, runParams?.ExecuteWithoutConnection ?? false));
             var response = new RunBookmarkQueryResponse();
             await context.SendResultAsync(response);
