@@ -67,10 +67,7 @@ namespace ZalraNia.Services.LanguageService
         /// </summary>
         internal Task DocumentOpenedAsync(PLSQLScriptFile fileOpened, IContext context)
         {
-            if (!m_scripts.ContainsKey(fileOpened.FileUri) && ConnectionService?.GetCurrentUser(fileOpened.FileUri) != null)
-            {
-                StartFetch(fileOpened.FileUri);
-            }
+            StartFetch(fileOpened.FileUri);
             return Task.CompletedTask;
         }
 
@@ -89,7 +86,7 @@ namespace ZalraNia.Services.LanguageService
         /// </summary>
         private void StartFetch(string ownerUri)
         {
-            var cache = new ScriptMetadataCache { ConnectedUser = ConnectionService.GetCurrentUser(ownerUri) };
+            var cache = new ScriptMetadataCache { ConnectedUser = ConnectionService?.GetCurrentUser(ownerUri) };
             if (cache.ConnectedUser == null || !m_scripts.TryAdd(ownerUri, cache))
             {
                 return;
@@ -127,28 +124,21 @@ namespace ZalraNia.Services.LanguageService
         /// else a public synonym) or the objects of the schema name; after "schema.name." the members of schema.name;
         /// elsewhere the objects of the connected schema. Empty for a script without connection.
         /// </summary>
-        internal async Task<List<CompletionItem>> HandleCompletionRequestAsync(IContext<List<CompletionItem>> context, TextDocumentPositionParams position)
+        internal Task<List<CompletionItem>> HandleCompletionRequestAsync(IContext<List<CompletionItem>> context, TextDocumentPositionParams position)
         {
-            var items = new List<CompletionItem>();
-            try
+            return Requests.AnswerAsync(context, async () =>
             {
                 string ownerUri = position.TextDocument.Uri;
                 PLSQLScriptFile document = WorkspaceService?.Workspace?.GetExistingFile(ownerUri);
-                if (document != null && m_scripts.TryGetValue(ownerUri, out ScriptMetadataCache cache))
+                if (document == null || !m_scripts.TryGetValue(ownerUri, out ScriptMetadataCache cache))
                 {
-                    await (cache.FetchTask ?? Task.CompletedTask);
-                    var (schema, obj, subObject, terminator, _) = DocumentLangServiceInfo.GetTokens(document,
-                        new TokenRequestParameter { Line = position.Position.Line, Column = position.Position.Character, Source = TokenSource.AutoComplete });
-                    items = await GetCompletionItemsAsync(ownerUri, cache, schema, obj, subObject, terminator);
+                    return new List<CompletionItem>();
                 }
-            }
-            catch (Exception ex)
-            {
-                Logger.Log(ex);
-            }
-
-            await context.SendResultAsync(items);
-            return items;
+                await (cache.FetchTask ?? Task.CompletedTask);
+                var (schema, obj, subObject, terminator, _) = DocumentLangServiceInfo.GetTokens(document,
+                    new TokenRequestParameter { Line = position.Position.Line, Column = position.Position.Character, Source = TokenSource.AutoComplete });
+                return await GetCompletionItemsAsync(ownerUri, cache, schema, obj, subObject, terminator);
+            }, ex => new List<CompletionItem>());
         }
 
         private async Task<List<CompletionItem>> GetCompletionItemsAsync(string ownerUri, ScriptMetadataCache cache, string schema, string obj, string subObject,
