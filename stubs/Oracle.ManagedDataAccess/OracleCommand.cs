@@ -101,7 +101,14 @@ public sealed class OracleCommand : DbCommand
 
     public new OracleDataReader ExecuteReader(CommandBehavior behavior)
     {
-        var reader = new OracleDataReader(Execute());
+        var result = Execute();
+        // Of a LONG column, only the first InitialLONGFetchSize characters are fetched (all for 0 or less)
+        for (int i = 0; i < result.Cols.Count && InitialLONGFetchSize > 0; i++)
+        {
+            if (result.Cols[i].Type != OracleDbType.Long) continue;
+            foreach (var row in result.Rows) if (row[i] is string s && s.Length > InitialLONGFetchSize) row[i] = s.Substring(0, InitialLONGFetchSize);
+        }
+        var reader = new OracleDataReader(result);
         if ((behavior & CommandBehavior.CloseConnection) != 0) Connection.Close();
         return reader;
     }
@@ -186,7 +193,7 @@ internal sealed class CommandBinds : IBinder, IAssign
     public object Bind(List<Tok> t, ref int i)
     {
         var p = Param(t[i]);
-        return p.Direction == ParameterDirection.Output || p.Direction == ParameterDirection.ReturnValue || p.Value is DBNull ? null : p.Value;
+        return p.Direction == ParameterDirection.Output || p.Direction == ParameterDirection.ReturnValue || p.Value is DBNull ? null : p.Value is OracleClob c ? c.Value : p.Value;
     }
 
     public bool Var(List<Tok> t, ref int i, out object value)

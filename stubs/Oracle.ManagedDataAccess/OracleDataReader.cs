@@ -1,6 +1,6 @@
 // Stand-in for ODP.NET and the Oracle database, used because neither can be had here.
 // Results (fully read, so a reader outlives its command and several can be open at once), the data reader,
-// ref cursors, the data adapter, and the conversions between SQLite values and Oracle-typed .NET values.
+// ref cursors, CLOB values, the data adapter, and the conversions between SQLite values and Oracle-typed .NET values.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -334,6 +334,7 @@ internal static class Conv
                 case OracleDbType.Date: case OracleDbType.TimeStamp: case OracleDbType.TimeStampTZ: case OracleDbType.TimeStampLTZ: return Date(v);
                 case OracleDbType.Blob: case OracleDbType.Raw: case OracleDbType.LongRaw: return v as byte[] ?? v;
                 case OracleDbType.RefCursor: return v;
+                case OracleDbType.Clob: case OracleDbType.NClob: return new OracleClob(v as string ?? Text(FromDbLoose(v)));
             }
         }
         catch (OverflowException)
@@ -387,6 +388,10 @@ public sealed class OracleDataReader : DbDataReader
     private object[] Current => m_Row >= 0 && m_Row < m_Result.Rows.Count && !m_Closed ? m_Result.Rows[m_Row] : throw new InvalidOperationException("No current row.");
 
     public override object GetValue(int ordinal) => Current[ordinal];
+
+    // As ODP.NET, a CLOB or NCLOB column's provider-specific value is an OracleClob
+    public override object GetProviderSpecificValue(int ordinal) =>
+        m_Result.Cols[ordinal].Type is OracleDbType.Clob or OracleDbType.NClob && Current[ordinal] is string s ? new OracleClob(s) : Current[ordinal];
 
     public override int GetValues(object[] values)
     {
@@ -498,6 +503,17 @@ public sealed class OracleRefCursor : IDisposable
     public void Dispose()
     {
     }
+}
+
+/// <summary>A CLOB or NCLOB value of a column or a parameter.</summary>
+public sealed class OracleClob
+{
+    internal OracleClob(string value)
+    {
+        Value = value;
+    }
+
+    public string Value { get; }
 }
 
 /// <summary>Fills DataSets and DataTables from an OracleCommand.</summary>

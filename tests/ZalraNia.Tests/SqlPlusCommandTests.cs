@@ -77,13 +77,14 @@ namespace ZalraNia.Tests
         [Fact]
         public void J10_QueryResultsFollowTheReportSettings()
         {
-            string output = Run("j10", "create table staff (deptno number, ename varchar2(8), comm number);\n" +
-                "insert into staff values (10, 'KING', null);\ninsert into staff values (20, 'SMITH', 300);\n" +
-                "set colsep |\nset null (none)\nset feedback 1\nselect deptno, ename, comm from staff order by deptno;\n" +
-                "set heading off\nselect ename from staff where deptno = 30;\n");
+            string output = Run("j10", "create table staff (deptno number, ename varchar2(8), comm number, notes clob);\n" +
+                "insert into staff values (10, 'KING', null, null);\ninsert into staff values (20, 'SMITH', 300, 'clob value that is long');\n" +
+                "set colsep |\nset null (none)\nset feedback 1\nset long 4\nselect deptno, ename, comm from staff order by deptno;\n" +
+                "set heading off\nselect ename from staff where deptno = 30;\nselect notes from staff where deptno = 20;\n" +
+                "set loboffset 3\nselect notes from staff where deptno = 20;\n");
 
             Assert.Contains("    DEPTNO|ENAME   |      COMM\n----------|--------|----------\n        10|KING    |    (none)\n" +
-                "        20|SMITH   |       300\n\n2 rows selected.\nno rows selected\n", output);
+                "        20|SMITH   |       300\n\n2 rows selected.\nno rows selected\nclob\n\n1 row selected.\nob v\n", output);
         }
 
         [Fact]

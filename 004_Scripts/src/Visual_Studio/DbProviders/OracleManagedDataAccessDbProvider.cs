@@ -478,11 +478,19 @@ namespace Oracle.Management.Omo.DbProviders
         }
 
         /// <summary>
-        /// Returns the .NET value of a value read from the provider; the provider's values are .NET values already.
+        /// Returns the .NET value of a value read from the provider: a CLOB's or NCLOB's text from the LOB offset (1 for none),
+        /// at most the fetch size of characters (all for none); other values are .NET values already.
         /// </summary>
         public override object ConvertToValueFromOracleType(object dataType, int initialFetchSize, int lobOffset, OracleBFileFetchMode mode, bool seekToBegining)
         {
-            return dataType;
+            if (!(dataType is OracleClob clob))
+            {
+                return dataType;
+            }
+
+            string text = clob.Value;
+            int start = Math.Min(text.Length, Math.Max(lobOffset, 1) - 1);
+            return initialFetchSize > 0 ? text.Substring(start, Math.Min(initialFetchSize, text.Length - start)) : text.Substring(start);
         }
 
         #endregion

@@ -21,6 +21,7 @@ namespace ZalraNia.Services.ScriptExecutionService
         private readonly DbDataReader m_Reader;
         private readonly CancellationToken m_DataReadCancellationToken;
         private readonly int m_InitialLOBFetchSize;
+        private readonly int m_LobOffset;
         private readonly DbProvider m_Provider;
         private readonly string m_NullText;
         private CancellationTokenSource m_SaveCancellation;
@@ -30,11 +31,12 @@ namespace ZalraNia.Services.ScriptExecutionService
         /// Reads the result set of a reader
         /// </summary>
         public QueryResult(DbDataReader reader, CancellationToken queryExecutionCancellationToken, CancellationToken dataReadCancellationToken,
-            QueryInfo queryInfo, int initialLOBFetchSize, string name, DbProvider provider, string nullText)
+            QueryInfo queryInfo, int initialLOBFetchSize, string name, DbProvider provider, string nullText, int lobOffset = -1)
         {
             m_Reader = reader;
             m_DataReadCancellationToken = dataReadCancellationToken;
             m_InitialLOBFetchSize = initialLOBFetchSize;
+            m_LobOffset = lobOffset;
             m_Provider = provider;
             m_NullText = nullText ?? string.Empty;
             QueryInfo = queryInfo;
@@ -130,7 +132,7 @@ namespace ZalraNia.Services.ScriptExecutionService
                 for (int i = 0; i < row.Length; i++)
                 {
                     object value = m_Reader.IsDBNull(i) ? null
-                        : OracleUILQueryCommand.ConvertToValueFromOracleType(m_Reader.GetValue(i), m_Provider, m_InitialLOBFetchSize, -1, OracleBFileFetchMode.NoIO, false);
+                        : OracleUILQueryCommand.ConvertToValueFromOracleType(m_Provider.GetDbProviderValue(m_Reader, i), m_Provider, m_InitialLOBFetchSize, m_LobOffset, OracleBFileFetchMode.NoIO, false);
                     row[i] = value == null || value is DBNull ? m_NullText : value.ToString();
                 }
 

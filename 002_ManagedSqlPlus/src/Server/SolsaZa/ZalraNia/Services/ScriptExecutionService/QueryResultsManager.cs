@@ -69,7 +69,7 @@ namespace ZalraNia.Services.ScriptExecutionService
             }
 
             string resultId = Guid.NewGuid().ToString();
-            query.QueryResults[resultId] = new QueryResult(reader, CancellationToken.None, CancellationToken.None, queryInfo, longSize, queryInfo.QueryString, provider, nullText)
+            query.QueryResults[resultId] = new QueryResult(reader, CancellationToken.None, CancellationToken.None, queryInfo, longSize, queryInfo.QueryString, provider, nullText, m_Session.SET_LOBOFFSET.Value)
             {
                 Header = header ?? string.Empty,
                 RecordFormat = dataRecordFormat
