@@ -124,12 +124,13 @@ namespace ZalraNia.Tests
         {
             string output = Run("j14", "create table emp (empno number(4) not null, ename varchar2(10));\ndescribe emp\n" +
                 "create procedure good(p_id in number, p_name out varchar2) as\nbegin\n  null;\nend;\n/\ndesc good\n" +
-                "create procedure bad as\nbegin\n  x := ;\nend;\n/\nshow errors\n");
+                "create procedure bad as\nbegin\n  x := ;\nend;\n/\nshow errors\nset describe linenum on\ndesc emp\n");
 
             Assert.Contains("Name  Null?    Type\n----- -------- -----------------\nEMPNO NOT NULL NUMBER(4)\nENAME          VARCHAR2(10 BYTE)\n", output);
             Assert.Contains("PROCEDURE good\n Argument Name Type     In/Out Default?\n ------------- -------- ------ --------\n" +
                 " P_ID          NUMBER   IN\n P_NAME        VARCHAR2 OUT\n", output);
             Assert.Contains("Warning: Procedure created with compilation errors.\nErrors for PROCEDURE BAD:\n", output);
+            Assert.Contains("   1     EMPNO NOT NULL NUMBER(4)\n   2     ENAME          VARCHAR2(10 BYTE)\n", output);
         }
 
         [Fact]

@@ -893,7 +893,7 @@ namespace Oracle.Tools.Shared.DescribeCommand {
         dr[colHeaderType] = (TypeColumnMinWidth + Math.Ceiling((m_lineSize - 40) * 0.4));
       }
 
-      if (m_bLineNum) {
+      if (m_bLineNum && m_lineSize > 0) {
         dr[colHeaderName] = ((int)dr[colHeaderName]) - 10;
       }
     }
