@@ -72,7 +72,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
             }
             try
             {
-                ProvisionTable(this, sQLPLUSSession);
+                if (this.On) ProvisionTable(this, sQLPLUSSession);
             }
             catch (Exception)
             {
@@ -263,7 +263,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
                     OracleSQLPlusExceptionType exceptionType = OracleSQLPlusHelper.GetExceptionType(ex);
                     if (exceptionType == OracleSQLPlusExceptionType.SQL || exceptionType == OracleSQLPlusExceptionType.SQLPLUS)
                     {
-                        string tableName = ProvisionTable(this, oracleSQLPlusSession);
+                        string tableName = ProvisionTable(new OracleSQLPlusSetErrorLoggingCommand { SchemaName = this.SchemaName, TableName = this.TableName, Truncate = false }, oracleSQLPlusSession);
                         string schemaName = this.SchemaName;
                         if (String.IsNullOrEmpty(schemaName))
                         { schemaName = OracleSQLPlusHelper.GetPropertyFromConnectionString("USER ID", oracleSQLPlusSession.UilConn.ConnectionString); }
