@@ -191,6 +191,10 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
                 // Dependent variable substitution for a specific platform
                 foreach (var replaceRegEx in kvp1.Value)
                 {
+                    if (On == true && !string.IsNullOrEmpty(EscapedChar) && replaceRegEx.TrimStart('\\').StartsWith(EscapedChar, StringComparison.Ordinal))
+                    {
+                        continue;
+                    }
                     escapedContent = Regex.Replace(escapedContent, replaceRegEx, Evaluator, RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace);
                 }
             }
