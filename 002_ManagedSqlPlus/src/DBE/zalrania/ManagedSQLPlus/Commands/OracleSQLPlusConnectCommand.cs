@@ -102,6 +102,10 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
                 pword = tuple.Item2;
                 connectionIdentifier = tuple.Item3;
                 role = tuple.Item4;
+                if (connectionMode == OracleConnectCommandMode.None)
+                {
+                    connectionMode = tuple.Item5;
+                }
             }
             else if (connectionMode == OracleConnectCommandMode.SLASH)
             {
