@@ -95,6 +95,10 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
                         throw OracleSQLPlusExceptionFactory.GetException(OracleSQLPlusErrorCode.CHANGE_COMMAND_STRING_NOT_FOUND);
                     }
                 }
+                else
+                {
+                    throw OracleSQLPlusExceptionFactory.GetException(OracleSQLPlusErrorCode.CHANGE_COMMAND_NOTHING_TO_CHANGE);
+                }
                 changedLine = String.Format("  {0}* {1}", sQLPLUSSession.CurrentLineIndex + 1, cmdLines[sQLPLUSSession.CurrentLineIndex]);
             }
             else if (String.IsNullOrWhiteSpace(linetext))
@@ -152,7 +156,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
                     else
                     {
                         cmdLines[line - 1] = linetext;
-                        sQLPLUSSession.CurrentLineIndex = cmdLines.Count - 1;
+                        sQLPLUSSession.CurrentLineIndex = line - 1;
                     }
                     //join lines
                     sQLPLUSSession.BufferedCommand.ModifiedSQL = OracleSQLPlusHelper.JoinTheLinesUsingNewLine(cmdLines);
