@@ -74,7 +74,11 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
         /// <param name="variableValue">The desired value of the bind variable. This may be null.</param>
         internal void SetVariableValue(string variableName, object variableValue)
         {
-            this.GetVariable(variableName).Value = variableValue;
+            OracleSQLPlusBindVariable variable = this.GetVariable(variableName);
+            if (variable != null)
+            {
+                variable.Value = variableValue;
+            }
         }
 
         /// <summary>
