@@ -256,6 +256,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
                 }
 
                 SPOOL.Dispose();
+                CloseConnection();
             }
             finally
             {
