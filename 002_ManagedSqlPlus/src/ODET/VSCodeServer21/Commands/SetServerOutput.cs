@@ -15,6 +15,8 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
 	{
 		private static string _KeywordRegex;
 
+		private bool _sizeUnlimited;
+
 		internal static string Keyword => "SERVEROUT[PUT]";
 
 		private static string KeywordRegex
@@ -79,7 +81,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
 			{
 				Size = parseResult.Item2;
 			}
-			else if (size.HasValue)
+			else if (size.HasValue && !_sizeUnlimited)
 			{
 				Size = size;
 			}
@@ -171,8 +173,8 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
 					{
 						wordWrappedOutput.Add(output);
 					}
-					current = next;
-					if (current + chunkSize >= outputLine.Length - 1)
+					current = next + 1;
+					if (current + chunkSize >= outputLine.Length)
 					{
 						output = outputLine.Substring(current);
 						if (string.IsNullOrEmpty(output))
@@ -184,13 +186,13 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
 					}
 					else
 					{
-						if (IsWordBoundary(outputLine, current + chunkSize))
+						if (IsWordBoundary(outputLine, current + chunkSize - 1))
 						{
 							next = current + chunkSize;
 						}
 						else
 						{
-							next = outputLine.LastIndexOf(" ", current + chunkSize, chunkSize);
+							next = outputLine.LastIndexOf(" ", current + chunkSize - 1, chunkSize);
 							if (next == -1)
 							{
 								if (current + chunkSize >= outputLine.Length)
@@ -199,7 +201,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
 								}
 								else
 								{
-									next = current + chunkSize;
+									next = current + chunkSize - 1;
 								}
 							}
 						}
@@ -245,6 +247,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
 			string size = string.Empty;
 			int outSize;
 			int? actualSize = int.TryParse(output.OptionResults[1].Result, out outSize) ? (int?)outSize : null;
+			_sizeUnlimited = !actualSize.HasValue && !string.IsNullOrEmpty(output.OptionResults[1].Result);
 
 			size = output.OptionResults[2].Result;
 			GetNextCommandStartIndex = () => { return output.NextCommandIndex; };
@@ -307,6 +310,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
 		public void SetValue(bool serverOutput)
 		{
 			Tuple<bool, int?, string> output = Tuple.Create(serverOutput, (int?)null, (string)null);
+			_sizeUnlimited = false;
 			SetValueInternal(output, Session);
 		}
 
