@@ -143,9 +143,9 @@ using Newtonsoft.Json.Linq;
 
                 ServerOutput = this.ServerOutput,
 
-                ResultSetSettings = (QueryResultSetSettings)this.ResultSetSettings.Clone(),
+                ResultSetSettings = (QueryResultSetSettings)this.ResultSetSettings?.Clone(),
 
-                UnsupportedCommands = (QueryUnsupportedCommandsSettings)this.UnsupportedCommands.Clone()
+                UnsupportedCommands = (QueryUnsupportedCommandsSettings)this.UnsupportedCommands?.Clone()
             };
         }
 
