@@ -29,7 +29,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
 
         static OracleSQLPlusAcceptCommand()
         {
-            ACCEPT_COMMAND_REGEX = "(" + KeywordRegex + ") [\\s]+ (?<variableName>[\\w_]+)(?=((\\s+)|$))[\\s]+(?<dataType>(NUM(BER)? | CHAR | DATE | BINARY_FLOAT | BINARY_DOUBLE)(?=((\\s+)|$)))?[\\s]*(?<additionalInfo>(.*))";
+            ACCEPT_COMMAND_REGEX = "(" + KeywordRegex + ") [\\s]+ (?<variableName>[\\w_]+)(?=((\\s+)|$))[\\s]*(?<dataType>(NUM(BER)? | CHAR | DATE | BINARY_FLOAT | BINARY_DOUBLE)(?=((\\s+)|$)))?[\\s]*(?<additionalInfo>(.*))";
             regex = new Regex(ACCEPT_COMMAND_REGEX, RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.IgnorePatternWhitespace);
         }
 
@@ -85,7 +85,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
             Regex specialCharRegex = null;
             if (!string.IsNullOrWhiteSpace(session.SET_ESCAPE.SpecialCharacter))
             {
-                string specialCharPattern = string.Format("{0}([^\\s]+)", session.SET_ESCAPE.SpecialCharacter);
+                string specialCharPattern = string.Format("{0}([^\\s]+)", Regex.Escape(session.SET_ESCAPE.SpecialCharacter));
                 specialCharRegex = new Regex(specialCharPattern, RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.IgnorePatternWhitespace);
             }
 
@@ -247,7 +247,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
             }
 
             bool isTypeValid = false;
-            if (type.StartsWith("NUM", StringComparison.OrdinalIgnoreCase) || type.Equals("CHAR", StringComparison.OrdinalIgnoreCase) || type.Equals("DATE", StringComparison.OrdinalIgnoreCase) || type.Equals("BINARY_FLOAT", StringComparison.OrdinalIgnoreCase) || type.Equals("BINARY_DOUBLE", StringComparison.OrdinalIgnoreCase) || string.IsNullOrEmpty(type) || type.StartsWith("FOR", StringComparison.OrdinalIgnoreCase) || type.StartsWith("PROMPT", StringComparison.OrdinalIgnoreCase) || type.StartsWith("DEF", StringComparison.OrdinalIgnoreCase) || type.StartsWith("HIDE", StringComparison.OrdinalIgnoreCase))
+            if (type.StartsWith("NUM", StringComparison.OrdinalIgnoreCase) || type.Equals("CHAR", StringComparison.OrdinalIgnoreCase) || type.Equals("DATE", StringComparison.OrdinalIgnoreCase) || type.Equals("BINARY_FLOAT", StringComparison.OrdinalIgnoreCase) || type.Equals("BINARY_DOUBLE", StringComparison.OrdinalIgnoreCase) || string.IsNullOrEmpty(type) || type.StartsWith("FOR", StringComparison.OrdinalIgnoreCase) || type.StartsWith("PRO", StringComparison.OrdinalIgnoreCase) || type.StartsWith("NOPR", StringComparison.OrdinalIgnoreCase) || type.StartsWith("DEF", StringComparison.OrdinalIgnoreCase) || type.StartsWith("HIDE", StringComparison.OrdinalIgnoreCase))
             {
                 isTypeValid = true;
             }
