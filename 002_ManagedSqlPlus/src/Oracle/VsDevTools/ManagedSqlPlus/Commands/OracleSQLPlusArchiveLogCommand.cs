@@ -146,7 +146,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
                                                               FROM v$log";
             decimal leastSequence = (decimal)command.ExecuteScalar();
 
-            command.CommandText = @"SELECT max(sequence#)
+            command.CommandText = @"SELECT min(sequence#)
                                                             FROM v$log
                                                             WHERE ARCHIVED='NO'";
             decimal nextArchivableSequence = (decimal)command.ExecuteScalar();
@@ -266,7 +266,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
                     command.CommandText = @"SELECT value
                                                                       FROM v$parameter
                                                                       WHERE name = 'log_archive_dest'
-                                                                        AND value != NULL";
+                                                                        AND value IS NOT NULL";
                     string text = (string)command.ExecuteScalar();
                     if (!string.IsNullOrEmpty(text))
                     {
