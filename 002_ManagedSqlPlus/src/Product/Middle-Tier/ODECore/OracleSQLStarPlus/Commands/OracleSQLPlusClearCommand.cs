@@ -151,8 +151,10 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
             List<string> tokens = new List<string>(1);
             while (index < commandText.Length)
             {
-                while (commandText[index] == OracleSQLPlusConstants.SPACE || commandText[index] == '\t')
+                while (index < commandText.Length && (commandText[index] == OracleSQLPlusConstants.SPACE || commandText[index] == '\t'))
                     ++index;
+                if (index >= commandText.Length)
+                    break;
                 commandText = commandText.Substring(index);
                 Tuple<string, int> t = OracleSQLPlusHelper.GetFirstStringToken(commandText, returnEscapedString: false, removeQuotes: true);
                 if (index > 0)
