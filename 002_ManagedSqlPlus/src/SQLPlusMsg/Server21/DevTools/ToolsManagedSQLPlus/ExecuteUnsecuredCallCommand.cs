@@ -248,6 +248,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
                     switch (GetOperation(previousToken, currentToken, nextToken))
                     {
                         case Operation.DontDoAnyThing:
+                            literalListParams = new List<LexerToken>();
                             continue;
                         case Operation.MakeBindVariable:
                             literalListParams.Add(currentToken);
