@@ -39,16 +39,16 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
 
             OracleSQLPlusWheneverCommandAction action = OracleSQLPlusWheneverCommandAction.COMMIT;
 
-            Enum.TryParse<OracleSQLPlusWheneverCommandAction>(excute, true, out action);
+            bool isExplicitAction = Enum.TryParse<OracleSQLPlusWheneverCommandAction>(excute, true, out action);
 
             Action = action;
 
-            if (sQLPLUSSession.SET_EXITCOMMIT.IsOn || ((OracleSQLPlusSetAutocommitCommand)sQLPLUSSession.SET_AUTOCOMMIT).Mode != OracleSQLPlusSetAutocommitMode.OFF)
+            if (((OracleSQLPlusSetAutocommitCommand)sQLPLUSSession.SET_AUTOCOMMIT).Mode != OracleSQLPlusSetAutocommitMode.OFF || (!isExplicitAction && sQLPLUSSession.SET_EXITCOMMIT.IsOn))
             {
                 //exitcommit or autocommit is ON, commit on exit.
                 Action = OracleSQLPlusWheneverCommandAction.COMMIT;
             }
-            else if (action == OracleSQLPlusWheneverCommandAction.COMMIT)
+            else if (!isExplicitAction)
             {
                 Action = OracleSQLPlusWheneverCommandAction.ROLLBACK;
             }
