@@ -27,7 +27,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
             | RegexOptions.IgnoreCase | RegexOptions.IgnorePatternWhitespace | RegexOptions.Multiline);
 
         private const string COMMENT_REGEX =
-          "(?<comments>((--[^\\n\\r]*)|(/\\*.*\\*/)))";
+          "(?<comments>((--[^\\n\\r]*)|(/\\*.*?\\*/)))";
         private static Dictionary<OracleSQLPlusStmtSubType, QueryType> queryMapping;
 
         #region Common
@@ -287,7 +287,8 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
         {
             int startPos = identifierValue.IndexOf(chracter) + 1;
             int endPos = identifierValue.LastIndexOf(chracter) - 1;
-            identifierValue = identifierValue.Substring(startPos, endPos - startPos + 1);
+            int length = endPos - startPos + 1;
+            identifierValue = length < 0 ? identifierValue.Substring(startPos) : identifierValue.Substring(startPos, length);
             return identifierValue;
         }
 
