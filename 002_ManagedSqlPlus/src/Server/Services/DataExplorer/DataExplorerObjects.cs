@@ -83,7 +83,7 @@ namespace ZalraNia.Services.DataExplorer
                 case OracleDDEXObjectTypes.OraDDEX_PackageStoredProcedureParameter:
                     var methodParameter = Parameter(new PackageMethodParameter(), row);
                     methodParameter.Package = Text(row, DataColumnMapping.PackageProcParamPACKNAME);
-                    methodParameter.Id = (uint)row[DataColumnMapping.PackageProcParamOVERLOAD];
+                    methodParameter.Id = row[DataColumnMapping.PackageProcParamOVERLOAD] as uint? ?? 0;
                     methodParameter.QualifiedName = Text(row, DataColumnMapping.PackageProcParamQUALIFIEDNAME);
                     return methodParameter;
                 case OracleDDEXObjectTypes.OraDDEX_Sequence:
