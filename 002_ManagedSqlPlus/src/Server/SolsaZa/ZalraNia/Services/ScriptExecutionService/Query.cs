@@ -293,6 +293,7 @@ namespace ZalraNia.Services.ScriptExecutionService
                                 Tuple<string, List<Diagnostic>> diagList = Utils.FetchSourceTypeErrorText(connection, provider, sourceName, sourceType, sourceOwner);
                                 message = message + "\r\n" + diagList.Item1;
                             }
+                            dataReader?.Dispose();
                         }
                         else if (QueryInfo.QueryType != QueryType.Query && QueryInfo.QueryType != QueryType.With)
                         {
@@ -303,6 +304,7 @@ namespace ZalraNia.Services.ScriptExecutionService
                                 {
                                     message = string.Format(LocalizedResources.RowsAffected, recordsAffected);
                                 }
+                                dataReader.Dispose();
                             }
                             else if (QueryInfo.QueryType == QueryType.Begin_Declare || QueryInfo.QueryType == QueryType.NonQuery || QueryInfo.QueryType == QueryType.RunCodeObject)
                             {
