@@ -157,9 +157,9 @@ namespace ZalraNia.Infrastructure
         private async Task<dynamic> HandleShutdownRequestAsync(IContext<dynamic> context, dynamic args)
         {
             // wait for all the services to stop
-            List<Task> serviceShutdownTasks = this.ServiceRegistry.Services.Select(service => Task.Run(() =>
+            List<Task<bool>> serviceShutdownTasks = this.ServiceRegistry.Services.Select(service => Task.Run(() =>
             {
-                service.ShutdownAsync();
+                return service.ShutdownAsync();
             })).ToList();
 
             await Task.WhenAny(Task.WhenAll(serviceShutdownTasks), Task.Delay(1000));
