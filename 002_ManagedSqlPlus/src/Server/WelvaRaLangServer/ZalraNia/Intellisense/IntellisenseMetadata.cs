@@ -148,7 +148,7 @@ namespace Oracle.Tools.Shared.Intellisense
                     }
                     else
                     {
-                        if (intelliSenseRequest.DataToFetch == DataToFetch.All || intelliSenseRequest.DataToFetch == DataToFetch.All_Table_Columns)
+                        if (intelliSenseRequest.DataToFetch == DataToFetch.All || (intelliSenseRequest.DataToFetch & DataToFetch.All_Table_Columns) == DataToFetch.All_Table_Columns)
                         {
                             Logger.Log("Fetching columns for " + connectedorOtherUser + " user.", "FetchObjectsAsync");
                             await FetchAllColumnsAsync(dbConn, schema, hostingProviderService, connectedUser);
@@ -167,7 +167,7 @@ namespace Oracle.Tools.Shared.Intellisense
                             else
                             {
                                 // fetch public synonyms
-                                if (intelliSenseRequest.DataToFetch == DataToFetch.All || intelliSenseRequest.DataToFetch == DataToFetch.Public_Synonyms)
+                                if (intelliSenseRequest.DataToFetch == DataToFetch.All || (intelliSenseRequest.DataToFetch & DataToFetch.Public_Synonyms) == DataToFetch.Public_Synonyms)
                                 {
                                     Logger.Log("Fetching public synoyms for " + connectedorOtherUser + " user.", "FetchObjectsAsync");
                                     await FetchPublicSynonymsAsync(dbConn, schema, hostingProviderService);
@@ -184,7 +184,7 @@ namespace Oracle.Tools.Shared.Intellisense
                                 else
                                 {
                                     //fetch table columns
-                                    if (intelliSenseRequest.DataToFetch == DataToFetch.All || intelliSenseRequest.DataToFetch == DataToFetch.All_Table_Columns_For_Non_Connected_User)
+                                    if (intelliSenseRequest.DataToFetch == DataToFetch.All || (intelliSenseRequest.DataToFetch & DataToFetch.All_Table_Columns_For_Non_Connected_User) == DataToFetch.All_Table_Columns_For_Non_Connected_User)
                                     {
                                         Logger.Log("Fetching table columns for non connected user.", "FetchObjectsAsync");
                                         await FetchAllColumnsAsync(dbConn, schema, hostingProviderService, false);
