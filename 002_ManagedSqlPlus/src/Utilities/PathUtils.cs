@@ -89,7 +89,7 @@ namespace ZalraNia.Utilities
         // Doing this only if needed, because on Windows, replace slashes is corrupting the local path as the local path is without the prefix
         // Even if we move the this logic to left of the method in the path where it is checking for Linux, we will end up calling uri.LocalPath twice
         // Hence doing a null check and then calling the replace,ideally removing this and doing a seperate call for linux will be a more cleaner way 
-        if (RuntimeInformation.IsOSPlatform(OSPlatform.Windows) || !File.Exists(filePath))
+        if (!RuntimeInformation.IsOSPlatform(OSPlatform.Windows) && !File.Exists(filePath))
         { filePath = ReplaceSlashes(filePath); }
 
         // If it is on linux environment, then go ahead and convert all the back slashes to forward slashes
