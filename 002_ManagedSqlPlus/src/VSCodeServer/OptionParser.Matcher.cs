@@ -226,7 +226,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
                 {
                     foreach (IUnsupportedMatcher item in PatternList)
                     {
-                        if (!item.supported)
+                        if (!item.supported && currentIndex == 1)
                         {
                             var (isMatch, consumedTokenCount) = item.Unsupported(tokensTake, item.Pattern);
                             if (isMatch)
@@ -386,7 +386,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
                             }
                             else
                             {
-                                break;
+                                continue;
                             }
                         }
                     }
