@@ -203,7 +203,11 @@ namespace ZalraNia.Infrastructure
             {
                 Logger.Log("Dispatch  : Handler found...");
                 Logger.Log("Dispatch  : Starting Request processing.");
-                processor(request);
+                var processingTask = processor(request);
+                if (processingTask != null)
+                {
+                    await processingTask;
+                }
                 Logger.Log("Dispatch  : Finished Request processing.");
             }
             catch (TaskCanceledException)
