@@ -666,7 +666,8 @@ namespace Oracle.Tools.Shared.DescribeCommand {
       foreach (DataRow dr in dtDataLevelOne.Rows) {
         if (((decimal)dtRow[SEQUENCE] + 1) == (decimal)dr[SEQUENCE] &&
             (decimal)dr[DATA_LEVEL] == 1 && dr[ARGUMENT_NAME] is DBNull &&
-                (string.Equals((string)dtRow[OBJECT_NAME], (string)dtRow[OBJECT_NAME]))) {
+                (string.Equals((string)dtRow[OBJECT_NAME], (string)dr[OBJECT_NAME])) &&
+                (decimal)dtRow[SUBPROGRAM_ID] == (decimal)dr[SUBPROGRAM_ID]) {
           drTableOfRecord = dr;
           break;
         }
@@ -1168,7 +1169,7 @@ namespace Oracle.Tools.Shared.DescribeCommand {
                     const string tableBegin = "<table class = \"descTableBody\" {0}>\r\n";
                     string tableBeginWithSettings = string.Format(tableBegin, m_htmlTableAttribute);
                     int nIndex = strOutput.IndexOf(tableBeginWithSettings);
-                    if (nIndex > 0) {
+                    if (nIndex >= 0) {
                       sbUDTtable.Append(tableBeginWithSettings).Append(sbHtmlTableRow.ToString()).Append(strOutput.Substring(nIndex + tableBeginWithSettings.Length));
                       sbHtmlTableRow.Clear();
                       returnStringBuilder.Append(sbUDTtable);
@@ -1876,6 +1877,9 @@ namespace Oracle.Tools.Shared.DescribeCommand {
                 returnStringBuilder.Append(sbMethods);
                 sbAttributeList.Clear();
               }
+            } else if (bhtmlFormat) {
+              returnStringBuilder.Append(GetHTMLTable(sbAttributeList.ToString(), m_htmlTableAttribute));
+              sbAttributeList.Clear();
             }
           }
         }
