@@ -11,10 +11,10 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
         {
             TypeInformation = new Dictionary<string, Tuple<Type, object, bool>>()
             {
-                {"NUMBER",new Tuple<Type,object,bool>(typeof(long),0,false) },
+                {"NUMBER",new Tuple<Type,object,bool>(typeof(double),0,false) },
                 {"CHAR",  new Tuple<Type,object,bool>(typeof(string),string.Empty,false)},
                 {"DATE"   ,new Tuple<Type,object,bool>(typeof(DateTime),default(DateTime),true)},
-                {"BINARY_FLOAT",new Tuple<Type,object,bool>(typeof(long),0.0f,false)},
+                {"BINARY_FLOAT",new Tuple<Type,object,bool>(typeof(Single),0.0f,false)},
                 {"BINARY_DOUBLE" ,new Tuple<Type,object,bool>(typeof(Single),0.0,false)}
             };
         }
