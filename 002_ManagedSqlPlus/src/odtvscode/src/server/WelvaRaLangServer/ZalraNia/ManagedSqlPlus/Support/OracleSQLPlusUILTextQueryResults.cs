@@ -342,7 +342,7 @@ namespace Oracle.VsDevTools
             StringBuilder headerBuilder = new StringBuilder();
             StringBuilder th = new StringBuilder();
             string tableAttr = string.IsNullOrEmpty(session.SET_MARKUP.Table) ? " border='1' width='90%' align='center' summary='Script output'" : session.SET_MARKUP.Table;
-            th.Append(string.Format("<table {0}>\r\n", tableAttr));
+            headerBuilder.Append(string.Format("<table {0}>\r\n", tableAttr));
             foreach (ColumnMetadata column in columnsMetadata)
             {
                 if (column.Visible)
@@ -438,16 +438,25 @@ namespace Oracle.VsDevTools
                 {
                     StringBuilder rowBuilder = new StringBuilder();
                     int metadataIndex = 0;
+                    if (showRowNumber && m_columnsMetadata[0].Visible)
+                    {
+                        rowBuilder.Append(string.Format(m_columnsMetadata[0].Format, (row + 1).ToString()));
+                    }
                     for (int col = 0; col < dataTable.Columns.Count; col++)
                     {
                         metadataIndex = col + (showRowNumber ? 1 : 0);
-                        rowBuilder.Append(FormatFieldExt(m_columnsMetadata[metadataIndex], dataTable.Rows[row][col], session.SET_LONG.Value, session.SET_LOBOFFSET.Value,
-                            session.SET_NULL.NullText));
+                        if (!m_columnsMetadata[metadataIndex].Visible)
+                        {
+                            continue;
+                        }
 
-                        if ((col) < dataTable.Columns.Count - 1)
+                        if (rowBuilder.Length > 0)
                         {
                             rowBuilder.Append(colsep);
                         }
+
+                        rowBuilder.Append(FormatFieldExt(m_columnsMetadata[metadataIndex], dataTable.Rows[row][col], session.SET_LONG.Value, session.SET_LOBOFFSET.Value,
+                            session.SET_NULL.NullText));
                     }
                     outputBuilder.Append(session.SET_RECSEP.AppendRecordSeprator(rowBuilder.ToString(), session));
                     outputBuilder.AppendLine();
