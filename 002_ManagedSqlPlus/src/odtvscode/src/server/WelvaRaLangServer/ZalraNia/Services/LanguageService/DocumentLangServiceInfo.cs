@@ -127,7 +127,7 @@ namespace ZalraNia.Services.LanguageService
                                     }
                                 }
                                 if (j == -1)
-                                    j = tokenParsed.Count - 1;
+                                    return (builder.ToString(), k);
                                 for (int itr = i; itr <= j; itr++)
                                 {
                                     builder.Append(tokenParsed[itr].content);
@@ -192,7 +192,7 @@ namespace ZalraNia.Services.LanguageService
             try
             {
                
-                if (!string.IsNullOrEmpty(tokenTillCursor) || tokenTerminator == TokenTerminator.None)
+                if (!string.IsNullOrEmpty(tokenTillCursor) && tokenTerminator == TokenTerminator.None)
                 {
                     if (tokenTillCursor.EndsWith("."))
                     {
