@@ -303,7 +303,7 @@ namespace ZalraNia.Services.ConnectionManager.Contracts
                     if (!string.Equals(ConnectionString, other.ConnectionString, StringComparison.Ordinal))
                         isEqual = false;
                 }
-                else if ((DataSource.Trim() != other.DataSource.Trim()) || (AuthenticationType != other.AuthenticationType) || (UserID != other.UserID))
+                else if (((DataSource ?? string.Empty).Trim() != (other.DataSource ?? string.Empty).Trim()) || (AuthenticationType != other.AuthenticationType) || (UserID != other.UserID))
                 {
                     isEqual = false;
                 }
