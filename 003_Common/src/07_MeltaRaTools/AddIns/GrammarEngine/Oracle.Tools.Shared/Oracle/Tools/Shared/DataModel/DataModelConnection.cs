@@ -308,7 +308,7 @@ namespace Oracle.Tools.Shared.DataModel {
                         DataView dv = GetDataView(dataModelObjType.DDEXType);
                         foreach (string removeOwner in removeSchemaList) {
                             object[] keyValue = { removeOwner };
-                            QueryResult.Create(dv, keyValue);
+                            QueryResult.Create(dv, keyValue).Clear();
                         }
                     }
                 }
