@@ -239,7 +239,7 @@ namespace Oracle.Tools.Shared.ManagedSqlPlus
             int lastindex = identifierValue.LastIndexOf(chracter) - 1;
             int length = lastindex - startingindex + 1;
 
-            identifierValue = identifierValue.Substring(startingindex, length);
+            identifierValue = length < 0 ? identifierValue.Substring(startingindex) : identifierValue.Substring(startingindex, length);
             return identifierValue;
         }
 
