@@ -51,12 +51,12 @@ namespace Oracle.Tools.Shared.ManagedSqlPlus
             @"SELECT value
                                                                       FROM v$parameter
                                                                       WHERE name = 'log_archive_dest'
-                                                                        AND value != NULL";
+                                                                        AND value IS NOT NULL";
 
         internal const string GET_OLDEST_ONLINE_LOG_SEQUENCE = @"SELECT min(sequence#)
                                                               FROM v$log";
 
-        internal const string GET_NEXT_LOG_SEQUENCE_TO_ARCHIVE = @"SELECT max(sequence#)
+        internal const string GET_NEXT_LOG_SEQUENCE_TO_ARCHIVE = @"SELECT min(sequence#)
                                                             FROM v$log
                                                             WHERE ARCHIVED='NO'";
 
@@ -134,8 +134,7 @@ AND    UPPER(TRIM(PARAMETER)) IN ";
 
         internal const string GET_ORACLE_OPTION_BANNER_BELOW_12 = @"SELECT PARAMETER
 FROM   V$OPTION
-WHERE  CON_ID = 0
-AND    UPPER(TRIM(VALUE)) = 'TRUE'
+WHERE  UPPER(TRIM(VALUE)) = 'TRUE'
 AND    UPPER(TRIM(PARAMETER)) IN ";
 
         internal static String GetDBOptionsQuery(DatabaseVersion dbVer)
