@@ -203,7 +203,7 @@ SELECT OWNER,
        VIEW_NAME AS OBJECT_NAME,
        'XML VIEW' AS OBJECT_TYPE
 FROM   ALL_VIEWS SELTAB""<WHERECLAUSE>""""<AND>""
-AND VIEW_TYPE = 'XMLTYPE'";
+VIEW_TYPE = 'XMLTYPE'";
 
         internal const string m_qryALLViewObjects = @"
 SELECT OWNER ,
