@@ -330,7 +330,7 @@ namespace Oracle.Tools.Shared.DataModel
 		internal virtual void Clear()
 		{
 			// Mark each row for deletion.
-			foreach (DataRowView drv in this)
+			foreach (DataRowView drv in this.ToList())
 			{
 				DataRow row = drv.Row;
 				row.AcceptChanges();
@@ -377,7 +377,7 @@ namespace Oracle.Tools.Shared.DataModel
 				if ((!match) && (m_hint > 0))
 				{
 					drv = m_dataView[m_hint - 1];
-					match = !Matches(drv);
+					match = Matches(drv);
 				}
 
 				if (match)
