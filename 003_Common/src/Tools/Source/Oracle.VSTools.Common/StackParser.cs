@@ -87,7 +87,7 @@ namespace Oracle.Tools.Shared.Stackparser
             {
                 for (i = index; i <= indexEnd; i++)
                 {
-                    if (tokens[i].type != LexerToken.Token.WS)
+                    if (tokens[i].type != LexerToken.Token.WS && tokens[i].type != LexerToken.Token.COMMENT && (tokens[i].type != LexerToken.Token.LINE_COMMENT))
                     {
                         string s = tokens[i].content.ToLower();
 
@@ -115,7 +115,7 @@ namespace Oracle.Tools.Shared.Stackparser
                         m_bBlockStmnt = false;
                         break;
                     }
-                    if (tokens[i].type != LexerToken.Token.WS)
+                    if (tokens[i].type != LexerToken.Token.WS && tokens[i].type != LexerToken.Token.COMMENT && (tokens[i].type != LexerToken.Token.LINE_COMMENT))
                     {
                         count++;
                         if (tokens[i].content.ToLower().Equals(m_strEnd))
