@@ -152,7 +152,7 @@ namespace Oracle.Management.Omo
         public const string XMLSCHEMA = "XMLSCHEMA";
         public const string WITHOBJECTIDENTIFIER = "WITH OBJECT IDENTIFIER";
         /* View */
-        public const string WITHCHECKOPTION = "WITH CHECK OTPION";
+        public const string WITHCHECKOPTION = "WITH CHECK OPTION";
         public const string WITHREADONLY = "WITH READ ONLY";
 
         /* Index */
