@@ -142,7 +142,7 @@ namespace ZalraNia.Services.Workspace
                 var uri = new Uri(filePath);
                 filePath = uri.LocalPath;
                 // Remove the leading slash or backslash of the local path.
-                filePath = RuntimeInformation.IsOSPlatform(OSPlatform.Windows) ? ReplaceSlashes(filePath) : filePath;
+                filePath = RuntimeInformation.IsOSPlatform(OSPlatform.Windows) && !filePath.StartsWith("\\\\") ? ReplaceSlashes(filePath) : filePath;
                 // On non-Windows platforms use forward slashes as separators.
                 if (!RuntimeInformation.IsOSPlatform(OSPlatform.Windows))
                 {
