@@ -72,7 +72,7 @@ namespace ZalraNia.Tests
         public void J25_MetadataEventsThenReadyAndCompletionOfColumnsAndSchemaObjects()
         {
             const string uri = "file:///tmp/j25.sql";
-            using (LanguageServerProcess server = database.Open(uri, "select * from HR.EMPLOYEES.\nselect * from HR.\nexec emp_pkg."))
+            using (LanguageServerProcess server = database.Open(uri, "select * from HR.EMPLOYEES.\nselect * from HR.\nexec emp_pkg.\nwhere a = \n"))
             {
                 server.WaitForEvent("intellisense/ready", e => (string)e["uri"] == uri);
                 List<string> events = server.Events.Where(e => e.Method.StartsWith("intellisense/")).Select(e => e.Method).ToList();
@@ -82,6 +82,8 @@ namespace ZalraNia.Tests
                 Assert.Equal(new[] { "EMPLOYEE_ID", "FIRST_NAME", "LAST_NAME" }, Complete(server, uri, 0, 27));
                 Assert.Equal(new[] { "EMPLOYEES", "EMP_NAMES", "EMP_PKG", "LOG_IT" }, Complete(server, uri, 1, 17));
                 Assert.Equal(new[] { "COUNT_EMPS", "HIRE" }, Complete(server, uri, 2, 13));
+                Assert.Equal(new[] { "EMPLOYEES", "EMP_NAMES", "EMP_PKG", "LOG_IT" }, Complete(server, uri, 3, 10));
+                Assert.Equal(new[] { "EMPLOYEES", "EMP_NAMES", "EMP_PKG", "LOG_IT" }, Complete(server, uri, 4, 0));
 
                 Assert.True(server.Request<bool>("connection/disconnect", new { uri }));
                 Assert.Empty(Complete(server, uri, 0, 27));

@@ -57,19 +57,23 @@ namespace ZalraNia.Tests
         public void J8_SubstitutionVariablesAreDefinedAskedForAndUndefined()
         {
             string output = Run("j8", "define x = 5\nselect &x as five from dual;\naccept y prompt 'Name: '\nprompt hello &y\n" +
-                "undefine x\ndefine x\nset define off\nprompt &x stays\n", "Ada");
+                "set escape on\naccept z\naccept f binary_float\nprompt &z &f\n" +
+                "undefine x\ndefine x\nset define off\nprompt &x stays\n", "Ada", "Zed", "1.5");
 
             Assert.Contains("old   1: select &x as five from dual\nnew   1: select 5 as five from dual\n      FIVE\n----------\n         5", output);
             Assert.Contains("\nhello Ada\n", output);
+            Assert.Contains("hello Ada\nold   1: prompt &z &f\nnew   1: prompt Zed 1.5\nZed 1.5\n", output);
             Assert.Contains("SP2-0135: symbol X is UNDEFINED\n&x stays", output);
         }
 
         [Fact]
         public void J9_BindVariablesAreSetPrintedAndAutoprinted()
         {
-            string output = Run("j9", "variable n number\nvariable rc refcursor\nexec :n := 42\nprint n\nset autoprint on\n" +
+            string output = Run("j9", "create procedure pr(a number, b number) as\nbegin\n  dbms_output.put_line(a || ',' || b);\nend;\n/\n" +
+                "set serveroutput on\nexec pr(-length('ab'), 5)\nvariable n number\nvariable rc refcursor\nexec :n := 42\nprint n\nset autoprint on\n" +
                 "begin\n  open :rc for select 1 as x from dual union all select 2 from dual;\nend;\n/\n");
 
+            Assert.Contains("-2,5\nPL/SQL procedure successfully completed.", output);
             Assert.Contains("PL/SQL procedure successfully completed.\nN\n---------------\n42", output);
             Assert.EndsWith("PL/SQL procedure successfully completed.\n         X\n----------\n         1\n         2\n", output);
         }
@@ -117,6 +121,10 @@ namespace ZalraNia.Tests
             Assert.Contains("1 row inserted.\nCommit complete.\nConnected.\nUSER is \"SCOTT\"\n         N\n----------\n         1\n", output);
             Assert.Contains("ORA-00942: table or view does not exist", output);
             Assert.DoesNotContain("not reached", output);
+
+            Assert.Contains("Rollback complete.", Run("j13-exit", "insert into t values (2);\nexit rollback\n"));
+            output = Run("j13-prompt", "connect\nshow user\nselect count(*) as n from hr.t;\n", "scott/tiger@localhost/" + StandInDatabase.Service);
+            Assert.Contains("Connected.\nUSER is \"SCOTT\"\n         N\n----------\n         1\n", output);
         }
 
         [Fact]
@@ -124,12 +132,13 @@ namespace ZalraNia.Tests
         {
             string output = Run("j14", "create table emp (empno number(4) not null, ename varchar2(10));\ndescribe emp\n" +
                 "create procedure good(p_id in number, p_name out varchar2) as\nbegin\n  null;\nend;\n/\ndesc good\n" +
-                "create procedure bad as\nbegin\n  x := ;\nend;\n/\nshow errors\nset describe linenum on\ndesc emp\n");
+                "create procedure bad as\nbegin\n  x := ;\nend;\n/\nshow errors\ncreate procedure /* c1 */ bad2 as\nbegin\n  x := ; /* c2 */\nend;\n/\nshow errors\nset describe linenum on\ndesc emp\n");
 
             Assert.Contains("Name  Null?    Type\n----- -------- -----------------\nEMPNO NOT NULL NUMBER(4)\nENAME          VARCHAR2(10 BYTE)\n", output);
             Assert.Contains("PROCEDURE good\n Argument Name Type     In/Out Default?\n ------------- -------- ------ --------\n" +
                 " P_ID          NUMBER   IN\n P_NAME        VARCHAR2 OUT\n", output);
             Assert.Contains("Warning: Procedure created with compilation errors.\nErrors for PROCEDURE BAD:\n", output);
+            Assert.Contains("Errors for PROCEDURE BAD2:\n", output);
             Assert.Contains("   1     EMPNO NOT NULL NUMBER(4)\n   2     ENAME          VARCHAR2(10 BYTE)\n", output);
         }
 
@@ -142,6 +151,11 @@ namespace ZalraNia.Tests
             Assert.Contains("first\nsecond\nPL/SQL procedure successfully completed.\nDUMMY\n------\nX\n\n Plan hash value:", output);
             Assert.Contains(" |   0 | SELECT STATEMENT    |", output);
             Assert.EndsWith("ORA-03001: unimplemented feature\n", output);
+
+            output = Run("j15-wrap", "set errorlogging on truncate\nselect * from nosuch1;\nselect * from nosuch2;\nset errorlogging off\n" +
+                "select count(*) as n from sperrorlog;\nset linesize 10\nset serveroutput on\nexec dbms_output.put_line('abcdefghijklmnopqrstuvwxy hello world')\n");
+            Assert.Contains("         N\n----------\n         2\n", output);
+            Assert.Contains("abcdefghij\nklmnopqrst\nuvwxy\nhello\nworld\n", output);
         }
 
         [Fact]
