@@ -80,11 +80,11 @@ namespace ZalraNia.Tests
         }
 
         [Fact]
-        public void J4_ConnectThroughEZConnectThenDisconnect()
+        public void ConnectThroughEZConnectThenDisconnect()
         {
             using (var server = database.StartServer())
             {
-                var complete = Connect(server, "file:///j4.sql", StandInDatabase.Attributes("localhost/" + StandInDatabase.Service, "HR", "hr_pw"));
+                var complete = Connect(server, "file:///connect.sql", StandInDatabase.Attributes("localhost/" + StandInDatabase.Service, "HR", "hr_pw"));
 
                 Assert.True(string.IsNullOrEmpty(complete.ErrorMessage), complete.ErrorMessage);
                 Assert.Equal("HR", complete.ConnectionSummary.UserID);
@@ -92,9 +92,9 @@ namespace ZalraNia.Tests
                 Assert.True(Guid.TryParse(complete.ConnectionId, out _));
                 Assert.True((bool)server.WaitForEvent("connection/dbConnectDisconnect")["connected"]);
 
-                Assert.True(server.Request<bool>("connection/disconnect", new { uri = "file:///j4.sql" }));
+                Assert.True(server.Request<bool>("connection/disconnect", new { uri = "file:///connect.sql" }));
                 server.WaitForEvent("connection/dbConnectDisconnect", e => !(bool)e["connected"]);
-                Assert.False(server.Request<bool>("connection/cancelconnect", new { uri = "file:///j4.sql" }));
+                Assert.False(server.Request<bool>("connection/cancelconnect", new { uri = "file:///connect.sql" }));
             }
         }
 
@@ -116,15 +116,15 @@ namespace ZalraNia.Tests
         }
 
         [Fact]
-        public void J5_DataSourcesOfTnsNamesAndConnectThroughAliasAfterTnsUpdate()
+        public void DataSourcesOfTnsNamesAndConnectThroughAliasAfterTnsUpdate()
         {
             using (var server = database.StartServer(withTnsAdmin: false))
             {
-                var sources = server.Request<GetDataSourcesResponse>("connection/getDataSources", new { location = database.TnsAdmin, ownerUri = "file:///j5.sql" });
+                var sources = server.Request<GetDataSourcesResponse>("connection/getDataSources", new { location = database.TnsAdmin, ownerUri = "file:///alias.sql" });
                 Assert.Equal(new[] { "HRDB", "SALES", "SALES.WORLD" }, sources.dataSources);
 
                 server.Notify("connection/tnsupdated", new { tnsAdmin = database.TnsAdmin, updated = true });
-                var complete = Connect(server, "file:///j5.sql", StandInDatabase.Attributes("HRDB", "hr", "hr_pw"));
+                var complete = Connect(server, "file:///alias.sql", StandInDatabase.Attributes("HRDB", "hr", "hr_pw"));
 
                 Assert.True(string.IsNullOrEmpty(complete.ErrorMessage), complete.ErrorMessage);
                 Assert.Equal("HR", complete.currentSchema);
@@ -132,19 +132,19 @@ namespace ZalraNia.Tests
         }
 
         [Fact]
-        public void J6_SchemasOfTheDatabaseOrTheConnectError()
+        public void SchemasOfTheDatabaseOrTheConnectError()
         {
             using (var server = database.StartServer())
             {
                 var schemas = server.Request<GetSchemasResponse>("connection/getSchemas",
-                    new { ownerUri = "file:///j6.sql", connectionAttributes = StandInDatabase.Attributes("SALES", "SCOTT", "tiger") });
+                    new { ownerUri = "file:///schemas.sql", connectionAttributes = StandInDatabase.Attributes("SALES", "SCOTT", "tiger") });
                 Assert.Null(schemas.ErrorMessage);
                 Assert.Equal("SCOTT", schemas.UserIdUsedToConnect);
                 Assert.Contains("HR", schemas.Schemas);
                 Assert.Contains("SCOTT", schemas.Schemas);
 
                 var failed = server.Request<GetSchemasResponse>("connection/getSchemas",
-                    new { ownerUri = "file:///j6.sql", connectionAttributes = StandInDatabase.Attributes("SALES", "SCOTT", "lion") });
+                    new { ownerUri = "file:///schemas.sql", connectionAttributes = StandInDatabase.Attributes("SALES", "SCOTT", "lion") });
                 Assert.Null(failed.Schemas);
                 Assert.Contains("ORA-01017", failed.ErrorMessage);
             }

@@ -62,7 +62,7 @@ namespace ZalraNia.Tests
     }
 
     /// <summary>
-    /// J17-J24: the data explorer's requests through the server process, connected as HR
+    /// The data explorer's requests through the server process, connected as HR
     /// </summary>
     public class DataExplorerTests : IClassFixture<HrExplorerDatabase>
     {
@@ -104,7 +104,7 @@ namespace ZalraNia.Tests
         }
 
         [Fact]
-        public void J17_GetObjectsListsSchemasTablesColumnsAndProcedures()
+        public void GetObjectsListsSchemasTablesColumnsAndProcedures()
         {
             using (LanguageServerProcess server = database.Open(string.Empty))
             {
@@ -122,7 +122,7 @@ namespace ZalraNia.Tests
         }
 
         [Fact]
-        public void J18_FetchSourceGivesTheProcedureToRecreateAndItsModifiedTime()
+        public void FetchSourceGivesTheProcedureToRecreateAndItsModifiedTime()
         {
             using (LanguageServerProcess server = database.Open(string.Empty))
             {
@@ -136,7 +136,7 @@ namespace ZalraNia.Tests
         }
 
         [Fact]
-        public void J19_BasicPropertiesOfATable()
+        public void BasicPropertiesOfATable()
         {
             using (LanguageServerProcess server = database.Open(string.Empty))
             {
@@ -150,7 +150,7 @@ namespace ZalraNia.Tests
         }
 
         [Fact]
-        public void J20_SaveToDatabaseCompilesAChangedProcedureOrGivesItsErrors()
+        public void SaveToDatabaseCompilesAChangedProcedureOrGivesItsErrors()
         {
             using (LanguageServerProcess server = database.Open(string.Empty))
             {
@@ -169,7 +169,7 @@ namespace ZalraNia.Tests
         }
 
         [Fact]
-        public async Task J21_RunCodeObjectAsksForTheParametersAndRunsTheProcedure()
+        public async Task RunCodeObjectAsksForTheParametersAndRunsTheProcedure()
         {
             using (LanguageServerProcess server = database.Open(string.Empty))
             {
@@ -188,7 +188,7 @@ namespace ZalraNia.Tests
         }
 
         [Fact]
-        public void J22_DescribeObjectGivesTheColumnsOfATable()
+        public void DescribeObjectGivesTheColumnsOfATable()
         {
             using (LanguageServerProcess server = database.Open(string.Empty))
             {
@@ -204,7 +204,7 @@ namespace ZalraNia.Tests
         }
 
         [Fact]
-        public void J23_GenerateStatementGivesASelectAndAnInsert()
+        public void GenerateStatementGivesASelectAndAnInsert()
         {
             using (LanguageServerProcess server = database.Open(string.Empty))
             {
@@ -218,7 +218,7 @@ namespace ZalraNia.Tests
         }
 
         [Fact]
-        public void J24_ShowObjectDataSendsTheRowsAsScriptData()
+        public void ShowObjectDataSendsTheRowsAsScriptData()
         {
             using (LanguageServerProcess server = database.Open(string.Empty))
             {

@@ -51,7 +51,7 @@ namespace ZalraNia.Tests
     }
 
     /// <summary>
-    /// J25 completion, J26 document symbols, J27 query bookmarks, through the server process
+    /// Completion, document symbols and query bookmarks, through the server process
     /// </summary>
     public class LanguageServiceTests : IClassFixture<HrObjectsDatabase>
     {
@@ -69,9 +69,9 @@ namespace ZalraNia.Tests
         }
 
         [Fact]
-        public void J25_MetadataEventsThenReadyAndCompletionOfColumnsAndSchemaObjects()
+        public void MetadataEventsThenReadyAndCompletionOfColumnsAndSchemaObjects()
         {
-            const string uri = "file:///tmp/j25.sql";
+            const string uri = "file:///tmp/completion.sql";
             using (LanguageServerProcess server = database.Open(uri, "select * from HR.EMPLOYEES.\nselect * from HR.\nexec emp_pkg.\nwhere a = \n"))
             {
                 server.WaitForEvent("intellisense/ready", e => (string)e["uri"] == uri);
@@ -91,9 +91,9 @@ namespace ZalraNia.Tests
         }
 
         [Fact]
-        public void J26_DocumentSymbolsOfProcedureAndPackageWithTheirLines()
+        public void DocumentSymbolsOfProcedureAndPackageWithTheirLines()
         {
-            const string uri = "file:///tmp/j26.sql";
+            const string uri = "file:///tmp/symbols.sql";
             using (LanguageServerProcess server = database.Database.StartServer())
             {
                 server.Notify("textDocument/didOpen", new { textDocument = new { uri, languageId = "oraclesql", version = 1, text =
@@ -107,9 +107,9 @@ namespace ZalraNia.Tests
         }
 
         [Fact]
-        public void J27_BookmarkQueriesConnectFirstAndRunOfABookmark()
+        public void BookmarkQueriesConnectFirstAndRunOfABookmark()
         {
-            const string uri = "file:///tmp/j27.sql";
+            const string uri = "file:///tmp/bookmarks.sql";
             using (LanguageServerProcess server = database.Open(uri, "select 1 from dual;\n-- names\nselect first_name from employees;\nbegin\n  null;\nend;\n/\n"))
             {
                 JObject bookmark = server.Request<JObject>("queryBookmarkManager/bookmarkQuery", new { ownerUri = uri });

@@ -10,7 +10,7 @@ using ZalraNia.Services.ScriptExecutionService.Contracts;
 namespace ZalraNia.Tests
 {
     /// <summary>
-    /// J7: scripts of the editor run with script/execute, through the server process, connected as HR to a stand-in service
+    /// Scripts of the editor run with script/execute, through the server process, connected as HR to a stand-in service
     /// </summary>
     public class ScriptExecutionTests : IClassFixture<StandInDatabase>
     {
@@ -56,9 +56,9 @@ namespace ZalraNia.Tests
         }
 
         [Fact]
-        public void J7_ScriptShowsFeedbackAndRowsAsTextAndData()
+        public void ScriptShowsFeedbackAndRowsAsTextAndData()
         {
-            const string uri = "file:///tmp/j7-run.sql";
+            const string uri = "file:///tmp/run.sql";
             using (var server = Open(uri,
                 "create table fruit (id number, name varchar2(20));\n" +
                 "insert into fruit values (1, 'apple');\n" +
@@ -87,9 +87,9 @@ namespace ZalraNia.Tests
         }
 
         [Fact]
-        public void J7_MissingTableGivesItsOraErrorAndADiagnosticAtItsLine()
+        public void MissingTableGivesItsOraErrorAndADiagnosticAtItsLine()
         {
-            const string uri = "file:///tmp/j7-error.sql";
+            const string uri = "file:///tmp/error.sql";
             using (var server = Open(uri, "select 1 from dual;\n\nselect *\n  from nosuch;\n"))
             {
                 Execute(server, uri);
@@ -101,9 +101,9 @@ namespace ZalraNia.Tests
         }
 
         [Fact]
-        public void J7_ExecuteAtTheCursorRunsOnlyTheStatementThere()
+        public void ExecuteAtTheCursorRunsOnlyTheStatementThere()
         {
-            const string uri = "file:///tmp/j7-cursor.sql";
+            const string uri = "file:///tmp/cursor.sql";
             using (var server = Open(uri, "select 'first' as what from dual;\nselect 'second'\n  as what from dual;\n"))
             {
                 Execute(server, uri, new { startLine = 2, startColumn = 4, endLine = 2, endColumn = 4 });
@@ -125,9 +125,9 @@ namespace ZalraNia.Tests
         }
 
         [Fact]
-        public async Task J7_SubstitutionVariableIsAskedForAndTheAnswerUsed()
+        public async Task SubstitutionVariableIsAskedForAndTheAnswerUsed()
         {
-            const string uri = "file:///tmp/j7-input.sql";
+            const string uri = "file:///tmp/input.sql";
             using (var server = Open(uri, "select '&name' as greeting from dual;\n"))
             {
                 Task<ScriptExecutionResponse> run = ExecuteUntilAsked(server, uri);
@@ -142,9 +142,9 @@ namespace ZalraNia.Tests
         }
 
         [Fact]
-        public async Task J7_CancelEndsARunThatWaitsForTheUser()
+        public async Task CancelEndsARunThatWaitsForTheUser()
         {
-            const string uri = "file:///tmp/j7-cancel.sql";
+            const string uri = "file:///tmp/cancel.sql";
             using (var server = Open(uri, "select '&name' as greeting from dual;\nprompt not reached\n"))
             {
                 Task<ScriptExecutionResponse> run = ExecuteUntilAsked(server, uri);

@@ -9,7 +9,7 @@ using Xunit;
 namespace ZalraNia.Tests
 {
     /// <summary>
-    /// J8..J16: scripts of SQL*Plus commands run with script/execute through the server process, connected as HR to a
+    /// Scripts of SQL*Plus commands run with script/execute through the server process, connected as HR to a
     /// stand-in service; each test reads the output as the editor shows it
     /// </summary>
     public class SqlPlusCommandTests : IClassFixture<StandInDatabase>
@@ -54,9 +54,9 @@ namespace ZalraNia.Tests
         }
 
         [Fact]
-        public void J8_SubstitutionVariablesAreDefinedAskedForAndUndefined()
+        public void SubstitutionVariablesAreDefinedAskedForAndUndefined()
         {
-            string output = Run("j8", "define x = 5\nselect &x as five from dual;\naccept y prompt 'Name: '\nprompt hello &y\n" +
+            string output = Run("substitution", "define x = 5\nselect &x as five from dual;\naccept y prompt 'Name: '\nprompt hello &y\n" +
                 "set escape on\naccept z\naccept f binary_float\nprompt &z &f\n" +
                 "undefine x\ndefine x\nset define off\nprompt &x stays\n", "Ada", "Zed", "1.5");
 
@@ -67,9 +67,9 @@ namespace ZalraNia.Tests
         }
 
         [Fact]
-        public void J9_BindVariablesAreSetPrintedAndAutoprinted()
+        public void BindVariablesAreSetPrintedAndAutoprinted()
         {
-            string output = Run("j9", "create procedure pr(a number, b number) as\nbegin\n  dbms_output.put_line(a || ',' || b);\nend;\n/\n" +
+            string output = Run("binds", "create procedure pr(a number, b number) as\nbegin\n  dbms_output.put_line(a || ',' || b);\nend;\n/\n" +
                 "set serveroutput on\nexec pr(-length('ab'), 5)\nvariable n number\nvariable rc refcursor\nexec :n := 42\nprint n\nset autoprint on\n" +
                 "begin\n  open :rc for select 1 as x from dual union all select 2 from dual;\nend;\n/\n");
 
@@ -79,9 +79,9 @@ namespace ZalraNia.Tests
         }
 
         [Fact]
-        public void J10_QueryResultsFollowTheReportSettings()
+        public void QueryResultsFollowTheReportSettings()
         {
-            string output = Run("j10", "create table staff (deptno number, ename varchar2(8), comm number, notes clob);\n" +
+            string output = Run("report", "create table staff (deptno number, ename varchar2(8), comm number, notes clob);\n" +
                 "insert into staff values (10, 'KING', null, null);\ninsert into staff values (20, 'SMITH', 300, 'clob value that is long');\n" +
                 "set colsep |\nset null (none)\nset feedback 1\nset long 4\nselect deptno, ename, comm from staff order by deptno;\n" +
                 "set heading off\nselect ename from staff where deptno = 30;\nselect notes from staff where deptno = 20;\n" +
@@ -92,9 +92,9 @@ namespace ZalraNia.Tests
         }
 
         [Fact]
-        public void J11_TheBufferIsListedEditedRunAndSaved()
+        public void TheBufferIsListedEditedRunAndSaved()
         {
-            string output = Run("j11", "select 1 as one\nfrom dual\n/\nlist\n1\nchange /one/uno/\n2 from dual where 1 = 1\nlist\n/\nsave buffer.sql\n");
+            string output = Run("buffer", "select 1 as one\nfrom dual\n/\nlist\n1\nchange /one/uno/\n2 from dual where 1 = 1\nlist\n/\nsave buffer.sql\n");
 
             Assert.Contains("  1  select 1 as one\n  2* from dual\n  1* select 1 as one\n  1* select 1 as uno\n  1  select 1 as uno\n" +
                 "  2* from dual where 1 = 1\n       UNO\n----------\n         1\nCreated file buffer.sql", output);
@@ -102,19 +102,19 @@ namespace ZalraNia.Tests
         }
 
         [Fact]
-        public void J12_ScriptsRunWithTheirArgumentsAndOutputIsSpooled()
+        public void ScriptsRunWithTheirArgumentsAndOutputIsSpooled()
         {
             File.WriteAllText(Path.Combine(database.Folder, "child.sql"), "set verify off\nprompt child says &1\n");
-            string output = Run("j12", "@@child.sql Ada\nspool spooled.txt\nprompt into the file\nspool off\nprompt after\n");
+            string output = Run("scripts", "@@child.sql Ada\nspool spooled.txt\nprompt into the file\nspool off\nprompt after\n");
 
             Assert.Equal("child says Ada\ninto the file\nafter\n", output);
             Assert.Equal("into the file\n", File.ReadAllText(Path.Combine(database.Folder, "spooled.txt")).Replace("\r", string.Empty));
         }
 
         [Fact]
-        public void J13_SessionCommitsConnectsAndStopsOnAnError()
+        public void SessionCommitsConnectsAndStopsOnAnError()
         {
-            string output = Run("j13", "create table t (a number);\nset autocommit on\ninsert into t values (1);\nset autocommit off\n" +
+            string output = Run("session", "create table t (a number);\nset autocommit on\ninsert into t values (1);\nset autocommit off\n" +
                 "connect scott/tiger@localhost/" + StandInDatabase.Service + "\nshow user\nselect count(*) as n from hr.t;\n" +
                 "whenever sqlerror exit rollback\nselect * from nosuch;\nprompt not reached\n");
 
@@ -122,15 +122,15 @@ namespace ZalraNia.Tests
             Assert.Contains("ORA-00942: table or view does not exist", output);
             Assert.DoesNotContain("not reached", output);
 
-            Assert.Contains("Rollback complete.", Run("j13-exit", "insert into t values (2);\nexit rollback\n"));
-            output = Run("j13-prompt", "connect\nshow user\nselect count(*) as n from hr.t;\n", "scott/tiger@localhost/" + StandInDatabase.Service);
+            Assert.Contains("Rollback complete.", Run("exit", "insert into t values (2);\nexit rollback\n"));
+            output = Run("connect-prompt", "connect\nshow user\nselect count(*) as n from hr.t;\n", "scott/tiger@localhost/" + StandInDatabase.Service);
             Assert.Contains("Connected.\nUSER is \"SCOTT\"\n         N\n----------\n         1\n", output);
         }
 
         [Fact]
-        public void J14_ObjectsAreDescribedAndCompileErrorsShown()
+        public void ObjectsAreDescribedAndCompileErrorsShown()
         {
-            string output = Run("j14", "create table emp (empno number(4) not null, ename varchar2(10));\ndescribe emp\n" +
+            string output = Run("describe", "create table emp (empno number(4) not null, ename varchar2(10));\ndescribe emp\n" +
                 "create procedure good(p_id in number, p_name out varchar2) as\nbegin\n  null;\nend;\n/\ndesc good\n" +
                 "create procedure bad as\nbegin\n  x := ;\nend;\n/\nshow errors\ncreate procedure /* c1 */ bad2 as\nbegin\n  x := ; /* c2 */\nend;\n/\nshow errors\nset describe linenum on\ndesc emp\n");
 
@@ -143,25 +143,25 @@ namespace ZalraNia.Tests
         }
 
         [Fact]
-        public void J15_ServerOutputAndTheExecutionPlanFollowTheirStatement()
+        public void ServerOutputAndTheExecutionPlanFollowTheirStatement()
         {
-            string output = Run("j15", "set serveroutput on\nbegin\n  dbms_output.put_line('first');\n  dbms_output.put_line('second');\nend;\n/\n" +
+            string output = Run("serveroutput", "set serveroutput on\nbegin\n  dbms_output.put_line('first');\n  dbms_output.put_line('second');\nend;\n/\n" +
                 "set autotrace on explain\nselect * from dual;\nset autotrace off\nxquery for $i in (1, 2) return $i\n/\n");
 
             Assert.Contains("first\nsecond\nPL/SQL procedure successfully completed.\nDUMMY\n------\nX\n\n Plan hash value:", output);
             Assert.Contains(" |   0 | SELECT STATEMENT    |", output);
             Assert.EndsWith("ORA-03001: unimplemented feature\n", output);
 
-            output = Run("j15-wrap", "set errorlogging on truncate\nselect * from nosuch1;\nselect * from nosuch2;\nset errorlogging off\n" +
+            output = Run("errorlogging", "set errorlogging on truncate\nselect * from nosuch1;\nselect * from nosuch2;\nset errorlogging off\n" +
                 "select count(*) as n from sperrorlog;\nset linesize 10\nset serveroutput on\nexec dbms_output.put_line('abcdefghijklmnopqrstuvwxy hello world')\n");
             Assert.Contains("         N\n----------\n         2\n", output);
             Assert.Contains("abcdefghij\nklmnopqrst\nuvwxy\nhello\nworld\n", output);
         }
 
         [Fact]
-        public void J16_AnUnsupportedCommandIsWarnedOfAndTheScriptGoesOn()
+        public void AnUnsupportedCommandIsWarnedOfAndTheScriptGoesOn()
         {
-            string output = Run("j16", "host ls\nset pagesize 10\nprompt goes on\n");
+            string output = Run("unsupported", "host ls\nset pagesize 10\nprompt goes on\n");
 
             Assert.Equal("Unsupported command beginning \"host ls\" - rest of line ignored.\nSET option \"pagesize\" is not supported - ignored.\ngoes on\n", output);
         }
