@@ -26,7 +26,7 @@ namespace ZalraNia
                 {
                     if (!created)
                     {
-                        Logger.Configure(ServerConfig.Instance as IOracleLangServerSettingsValues);
+                        Logger.Configure(ServerConfig.Instance);
                     
                         Logger.Log("Launching the server");
 

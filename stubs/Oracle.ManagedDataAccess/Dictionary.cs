@@ -49,7 +49,7 @@ internal static class Dictionary
             ("db_name", s.Service), ("service_names", s.Service), ("instance_name", s.Service), ("compatible", "19.0.0"),
             ("nls_date_format", "DD-MON-RR"), ("nls_language", "AMERICAN"), ("nls_territory", "AMERICA"), ("log_archive_dest", null),
         };
-        for (int n = 1; n <= 10; n++) prm.AddRange(new[] { ("log_archive_dest_" + n, (string)null), ("log_archive_dest_state_" + n, "enable") });
+        for (int n = 1; n <= 10; n++) prm.AddRange(new[] { ("log_archive_dest_" + n, null), ("log_archive_dest_state_" + n, "enable") });
         foreach (var (n, v) in prm) s.X("INSERT INTO temp.\"STANDIN$PARAMS\" VALUES (@p0, @p1, 'TRUE')", n, v);
         Views(s, created);
     }

@@ -88,8 +88,8 @@ internal static class TypeInfo
         var m = decl == null ? null : Rx.Match(decl);
         if (m == null || !m.Success || Storage.Contains(decl.Trim().ToUpperInvariant())) return (null, null, null, null);
         string name = Regex.Replace((m.Groups[1].Value + " " + m.Groups[4].Value).Trim().ToUpperInvariant(), @"\s+", " ");
-        long? a = m.Groups[2].Success ? long.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture) : (long?)null;
-        long? b = m.Groups[3].Success ? long.Parse(m.Groups[3].Value, CultureInfo.InvariantCulture) : (long?)null;
+        long? a = m.Groups[2].Success ? long.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture) : null;
+        long? b = m.Groups[3].Success ? long.Parse(m.Groups[3].Value, CultureInfo.InvariantCulture) : null;
         OracleDbType t = name switch
         {
             "NUMBER" or "NUMERIC" or "DECIMAL" or "DEC" or "INTEGER" or "INT" or "SMALLINT" or "FLOAT" or "REAL" or "DOUBLE PRECISION" or "BIGINT" or "PLS_INTEGER" or "BINARY_INTEGER" => OracleDbType.Decimal,
@@ -140,7 +140,7 @@ internal static class TypeInfo
         {
             name = string.IsNullOrWhiteSpace(decl) || decl.Trim().ToUpperInvariant() == "TEXT" ? "VARCHAR2" : decl.Trim().ToUpperInvariant() == "BLOB" ? "BLOB" : "NUMBER";
             t = Parse(name).Type;
-            a = name == "VARCHAR2" ? 4000 : (long?)null;
+            a = name == "VARCHAR2" ? 4000 : null;
         }
         bool chars = t == OracleDbType.Varchar2 || t == OracleDbType.NVarchar2 || t == OracleDbType.Char || t == OracleDbType.NChar;
         bool integer = name is "INTEGER" or "INT" or "SMALLINT" or "BIGINT";
@@ -264,7 +264,7 @@ internal static class Conv
     {
         DBNull _ => null,
         long l => (decimal)l,
-        double d => double.IsNaN(d) || double.IsInfinity(d) || Math.Abs(d) > 7.9e28 ? (object)d : ToDec(d),
+        double d => double.IsNaN(d) || double.IsInfinity(d) || Math.Abs(d) > 7.9e28 ? d : ToDec(d),
         _ => v,
     };
 

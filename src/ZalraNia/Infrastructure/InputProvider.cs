@@ -97,7 +97,7 @@ namespace ZalraNia.Infrastructure
                 if (argsNames.ContainsKey(key) && i + 1 < args.Length)
                 {
                     string value = args[i + 1];
-                    argsNames[key.ToLowerInvariant()]((IOracleLangServerSettingsValues)ServerConfig.Instance, value);
+                    argsNames[key.ToLowerInvariant()](ServerConfig.Instance, value);
                     i++; // skip the next value
                 }
             }

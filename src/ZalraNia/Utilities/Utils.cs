@@ -90,12 +90,12 @@ namespace ZalraNia.Utilities
                     else if (rec.ErrorType == ErrorType.Error)
                         errorCount++;
 
-                    if (rec.LineNumber != (decimal)0)
+                    if (rec.LineNumber != 0)
                     {
                         b.Append("\n");
                         b.Append(string.Format(lineFormat, rec.LineNumber));
                     }
-                    if (rec.ColumnNumber != (decimal)0)
+                    if (rec.ColumnNumber != 0)
                     {
                         b.Append(", ");
                         b.Append(string.Format(columnFormat, rec.ColumnNumber));

@@ -264,7 +264,7 @@ namespace Oracle.Management.Omo
 
     public virtual long GetRowSize(DbCommand command)
     {
-        return (long)0;
+        return 0;
     }
 
     /// <summary>

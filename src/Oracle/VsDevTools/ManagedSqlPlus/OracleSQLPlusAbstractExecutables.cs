@@ -359,8 +359,8 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
             get
             {
                 if (String.Equals(Sql, ".")
-                         && StmtType == OracleSQLPlusStmtType.G_C_SQLPLUS && (int)StmtSubType == 0
-                    || StmtSubType == OracleSQLPlusStmtSubType.G_S_SET_UNKNOWN || (int)StmtSubType == 0
+                         && StmtType == OracleSQLPlusStmtType.G_C_SQLPLUS && StmtSubType == 0
+                    || StmtSubType == OracleSQLPlusStmtSubType.G_S_SET_UNKNOWN || StmtSubType == 0
                     || ((CommandLogic != null) && CommandLogic.IgnoreCommand)
                     )
                     m_canExecute = false;

@@ -169,33 +169,33 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
                 case "DECIMAL":
                     decimal dataTypeParseValue = 0;
                     decimal.TryParse(data, out dataTypeParseValue);
-                    returnValue = (object)dataTypeParseValue;
+                    returnValue = dataTypeParseValue;
                     break;
                 case "DOUBLE":
                 case "BINARYDOUBLE":
                     double doubleParseValue = 0;
                     double.TryParse(data, out doubleParseValue);
-                    returnValue = (object)doubleParseValue;
+                    returnValue = doubleParseValue;
                     break;
                 case "INT16":
                     short intParseValue16 = 0;
                     short.TryParse(data, out intParseValue16);
-                    returnValue = (object)intParseValue16;
+                    returnValue = intParseValue16;
                     break;
                 case "INT32":
                     int intParseValue32 = 0;
                     int.TryParse(data, out intParseValue32);
-                    returnValue = (object)intParseValue32;
+                    returnValue = intParseValue32;
                     break;
                 case "INT64":
                     long intParseValue64 = 0;
                     long.TryParse(data, out intParseValue64);
-                    returnValue = (object)intParseValue64;
+                    returnValue = intParseValue64;
                     break;
                 case "BINARYFLOAT":
                     float floatValue = 0;
                     float.TryParse(data, out floatValue);
-                    returnValue = (object)floatValue;
+                    returnValue = floatValue;
                     break;
             }
             return returnValue;
@@ -1144,7 +1144,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus
 
         private static void EnsureQuoteCount(string content, char quote)
         {
-            int count = content.Count(c => c == (char)quote);
+            int count = content.Count(c => c == quote);
 
             if (count % 2 != 0)
             {

@@ -90,7 +90,7 @@ namespace ZalraNia.ManagedSqlPlus.Support
                         try
                         {
                             object value = dbProvider.ConvertToValueFromOracleType(
-                                ((object)(dbProvider.GetDbProviderValue(dr, i))), 
+                                dbProvider.GetDbProviderValue(dr, i), 
                                 OracleUILQueryCommand.MaxFetchSize, 
                                 -1, 
                                 OracleBFileFetchMode.NONE,

@@ -189,7 +189,7 @@ namespace ZalraNia.Services.DataExplorer
         private static bool? Debug(DataRow row, string column)
         {
             string debug = Text(row, column);
-            return debug == null ? (bool?)null : debug == "TRUE";
+            return debug == null ? null : debug == "TRUE";
         }
     }
 }

@@ -198,7 +198,7 @@ namespace Oracle.Tools.Shared.DataModel
         if (paramCollection != null)
           AddParameterstoCommand(cmd, paramCollection, bindbyName);
 
-        DbDataAdapter adapter = (DbDataAdapter)m_dbprovider.CreateDbProviderDataAdapter(cmd);        
+        DbDataAdapter adapter = m_dbprovider.CreateDbProviderDataAdapter(cmd);        
         adapter.Fill(dataTable);
         adapter.Dispose();        
       }

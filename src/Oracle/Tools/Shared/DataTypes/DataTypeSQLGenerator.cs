@@ -25,7 +25,7 @@ namespace Oracle.Tools.Shared.DataTypes
         public static string GetDataTypeStatement(OracleDataType obj, TypeUtilsBase pTypeUtilsInst, bool pThrowException, DatabaseVersion dbVersion, string schemaName, bool appendSchemaName, bool genForDescribe)
 		{
 			TypeProperties typeProp;
-			string keyWord = UtilsBase.GetDatabaseType((DataBaseType)obj.OracleType);
+			string keyWord = UtilsBase.GetDatabaseType(obj.OracleType);
             string retValue = string.Empty;
 
 			typeProp = pTypeUtilsInst.GetOracleTypeAttributes(keyWord);

@@ -2583,7 +2583,7 @@ namespace Oracle.Tools.Shared.DescribeCommand {
 
       int length = arColNames.Length;
       for (int j = 2; j < length; j++) {
-        dr[j] = (int)arColNames[j].Length;
+        dr[j] = arColNames[j].Length;
       }
       dtformatTable.Rows.Add(dr);
     }

@@ -811,7 +811,7 @@ namespace Oracle.Tools.Shared.ManagedSqlPlus
             {
                 sum += list[i];
             }
-            return (decimal)sum / list.Count;
+            return sum / list.Count;
         }
 
         /// <summary>

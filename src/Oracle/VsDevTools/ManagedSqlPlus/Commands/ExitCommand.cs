@@ -43,7 +43,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
 
             Action = action;
 
-            if (((OracleSQLPlusSetAutocommitCommand)sQLPLUSSession.SET_AUTOCOMMIT).Mode != OracleSQLPlusSetAutocommitMode.OFF || (!isExplicitAction && sQLPLUSSession.SET_EXITCOMMIT.IsOn))
+            if (sQLPLUSSession.SET_AUTOCOMMIT.Mode != OracleSQLPlusSetAutocommitMode.OFF || (!isExplicitAction && sQLPLUSSession.SET_EXITCOMMIT.IsOn))
             {
                 //exitcommit or autocommit is ON, commit on exit.
                 Action = OracleSQLPlusWheneverCommandAction.COMMIT;

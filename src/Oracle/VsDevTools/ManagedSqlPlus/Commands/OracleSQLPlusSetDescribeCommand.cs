@@ -144,8 +144,8 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
                 depthResult = value;
             }
 
-            bool? linenum = parseResult.OptionResults[1].MatchedPossibility == null ? (bool?)null : OracleSQLPlusHelper.ValidateOnOffCOMMAND(parseResult.OptionResults[1].Result);
-            bool? indent = parseResult.OptionResults[2].MatchedPossibility == null ? (bool?)null : OracleSQLPlusHelper.ValidateOnOffCOMMAND(parseResult.OptionResults[2].Result);
+            bool? linenum = parseResult.OptionResults[1].MatchedPossibility == null ? null : OracleSQLPlusHelper.ValidateOnOffCOMMAND(parseResult.OptionResults[1].Result);
+            bool? indent = parseResult.OptionResults[2].MatchedPossibility == null ? null : OracleSQLPlusHelper.ValidateOnOffCOMMAND(parseResult.OptionResults[2].Result);
 
             GetNextCommandStartIndex = () =>
             {

@@ -87,7 +87,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
             List<string> storeStrings = new List<string>();
             foreach (OracleSQLPlusISystemVariable command in sqlPlusSession.SystemVariableManager.GetVariables())
             {
-                OracleSQLPlusISystemVariable systemVariable = command as OracleSQLPlusISystemVariable;
+                OracleSQLPlusISystemVariable systemVariable = command;
                 if (systemVariable != null)
                 {
                     if (systemVariable.StoreSupported && !string.IsNullOrWhiteSpace(systemVariable.StoreString))

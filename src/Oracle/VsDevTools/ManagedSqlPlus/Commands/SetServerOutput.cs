@@ -246,7 +246,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
 
 			string size = string.Empty;
 			int outSize;
-			int? actualSize = int.TryParse(output.OptionResults[1].Result, out outSize) ? (int?)outSize : null;
+			int? actualSize = int.TryParse(output.OptionResults[1].Result, out outSize) ? outSize : null;
 			_sizeUnlimited = !actualSize.HasValue && !string.IsNullOrEmpty(output.OptionResults[1].Result);
 
 			size = output.OptionResults[2].Result;
