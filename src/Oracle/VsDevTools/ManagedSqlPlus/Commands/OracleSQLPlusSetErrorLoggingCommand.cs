@@ -72,7 +72,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
             }
             try
             {
-                if (this.On) ProvisionTable(this, sQLPLUSSession);
+                if (this.On) ProvisionTable(this, sQLPLUSSession, this.Truncate);
             }
             catch (Exception)
             {
@@ -91,8 +91,9 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
         /// </summary>
         /// <param name="command"></param>
         /// <param name="sQLPLUSSession"></param>
+        /// <param name="truncate">Whether an existing table is emptied first: on SET ERRORLOGGING ... TRUNCATE, not for each logged error</param>
         /// <returns>Error Logging Table</returns>
-        private string ProvisionTable(OracleSQLPlusSetErrorLoggingCommand command, OracleSQLPlusSession sQLPLUSSession)
+        private string ProvisionTable(OracleSQLPlusSetErrorLoggingCommand command, OracleSQLPlusSession sQLPLUSSession, bool truncate)
         {
             string errorLoggingTableName = string.Empty;
             OracleSQLPlusHelper.ValidateConnection(sQLPLUSSession);
@@ -103,7 +104,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
             if (OracleSQLPlusHelper.TableExists(sQLPLUSSession.UilConn, command.SchemaName, command.TableName, sQLPLUSSession))
             {
                 errorLoggingTableName = command.TableName;
-                if (command.Truncate)
+                if (truncate)
                 {
                     TruncateTable(dbCommand, schemaName, this.TableName);
                 }
@@ -112,7 +113,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
                 else if (OracleSQLPlusHelper.TableExists(sQLPLUSSession.UilConn, command.SchemaName, OracleSQLPlusConstants.SPERRORLOG, sQLPLUSSession))
                 {
                     errorLoggingTableName = OracleSQLPlusConstants.SPERRORLOG;
-                    if (command.Truncate)
+                    if (truncate)
                     {
                         TruncateTable(dbCommand, schemaName, OracleSQLPlusConstants.SPERRORLOG);
                 }
@@ -263,7 +264,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
                     OracleSQLPlusExceptionType exceptionType = OracleSQLPlusHelper.GetExceptionType(ex);
                     if (exceptionType == OracleSQLPlusExceptionType.SQL || exceptionType == OracleSQLPlusExceptionType.SQLPLUS)
                     {
-                        string tableName = ProvisionTable(new OracleSQLPlusSetErrorLoggingCommand { SchemaName = this.SchemaName, TableName = this.TableName, Truncate = false }, oracleSQLPlusSession);
+                        string tableName = ProvisionTable(this, oracleSQLPlusSession, false);
                         string schemaName = this.SchemaName;
                         if (String.IsNullOrEmpty(schemaName))
                         { schemaName = OracleSQLPlusHelper.GetPropertyFromConnectionString("USER ID", oracleSQLPlusSession.UilConn.ConnectionString); }
