@@ -34,7 +34,7 @@ namespace Oracle.VsDevTools.ManagedSqlPlus.Commands
             get; set;
         }
 
-        public List<ComputeSpecification> Computes { get; set; }
+        public List<ComputeSpecification> Computes { get; set; } = new List<ComputeSpecification>();
 
         public BreakAction Action { get; set; }
 
