@@ -1,4 +1,6 @@
+using System.Diagnostics;
 using System.IO;
+using System.Text;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -27,6 +29,28 @@ namespace ZalraNia.Tests
 
                 Assert.True(server.Process.WaitForExit(30000));
                 Assert.Contains("Launching the server", File.ReadAllText(server.LogFile));
+            }
+
+            // a request whose parameters don't fit its type is answered with an error
+            using (Process process = LanguageServerProcess.Start(new string[0]))
+            {
+                byte[] request = Encoding.UTF8.GetBytes("{\"jsonrpc\":\"2.0\",\"id\":1,\"method\":\"initialize\",\"params\":\"abc\"}");
+                process.StandardInput.BaseStream.Write(Encoding.UTF8.GetBytes($"Content-Length: {request.Length}\r\n\r\n"));
+                process.StandardInput.BaseStream.Write(request);
+                process.StandardInput.BaseStream.Flush();
+                Task<string> answer = Task.Run(() =>
+                {
+                    int length = int.Parse(process.StandardOutput.ReadLine().Split(':')[1]);
+                    process.StandardOutput.ReadLine();
+                    char[] body = new char[length];
+                    process.StandardOutput.ReadBlock(body, 0, length);
+                    return new string(body);
+                });
+
+                Assert.True(answer.Wait(LanguageServerProcess.Timeout));
+                Assert.Equal("1", (string)JObject.Parse(answer.Result)["id"]);
+                Assert.Contains("InitializeRequest", (string)JObject.Parse(answer.Result)["error"]["message"]);
+                process.Kill();
             }
         }
 

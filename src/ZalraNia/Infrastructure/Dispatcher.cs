@@ -69,7 +69,9 @@ namespace ZalraNia.Infrastructure
                 catch (Exception ex)
                 {
                     Logger.Log(ex);
+                    Task errorSent = context.SendExceptionAsync(ex);
                     Logger.Log("Handler Binder  : Sent Error.");
+                    return errorSent;
                 }
                 return task;
             }));
