@@ -48,8 +48,9 @@ namespace ZalraNia.Tests
                 });
 
                 Assert.True(answer.Wait(LanguageServerProcess.Timeout));
-                Assert.Equal("1", (string)JObject.Parse(answer.Result)["id"]);
-                Assert.Contains("InitializeRequest", (string)JObject.Parse(answer.Result)["error"]["message"]);
+                JObject response = JObject.Parse(answer.Result);
+                Assert.Equal("1", (string)response["id"]);
+                Assert.Contains("InitializeRequest", (string)response["error"]["message"]);
                 process.Kill();
             }
         }
